@@ -1,0 +1,7 @@
+namespace Talbezo.Adonis.Saisie
+{
+    public interface IInformationMessage
+    {
+        void AfficheMessage(string message, bool warn);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Talbezo.Adonis.Saisie
+{
+    public interface IRfidCodebarreIhm
+    {
+        void MiseAjourCodebarreRfid();
+    }
+}

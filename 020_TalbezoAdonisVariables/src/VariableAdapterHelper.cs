@@ -1,0 +1,28 @@
+using System;
+using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
+using System.Windows.Forms;
+using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie;
+using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Affichage;
+using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
+using Talbezo.Adonis.Ihm.ControlesCommun;
+using Talbezo.Adonis.ModeleMetier.NPlateforme;
+using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Client;
+using Talbezo.Adonis.ModeleMetier.ControleDeSaisie;
+
+namespace Talbezo.Adonis.Variables
+{
+    internal class VariableAdapterHelper
+    {
+        public static bool ValeurChange(IVariableAdapteur adpater, MesureVariable mesure, Control controlSaisie)
+        {            
+            object typedValue = adpater.ValeurSaisie(controlSaisie);
+            object existingValue = adpater.ValeurMesure(mesure);           
+            bool result = typedValue == existingValue;
+            if (!result && existingValue != null && typedValue != null)
+            {
+                result = typedValue.Equals(existingValue.ToString());
+            }
+            return !result;
+        }
+    }    
+}
