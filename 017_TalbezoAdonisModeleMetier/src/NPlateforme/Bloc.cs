@@ -65,7 +65,7 @@ namespace Talbezo.Adonis.ModeleMetier.NPlateforme
                 {
                     return SousBlocs;
                 }
-                else if (childType.Value == TypeUniteParcours.ParcelleUnitaire)
+                else if (childType.Value == TypeUniteParcours.Parcelle)
                 {
                     return ParcellesUnitaire;
                 }
