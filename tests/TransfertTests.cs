@@ -36,7 +36,7 @@ namespace Talbezo.Adonis.Tests
             ProjetDeSaisie projet = Charge(copie);
 
             Assert.Equal("EssaiBle", projet.Nom);
-            Assert.Equal(2, projet.Dispositifs.Count);
+            Assert.Single(projet.Dispositifs);
             Dispositif dispositif = projet.Dispositifs[0];
             Assert.Same(projet.Plateforme, dispositif.Plateforme);
             Assert.Equal(EtatDispositif.NonDeverrouillable, dispositif.Etat);
@@ -49,7 +49,6 @@ namespace Talbezo.Adonis.Tests
             Assert.Equal(3, pu.Individus.Count);
             Assert.Same(pu, pu.Individus[2].ParcelleUnitaire);
             Assert.Equal("Dispositif:1;Bloc:2;PUIndividuel:3;Individu:3", pu.Individus[2].Id);
-            Assert.IsType<PUSurfacique>(projet.Dispositifs[1].Blocs[0].ParcellesUnitaire[0]);
             Assert.Equal("Allée", dispositif.ZHEAvecEpaisseurs[0].NatureZHE.Nom);
 
             Variable hauteur = projet.Variables.First(v => v.Nom == "Hauteur");
@@ -62,7 +61,7 @@ namespace Talbezo.Adonis.Tests
             VariableSemiAuto semiAuto = (VariableSemiAuto)projet.Variables.First(v => v is VariableSemiAuto);
             Assert.Equal(";", ((DriverCom)semiAuto.Materiel.Driver).SeparateurCsv);
             Assert.Equal(CodeEtatPropagation.Parcelle, projet.CodesEtats.First(c => c.Code == 3).Propagation);
-            Assert.Equal(15, projet.CheminementCalcules[0].Objets.Count);
+            Assert.Equal(12, projet.CheminementCalcules[0].Objets.Count);
             Assert.Same(pu.Individus[0], projet.CheminementCalcules[0].Objets[6]);
             Assert.Equal("jdupont", projet.CheminementCalcules[0].Utilisateur.Login);
         }

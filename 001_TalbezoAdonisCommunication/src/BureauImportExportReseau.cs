@@ -117,7 +117,8 @@ namespace Talbezo.Adonis.Communication
 			attenteReseau.SetMessageServeur ( isHostName );
 			mEcranAttente = new NonFullScreenForm ( "Connexion bureau", attenteReseau, true );
 			var attenteThread = new Thread ( () => ecouteSocket () );
-			attenteThread.Start ();
+			// The thread starts once the screen exists, so that it cannot close it before it is shown.
+			mEcranAttente.Load += delegate { attenteThread.Start (); };
 			// ShowDialog blocks until the listening thread closes the screen with OK or the cancel
 			// button closes it with Cancel.
 			if ( mEcranAttente.ShowDialog () != DialogResult.OK )

@@ -16,6 +16,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
+using Parity = Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables.Parity;
 using Talbezo.Adonis.Ihm;
 
 namespace Talbezo.Adonis.Communication
@@ -215,16 +216,16 @@ namespace Talbezo.Adonis.Communication
 			mSerialPort.Parity = System.IO.Ports.Parity.None;
 			if ( parite == Parity.Even ) mSerialPort.Parity = System.IO.Ports.Parity.Even;
 			if ( parite == Parity.Odd ) mSerialPort.Parity = System.IO.Ports.Parity.Odd;
-			if ( parite == Parity.Nul ) mSerialPort.Parity = System.IO.Ports.Parity.Mark;
-			if ( parite == Parity.Mark ) mSerialPort.Parity = System.IO.Ports.Parity.Space;
+			if ( parite == Parity.Mark ) mSerialPort.Parity = System.IO.Ports.Parity.Mark;
+			if ( parite == Parity.Space ) mSerialPort.Parity = System.IO.Ports.Parity.Space;
         }
 
         private void setFlowControl ( FlowControl flowControl )
         {
-			// Any value other than Xon_Xoff or Rts_Cts means no handshake.
+			// Any value other than XONXOFF or RTSCTS means no handshake.
 			mSerialPort.Handshake = System.IO.Ports.Handshake.None;
-            if ( flowControl == FlowControl.Xon_Xoff ) mSerialPort.Handshake = System.IO.Ports.Handshake.XOnXOff;
-            if ( flowControl == FlowControl.Rts_Cts ) mSerialPort.Handshake = System.IO.Ports.Handshake.RequestToSend;
+            if ( flowControl == FlowControl.XONXOFF ) mSerialPort.Handshake = System.IO.Ports.Handshake.XOnXOff;
+            if ( flowControl == FlowControl.RTSCTS ) mSerialPort.Handshake = System.IO.Ports.Handshake.RequestToSend;
         }
 
         private void setPortStopBits ( float stopbits )

@@ -201,7 +201,7 @@ namespace Talbezo.Adonis.Services
 			foreach (string saisieFile in fichiersSaisies)
 			{
 				Saisie saisie = serialisationManager.Charger(saisieFile, typeof(Saisie)) as Saisie;
-				if (saisie != null && saisie.StatusSaisie == StatutSaisie.Termine)
+				if (saisie != null && saisie.StatusSaisie == StatutSaisie.TERMINEE)
 				{
 					//Tous les projets de saisies ont été chargé lors de la récupération dans le bureau, il faut remplacer le projet de saisie chargé avec la saisie
 					saisie.ProjetDeSaisie = ModelMetierDao.Instance.ProjetSaisieCourant;

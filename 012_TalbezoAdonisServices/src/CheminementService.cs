@@ -100,7 +100,7 @@ namespace Talbezo.Adonis.Services
                 {
                     if (ParcoursObjetMetier != null)
                         ParcoursObjetMetier(
-                            this, new UniteParcoursEventArgs<UniteDeParcours>(unite, DeclenchementSaisie.Fin, true));
+                            this, new UniteParcoursEventArgs<UniteDeParcours>(unite, DeclenchementSaisie.Sortie, true));
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace Talbezo.Adonis.Services
                 }
 
                 while (objetsMetiersParents.Count > 0)
-                    Parcours(objetsMetiersParents.Pop(), DeclenchementSaisie.Debut, true);
+                    Parcours(objetsMetiersParents.Pop(), DeclenchementSaisie.Entree, true);
             } 
             else
             {  
@@ -173,11 +173,11 @@ namespace Talbezo.Adonis.Services
             ObjetMetier nouveauParent = suivant.Parent;
             if (parent != null && parent != nouveauParent)
             {
-                Parcours(parent, DeclenchementSaisie.Fin, modeSuivant);
+                Parcours(parent, DeclenchementSaisie.Sortie, modeSuivant);
                 NotifierChangements(parent, nouveauParent, modeSuivant);
             }
             if (parent == nouveauParent && suivant != courant)
-                Parcours(suivant, DeclenchementSaisie.Debut, modeSuivant);
+                Parcours(suivant, DeclenchementSaisie.Entree, modeSuivant);
         }
 
         private void Parcours(ObjetMetier objet, DeclenchementSaisie declenchement, bool modeSuivant)

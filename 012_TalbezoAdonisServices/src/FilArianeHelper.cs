@@ -2,7 +2,6 @@ using System;
 using Talbezo.Adonis.Ihm.FilAriane;
 using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
-using Talbezo.Adonis.ModeleMetier.NDefinition;
 using Talbezo.Adonis.Services.Dao;
 using System.IO;
 using Talbezo.Adonis.Ihm;

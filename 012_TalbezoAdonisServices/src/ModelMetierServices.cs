@@ -10,7 +10,7 @@ using System.IO;
 
 namespace Talbezo.Adonis.Services
 {
-    public sealed class ModelMetierServices
+    public static class ModelMetierServices
     {
         #region CONSTANTES
 
@@ -276,9 +276,9 @@ namespace Talbezo.Adonis.Services
             }
             if (ModelMetierDao.Instance.ModePuSurfacique)
             {
-                return TypeUniteParcours.UniteParcourtsSurfacique;
+                return TypeUniteParcours.Parcelle;
             }
-            return TypeUniteParcours.UniteExperimentationParcelle;
+            return TypeUniteParcours.Individu;
         }
 
         public static void AffecteCodeEtat(ObjetMetier objetMetier, CodeEtat codeEtat)
@@ -287,7 +287,7 @@ namespace Talbezo.Adonis.Services
             ModelMetierDao.Instance.EnregistreObjetModifie(objetMetier);
         }
 
-        public static Boolean EstMort(ObjetMetier individuPuSurfacique)
+        public static Boolean EstMort(this ObjetMetier individuPuSurfacique)
         {
             if (individuPuSurfacique == null)
             {
@@ -317,7 +317,7 @@ namespace Talbezo.Adonis.Services
         /// </summary>
         /// <param name="objet">L'objet métier</param>
         /// <returns>l'anomalie associée à l'objet métier ou null</returns>
-        public static Anomalie ChercheAnomalie(ObjetMetier objet)
+        public static Anomalie ChercheAnomalie(this ObjetMetier objet)
         {
             // On cherche l'objet métier dans les anomalies du dispositif
             Dispositif dispo = DispositifParent(objet);
@@ -578,7 +578,7 @@ namespace Talbezo.Adonis.Services
         /// Methode qui permet de récupérer parmi les parents d'un objetmetier le premier objetmetier de type T
         /// </summary>
         /// <param name="objetMetier">Objet métier dont on doit chercher le parent</param>
-        public static T ChercheParent<T>(ObjetMetier objetMetier)
+        public static T ChercheParent<T>(this ObjetMetier objetMetier)
             where T : ObjetMetier
         {
             while (objetMetier != null)
@@ -655,23 +655,19 @@ namespace Talbezo.Adonis.Services
             }
         }
 
-        private ModelMetierServices()
-        {
-        }
-
         public static void LanceAvertissement(Avertissement avertissement)
         {
-            TypeAvertissement type = TypeAvertissement.Defaut;
+            TypeAvertissement type = TypeAvertissement.Beep;
             if (avertissement != null)
             {
                 type = avertissement.TypeAvertissement;
             }
             switch (type)
             {
-                case TypeAvertissement.Defaut:
+                case TypeAvertissement.Beep:
                     SystemSounds.Beep.Play();
                     break;
-                case TypeAvertissement.AvecFichier:
+                case TypeAvertissement.SonMP3:
                     try
                     {
                         string cheminFichierMp3 = Path.Combine(ModelMetierDao.Instance.RepertoireSons, avertissement.FichierMP3);

@@ -82,12 +82,12 @@ namespace Talbezo.Adonis.Services
 
                         Projets.Add(descProjetSaisie);
 
-                        Boolean projetPosede1DispositifSpatialise = (descProjetSaisie.EtatsDispositifs.Where(etat => etat == EtatDispositif.Spatialise).Count() > 0);
-                        Boolean projetPosede1DispositifPourControle = (descProjetSaisie.EtatsDispositifs.Where(etat => etat == EtatDispositif.AControler).Count() > 0);
+                        Boolean projetPosede1DispositifSpatialise = (descProjetSaisie.EtatsDispositifs.Where(etat => etat == EtatDispositif.SaisieCoordonneeEnCours).Count() > 0);
+                        Boolean projetPosede1DispositifPourControle = (descProjetSaisie.EtatsDispositifs.Where(etat => etat == EtatDispositif.ControleEnCours).Count() > 0);
 
                         switch (descProjetSaisie.Saisie.StatutSaisieEnCours)
                         {
-                            case StatutSaisie.NonCommence:
+                            case StatutSaisie.NON_COMMENCEE:
                                 if (projetPosede1DispositifSpatialise)
                                     ProjetsSpatialisation.Add(descProjetSaisie);
                                 else if (projetPosede1DispositifPourControle)
@@ -95,7 +95,7 @@ namespace Talbezo.Adonis.Services
                                 else
                                     ProjetsSaisieNonCommence.Add(descProjetSaisie);
                                 break;
-                            case StatutSaisie.EnCours:
+                            case StatutSaisie.EN_COURS:
                                 if (projetPosede1DispositifSpatialise)
                                     ProjetsSpatialisation.Add(descProjetSaisie);
                                 else if (projetPosede1DispositifPourControle)
@@ -103,7 +103,7 @@ namespace Talbezo.Adonis.Services
                                 else
                                     ProjetsSaisieEnCours.Add(descProjetSaisie);
                                 break;
-                            case StatutSaisie.Termine:
+                            case StatutSaisie.TERMINEE:
                                 ProjetsSaisieTransferable.Add(descProjetSaisie);
                                 break;
                         }

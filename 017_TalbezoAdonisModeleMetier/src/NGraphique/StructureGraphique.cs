@@ -3,10 +3,15 @@
 namespace Talbezo.Adonis.ModeleMetier.NGraphique
 {
     /// <summary>
-    /// Forme graphique associée à un objet métier
+    /// Forme graphique associée à un objet métier: pour la plateforme, la maille du plan
     /// </summary>
     public class StructureGraphique
     {
+        public int LargeurMaille;
+
+        public int HauteurMaille;
+
+        public Origine Origine;
     }
 }
 
