@@ -17,6 +17,14 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
+    /// Les tests qui écrivent dans le dossier des données ne tournent pas en même temps
+    /// </summary>
+    [CollectionDefinition("Donnees", DisableParallelization = true)]
+    public class CollectionDonnees
+    {
+    }
+
+    /// <summary>
     /// Les services (012): projets du dossier des données, saisie, clôture et transfert par fichier,
     /// connexion et raccourcis. Le dossier des données est celui du programme (\My Documents\Adonis).
     /// </summary>
