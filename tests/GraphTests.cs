@@ -5,13 +5,21 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Talbezo.Adonis.Ihm.Graph;
+using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
+using Talbezo.Adonis.ModeleMetier.NGraphique;
+using Talbezo.Adonis.ModeleMetier.NPlateforme;
+using Talbezo.Adonis.Services;
+using Talbezo.Adonis.Services.Dao;
+using Rectangle = System.Drawing.Rectangle;
 using Xunit;
 
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Moteur de dessin du graphe (010) : noeuds imbriqués, contour d'union, dessin, zoom.
+    /// Moteur de dessin du graphe (010) : noeuds imbriqués, contour d'union, dessin, zoom ;
+    /// plan d'un projet chargé (003).
     /// </summary>
+    [Collection("Donnees")]
     public class GraphTests
     {
         /// <summary>
@@ -64,7 +72,10 @@ namespace Talbezo.Adonis.Tests
                 GraphPanel panel = graph.GraphPanel;
 
                 Invoque(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0));
+                Invoque(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0));
                 Assert.Same(individu, panel.NoeudCourant);
+                // un clic sans déplacement ne fait pas glisser le plan
+                Assert.Equal(individu.Position, panel.getGlobalPosition(individu));
                 // entre le contour de la PU et l'individu
                 Invoque(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 51, 60, 0));
                 Assert.Same(pu, panel.NoeudCourant);
@@ -115,6 +126,12 @@ namespace Talbezo.Adonis.Tests
                 individu.BackColor = Color.Yellow;
                 panel.DrawToBitmap(image, tout);
                 Assert.Equal(Color.Yellow.ToArgb(), image.GetPixel(150, 150).ToArgb());
+                // un redessin partiel laisse l'image à sa place
+                using (Graphics g = Graphics.FromImage(image))
+                {
+                    Invoque(panel, "OnPaint", new PaintEventArgs(g, new Rectangle(140, 140, 20, 20)));
+                }
+                Assert.Equal(Color.Yellow.ToArgb(), image.GetPixel(150, 150).ToArgb());
             }
         }
 
@@ -146,6 +163,14 @@ namespace Talbezo.Adonis.Tests
                 Invoque(Bouton(graph, 0), "OnClick", EventArgs.Empty);
                 Assert.Equal(1f, zoom(), 3);
                 Assert.Equal(centre.Position, panel.getGlobalPosition(centre));
+
+                // zoom rectangle : la zone tirée remplit la vue depuis le coin haut gauche
+                panel.Interacteur.DefinitionZoneZoomMode = true;
+                Invoque(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X, centre.Position.Y, 0));
+                Invoque(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X + 40, centre.Position.Y + 40, 0));
+                Invoque(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X + 40, centre.Position.Y + 40, 0));
+                Assert.Equal(Math.Min(panel.Width, panel.Height) / 40f, zoom(), 2);
+                Assert.Equal(Point.Empty, panel.getGlobalPosition(centre));
             }
         }
 
@@ -192,6 +217,40 @@ namespace Talbezo.Adonis.Tests
 
                 int bordure = panel.Grille.TailleBordure;
                 Assert.Equal(new Point(panel.Width - bordure - 40, panel.Height - bordure - 40), panel.getGlobalPosition(individu));
+            }
+        }
+
+        [Fact]
+        public void CreerGraphDispositif_UnNoeudParObjetALaCouleurDeSonEtat()
+        {
+            ModelMetierDao.Instance.Chargement(ServicesTests.Importe("EssaiBle").Fichier);
+            Dispositif dispositif = ModelMetierDao.Instance.Dispositifs.Single();
+            Func<int, ObjetMetier> bloc = b => (ObjetMetier)dispositif.Fils[b];
+            Func<int, int, ObjetMetier> pu = (b, p) => (ObjetMetier)bloc(b).Fils[p];
+            Func<int, int, int, ObjetMetier> individu = (b, p, i) => (ObjetMetier)pu(b, p).Fils[i];
+            // mort par le code état du projet (RGB {200, 0, 0}), ou par son seul drapeau
+            ModelMetierServices.AffecteCodeEtatMort(individu(0, 1, 1));
+            ((Individu)individu(1, 0, 0)).Mort = true;
+
+            using (GraphControl graph = new GraphControl())
+            {
+                GraphControleur.Instance.Init(graph);
+                GraphControleur.Instance.CreerGraphDispositif(ModelMetierDao.Instance.Dispositifs, Origine.BasGauche);
+
+                Dictionary<ObjetMetier, Noeud> noeuds = (Dictionary<ObjetMetier, Noeud>)typeof(GraphControleur)
+                    .GetField("mMetierGraphDico", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GraphControleur.Instance);
+                // 1 dispositif, 2 blocs, 4 PU, 12 individus, 1 ZHE
+                Assert.Equal(20, noeuds.Count);
+                Func<ObjetMetier, int> fond = o => noeuds[o].BackColor.ToArgb();
+                Assert.Equal(Color.Green.ToArgb(), fond(bloc(1)));
+                Assert.Equal(Color.LightSalmon.ToArgb(), fond(pu(0, 1)));
+                Assert.Equal(Color.LightSteelBlue.ToArgb(), fond(individu(0, 0, 0)));
+                Assert.Equal(Color.FromArgb(200, 0, 0).ToArgb(), fond(individu(0, 1, 1)));
+                Assert.Equal(Color.Red.ToArgb(), fond(individu(1, 0, 0)));
+                Assert.Equal(Color.FromArgb(150, 110, 60).ToArgb(), fond(dispositif.ZHEAvecEpaisseurs[0]));
+                // l'individu 3 de la PU 2 est en case (2, 3); un mort n'a pas de numéro
+                Assert.Equal(new Rectangle(80, 120, 40, 40), noeuds[individu(0, 1, 2)].CalculeBBox());
+                Assert.Equal("", noeuds[individu(1, 0, 0)].Label);
             }
         }
     }

@@ -66,6 +66,8 @@ namespace Talbezo.Adonis.Communication
                 mSerialPort.ReadTimeout = 1000;
                 mSerialPort.RtsEnable = true;
                 mSerialPort.DtrEnable = true;
+                // Mono ne déclenche jamais DataReceived : un thread surveille le port et appelle le même gestionnaire.
+                if ( Type.GetType ( "Mono.Runtime" ) != null ) new Thread ( surveillePort ) { IsBackground = true }.Start ( mSerialPort );
             }
             catch ( InvalidOperationException ex )
             {
@@ -169,7 +171,8 @@ namespace Talbezo.Adonis.Communication
                 // pending after 2000 ms extend it.
                 do
                 {
-					donneeLue.Append ( mSerialPort.ReadExisting () );
+					// Sous Mono, ReadExisting sans octet en attente lève TimeoutException au lieu de rendre "".
+					if ( mSerialPort.BytesToRead > 0 ) donneeLue.Append ( mSerialPort.ReadExisting () );
                     tempsAtteint = mSerialPort.BytesToRead > 0;
                     if ( !tempsAtteint && Environment.TickCount - tempsEcoule < 2000 ) tempsAtteint = true;
                 } while ( tempsAtteint );
@@ -201,6 +204,24 @@ namespace Talbezo.Adonis.Communication
                 }
                 catch{
                 }
+            }
+        }
+
+        private void surveillePort ( object port )
+        {
+            SerialPort serie = (SerialPort) port;
+            try
+            {
+                // S'arrête dès que le port est fermé ou remplacé par Close ou Connect.
+                while ( serie == mSerialPort && serie.IsOpen )
+                {
+                    if ( serie.BytesToRead > 0 ) OnSerialDataReceived ( serie , null );
+                    Thread.Sleep ( 100 );
+                }
+            }
+            catch ( Exception )
+            {
+                // Port fermé entre deux lectures : le thread s'arrête.
             }
         }
 

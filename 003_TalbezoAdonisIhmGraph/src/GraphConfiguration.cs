@@ -40,11 +40,11 @@ namespace Talbezo.Adonis.Ihm.Graph
 		}
 		public static bool InverseCoordonneesY
 		{
-			get { return (_origineGraph == Origine.HautDroit) || (_origineGraph == Origine.HautGauche); }
+			get { return (_origineGraph == Origine.HautDroite) || (_origineGraph == Origine.HautGauche); }
 		}
 		public static bool InverseCoordonneesX
 		{
-			get { return (_origineGraph == Origine.HautDroit) || (_origineGraph == Origine.BasDroit); }
+			get { return (_origineGraph == Origine.HautDroite) || (_origineGraph == Origine.BasDroite); }
 		}
 		#endregion Propriétés statiques de modification
 		#endregion Accesseurs
@@ -93,7 +93,7 @@ namespace Talbezo.Adonis.Ihm.Graph
 				case TypeUniteParcours.Bloc:
 				case TypeUniteParcours.SousBloc:
 					return MargeBloc;
-				case TypeUniteParcours.PUSurfacique:
+				case TypeUniteParcours.Parcelle:
 					return MargePU;
 				case TypeUniteParcours.Individu:
 					return MargeIndividu;
@@ -134,7 +134,7 @@ namespace Talbezo.Adonis.Ihm.Graph
 				case TypeUniteParcours.SousBloc:
 					return AdonisConfiguration.Instance.ChercheCouleur(ModelMetierDao.Instance.ConfigurationGraph.CouleurSousBloc, Color.LightGreen);
 				// pour les parcelles unitaires
-				case TypeUniteParcours.PUSurfacique:
+				case TypeUniteParcours.Parcelle:
 					if (objMetier is PUIndividuel)
 						return AdonisConfiguration.Instance.ChercheCouleur(ModelMetierDao.Instance.ConfigurationGraph.CouleurPuIndividuel, Color.LightSalmon);
 					return AdonisConfiguration.Instance.ChercheCouleur(ModelMetierDao.Instance.ConfigurationGraph.CouleurPuSurfacique, Color.LightSalmon);

@@ -6,23 +6,22 @@ using Talbezo.Adonis.Ihm.Configuration;
 using Talbezo.Adonis.ModeleMetier.NGraphique;
 using System.Collections;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
-using Talbezo.Adonis.Ihm.ControlesCommun;
 using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.Services.Dao;
 using System.Windows.Forms;
 using Talbezo.Adonis.Services;
 using System.IO;
-using Talbezo.Adonis.Services.Tools;
 using Talbezo.Adonis.Services.Parameters;
 using System.Drawing.Imaging;
 using System.Globalization;
+using Rectangle = System.Drawing.Rectangle;
 
 
 namespace Talbezo.Adonis.Ihm.Graph
 {
     public class GraphControleur
     {
-        private const string FLECHE_NORD = "images\\flecheNord.png";
+        private static readonly string FLECHE_NORD = Path.Combine("images", "flecheNord.png");
         
         private Dictionary<Noeud, ObjetMetier> mGraphMetierDico = new Dictionary<Noeud, ObjetMetier>();
         private Dictionary<ObjetMetier, Noeud> mMetierGraphDico = new Dictionary<ObjetMetier, Noeud>();
@@ -373,7 +372,7 @@ namespace Talbezo.Adonis.Ihm.Graph
             {
                 dispositifs = ModelMetierDao.Instance.TousDispositifs ;
             }
-            Origine origine = Origine.coinSudOuest;
+            Origine origine = Origine.BasGauche;
             if( ModelMetierDao.Instance.StructureGraph != null )
             { 
                 GraphConfiguration.TailleCaseX = ModelMetierDao.Instance.StructureGraph.LargeurMaille;
@@ -594,11 +593,11 @@ namespace Talbezo.Adonis.Ihm.Graph
               Anomalie  a  = objetMetier.ChercheAnomalie();
               if (a != null)
               {
-                  if (a.TypeAnomalie == TypeAnomalie.ModificationParcelleAvecFils)
+                  if (a.TypeAnomalie == TypeAnomalie.IndividuMauvaisTraitement)
                       symbol = "T";
-                  else if (a.TypeAnomalie == TypeAnomalie.ModificationParcelle)
+                  else if (a.TypeAnomalie == TypeAnomalie.IndividuManquant)
                       symbol = "M";
-                  else if (a.TypeAnomalie == TypeAnomalie.TraitementSpatialise)
+                  else if (a.TypeAnomalie == TypeAnomalie.TraitementNonSpatialise)
                       symbol = "T";
               }
 

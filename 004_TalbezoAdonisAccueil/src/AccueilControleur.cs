@@ -197,11 +197,11 @@ namespace Talbezo.Adonis.Accueil
                     }
                     if (!mModeTransfert)
                     {
-                        // Nouvelle, Reprise and Complement show the route page only when the
+                        // New, resumed and control entries show the route page only when the
                         // project has at least one route. Other types open the session directly.
-                        if (mTypeSaisie == TypeSaisie.Nouvelle ||
-                            mTypeSaisie == TypeSaisie.Reprise ||
-                            mTypeSaisie == TypeSaisie.Complement)
+                        if (mTypeSaisie == TypeSaisie.NouvelleSaisie ||
+                            mTypeSaisie == TypeSaisie.RepriseSaisie ||
+                            mTypeSaisie == TypeSaisie.Controle)
                         {
                             if (mProjetSaisie.Cheminements != null &&
                                 mProjetSaisie.Cheminements.Count > 0)
@@ -316,27 +316,27 @@ namespace Talbezo.Adonis.Accueil
             AuthentificationDao.Instance.MajUtilisateurCourant();
 
             Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.NCheminement.CheminementCalcule cheminement = null;
-            // The route comes from the route page, except for Modification, which always passes a
-            // null route.
-            if (mChoixCheminementControl != null &&
-                mTypeSaisie != TypeSaisie.Modification)
+            // The route comes from the route page when it was shown, except for spatialisation,
+            // which always passes a null route.
+            if (mAccueilForm.ControlCourant == mChoixCheminementControl &&
+                mTypeSaisie != TypeSaisie.SaisieIdentite)
             {
                 cheminement = mChoixCheminementControl.CheminementCalculeAOuvrir;
             }
 
-            if (mTypeSaisie == TypeSaisie.Nouvelle)
+            if (mTypeSaisie == TypeSaisie.NouvelleSaisie)
             {
                 SaisieDao.Instance.CreerNouvelleSaisie(cheminement);
             }
-            else if (mTypeSaisie == TypeSaisie.Reprise)
+            else if (mTypeSaisie == TypeSaisie.RepriseSaisie)
             {
                 SaisieDao.Instance.ReprendreSaisie(cheminement);
             }
-            else if (mTypeSaisie == TypeSaisie.Modification || mTypeSaisie == TypeSaisie.Complement)
+            else if (mTypeSaisie == TypeSaisie.SaisieIdentite || mTypeSaisie == TypeSaisie.Controle)
             {
-                // Modification and Complement start a new session when the project's current
+                // Spatialisation and control start a new session when the project's current
                 // session is not yet initialised, and resume it otherwise.
-                if(mProjetSaisie.Saisie.StatutSaisieEnCours == StatutSaisie.NonInitialisee)
+                if(mProjetSaisie.Saisie.StatutSaisieEnCours == StatutSaisie.NON_COMMENCEE)
                     SaisieDao.Instance.CreerNouvelleSaisie(cheminement);
                 else
                     SaisieDao.Instance.ReprendreSaisie(cheminement);
@@ -580,7 +580,7 @@ namespace Talbezo.Adonis.Accueil
         /// Created once, when the type is first used.
         /// </summary>
         static AccueilControleur mInstance = new AccueilControleur();
-        TypeSaisie mTypeSaisie = TypeSaisie.Aucune;
+        TypeSaisie mTypeSaisie = TypeSaisie.NonDefini;
         DescripteurProjetSaisie mProjetSaisie;
         AccueilTypeSaisieControl mAccueilTypeSaisieControl;
         AccueilAuthentificationControl mAccueilAuthentificationControl;

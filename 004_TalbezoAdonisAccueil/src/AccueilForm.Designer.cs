@@ -1,4 +1,3 @@
-using Talbezo.Adonis.ModeleMetier.NPlacette;
 using Talbezo.Adonis.ModeleMetier;
 namespace Talbezo.Adonis.Accueil
 {

@@ -8,9 +8,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Talbezo.Adonis.ModeleMetier.NPlacette;
 using Talbezo.Adonis.Ihm;
-using AdonisCommunication;
 using Talbezo.Adonis.Ihm.Configuration;
 
 namespace Talbezo.Adonis.Accueil

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using Talbezo.Adonis.Services;
 using Talbezo.Adonis.Services.Dao;
-using Talbezo.Adonis.Services.Commun;
 
 namespace Talbezo.Adonis.Accueil
 {
@@ -19,7 +18,7 @@ namespace Talbezo.Adonis.Accueil
     internal partial class AccueilTypeSaisieControl : UserControl,IAccueilContenu
     {
         /// <summary>projets saisie</summary>
-        private TypeSaisie mTypeSaisie = TypeSaisie.NonDefinit;
+        private TypeSaisie mTypeSaisie = TypeSaisie.NonDefini;
 
 
         /// <summary> initialization </summary>
@@ -35,7 +34,7 @@ namespace Talbezo.Adonis.Accueil
             this.mRdBtnSaisieIdentite.CheckedChanged += new EventHandler(this.RadioButton_CheckedChanged);
             mRdBtnTransfert.CheckedChanged += new EventHandler(this.RadioButton_CheckedChanged);
             // Running Init here means the stored type is set before the control is first shown, so
-            // it never stays NonDefinit.
+            // it never stays NonDefini.
             this.Init();
         }
 
@@ -58,9 +57,9 @@ namespace Talbezo.Adonis.Accueil
             {
                 switch (AuthentificationDao.Instance.TypeConnection)
                 {
-                    case TypeAuthentification.Authentifiee: return "Connexion Authentifiée";
-                    case TypeAuthentification.Identifiee: return "Connexion Identifiée";
-                    case TypeAuthentification.NonAuthentifiee:
+                    case TypeAuthentification.Authentifie: return "Connexion Authentifiée";
+                    case TypeAuthentification.Identifie: return "Connexion Identifiée";
+                    case TypeAuthentification.NonAuthentifie:
                     // The default branch also covers any connection type not listed, which is
                     // shown as unauthenticated.
                     default:
@@ -151,7 +150,7 @@ namespace Talbezo.Adonis.Accueil
             }
             else if (this.mRdBtnRepriseSaisie.Checked)
             {
-                this.mTypeSaisie = TypeSaisie.ReprendreSaisieEnCours;
+                this.mTypeSaisie = TypeSaisie.RepriseSaisie;
                 this.mLblDescription.Text = string.Format(CultureInfo.InvariantCulture, "Saisie(s) en cours : {0}", ProjetSaisieManager.Instance.ProjetsSaisieEnCours.Count);
             }
             else if (this.mRdBtnSaisieIdentite.Checked)

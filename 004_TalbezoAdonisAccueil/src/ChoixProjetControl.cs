@@ -94,7 +94,7 @@ namespace Talbezo.Adonis.Accueil
                 string messageConnection = "Expérimentateur non déclaré";
                 // Only an authenticated connection checks membership; identified and
                 // unauthenticated connections always show the 'non déclaré' text.
-                if (AuthentificationDao.Instance.TypeConnection == TypeAuthentification.Authentifiee)
+                if (AuthentificationDao.Instance.TypeConnection == TypeAuthentification.Authentifie)
                 {
                     Utilisateur utilisateurCourant = AuthentificationDao.Instance.UtilisateurCourant;
                     foreach (Utilisateur utilisateur in projet.Experimentateurs)

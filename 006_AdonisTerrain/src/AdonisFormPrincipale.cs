@@ -180,17 +180,17 @@ namespace AdonisTerrain
 
                     this.mTabControl.TabStop = false;
                     mControleDispositifControl.Focus();
-                    FormUtil.DonneFocusAvecTimer(mSaisieTerrainControl);
+                    FormUtil.DonneFocusAvecTimer(mControleDispositifControl);
 
                 }
                 else if (tab == mTabPageGraph)
                 {
                     // The graph is told whether the session is a spatialisation one before it is
                     // refreshed.
-                    GraphControleur.Instance.ModeSpatialisation = (AccueilControleur.Instance.TypeSaisieCourant == TypeSaisie.SaisieSpatialisation);
-                    // The argument is true only when the path is free and no business object is
-                    // current.
-                    GraphControleur.Instance.MettreAJour((mControleurSaisie.CheminementLibre && mControleurSaisie.ObjetMetierCourant == null));
+                    GraphControleur.Instance.ModeSpatialisation = (AccueilControleur.Instance.TypeSaisieCourant == TypeSaisie.SaisieIdentite);
+                    // The argument is true only in entry mode, when the path is free and no business
+                    // object is current.
+                    GraphControleur.Instance.MettreAJour(mControleurSaisie != null && mControleurSaisie.CheminementLibre && mControleurSaisie.ObjetMetierCourant == null);
 
                 }
                 else if (tab == mTabPageSpatial)
@@ -206,7 +206,7 @@ namespace AdonisTerrain
                 else if (tab == mTabPageSituation)
                 {
 
-                    bool modeSpatialisation = (AccueilControleur.Instance.TypeSaisieCourant == TypeSaisie.SaisieSpatialisation);
+                    bool modeSpatialisation = (AccueilControleur.Instance.TypeSaisieCourant == TypeSaisie.SaisieIdentite);
                     if (mControleurSaisie != null)
                     {
                         // Control mode has no entry controller, so the situation view then starts
@@ -469,15 +469,15 @@ namespace AdonisTerrain
             TypeSaisie ts = AccueilControleur.Instance.ResultatAccueil;
             switch (ts)
             {
-                case TypeSaisie.SaisieNormale:
-                case TypeSaisie.SaisieSdc:
+                case TypeSaisie.NouvelleSaisie:
+                case TypeSaisie.RepriseSaisie:
 
                 ajouterPagesSaisie(false);
                 // Index 0 is the Saisie tab, because ajouterPagesSaisie always adds it first.
                 this.mTabControl.SelectedIndex = 0;
                 FormUtil.DonneFocusAvecTimer(mSaisieTerrainControl);
                 break;
-                case TypeSaisie.SaisieSpatialisation:
+                case TypeSaisie.SaisieIdentite:
                 // Created before ajouterPagesSaisie, but linked to the entry controller only after
                 // that call has created it.
                 mControleurSpatialisation = new ControleurSpatialisation(mSpatialisationControl);
@@ -494,7 +494,7 @@ namespace AdonisTerrain
                 this.mTabControl.SelectedIndex = posGraph + 1;
                 FormUtil.DonneFocusAvecTimer(mSpatialisationControl);
                 break;
-                case TypeSaisie.SaisieControle:
+                case TypeSaisie.Controle:
 
                 // Control mode shows only Graph and Controle, so index 1 selects Controle.
                 mControleurDispositif = new ControleurDispositif();
@@ -508,15 +508,15 @@ namespace AdonisTerrain
                 break;
             }
 
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SelectionnerZonePanel, gestion_FonctionnaliteSaisie);
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SHOW_SAISIE, gestion_FonctionnaliteSaisie);
             // Control mode has no statistics tab, so its shortcut is not subscribed.
-            if (ts != TypeSaisie.SaisieControle)
+            if (ts != TypeSaisie.Controle)
             {
-                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SelectionnerListeZones, gestion_FonctionnaliteStatisitiques);
+                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SHOW_STATS, gestion_FonctionnaliteStatisitiques);
             }
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SuspendreSaisie, gestion_FonctionnaliteSuspendreSaisie);
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SelectionnerPanelGraphique, gestion_FonctionnaliteGraphique);
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.ChangerOngletTav, gestion_FonctionnaliteChangeOnglet);
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SUSP_SAISIE, gestion_FonctionnaliteSuspendreSaisie);
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SHOW_MAP, gestion_FonctionnaliteGraphique);
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.TOGGLE_ONGLET, gestion_FonctionnaliteChangeOnglet);
             // Attaching the form lets the shortcut manager act on this form's keys.
             RaccourcisManager.Instance.AttacheFormulaire(this);
 

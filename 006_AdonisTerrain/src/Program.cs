@@ -6,7 +6,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using Talbezo.Adonis.Ihm.ControlesCommun;
 namespace AdonisTerrain
 {
         /// <summary>
@@ -17,7 +16,7 @@ namespace AdonisTerrain
             /// <summary>
             /// Point d'entrée principal de l'application.
             /// </summary>
-            [MTAThread]
+            [STAThread]
             static void Main()
             {
                 // The form is created outside the try so that the ObjectDisposedException handler

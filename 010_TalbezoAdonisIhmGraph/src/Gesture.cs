@@ -20,6 +20,7 @@ namespace Talbezo.Adonis.Ihm.Graph
       public Gesture(int posX, int posY)
       {
          origine = new Point(posX, posY);
+         destination = origine;
       }
 
       /// <summary>

@@ -215,7 +215,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                   mContenuChange = false;
                }
             }
-            g.DrawImage(mBitmapContenu, clipRectangle.X, clipRectangle.Y);
+            g.DrawImage(mBitmapContenu, 0, 0);
             if (mInteracteur.DefinitionZoneZoomMode && mInteracteur.ZoneSouris != null)
             {
                using (Pen penBorder = new Pen(Color.Blue))

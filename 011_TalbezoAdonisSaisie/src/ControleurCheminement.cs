@@ -48,7 +48,7 @@ namespace Talbezo.Adonis.Saisie
                 mBtnCheminement.Click += eH;
                 mBtnCheminement.Enabled = true;
 
-                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.PrecedantCheminement, (object source, RaccourcisEventArgs eventArg) =>
+                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SWITCH_CHEMIN, (object source, RaccourcisEventArgs eventArg) =>
                 {
                     if (mBtnCheminement.Visible)
                     {
@@ -100,11 +100,11 @@ namespace Talbezo.Adonis.Saisie
             mQueueCheminement.Clear();
             if (ModelMetierDao.Instance.ModePuSurfacique)
             {
-                CheminementTypeUniteParcours = TypeUniteParcours.PU_SURFACIQUE;
+                CheminementTypeUniteParcours = TypeUniteParcours.Parcelle;
             }
             else
             {
-                CheminementTypeUniteParcours = TypeUniteParcours.PARCELLE_ELEMENTAIRE;
+                CheminementTypeUniteParcours = TypeUniteParcours.Individu;
             }
         }
 
@@ -154,11 +154,11 @@ namespace Talbezo.Adonis.Saisie
                     if (modeSuivant)
                     {
                         lMessage = "Le cheminement est terminé. Tous les objets ont été saisis.";
-                        if (ModelMetierDao.Instance.ProjetSaisieCourant.TypeSaisie == TypeDeSaisie.TYPE1 && SaisieDao.Instance.NombreObjetsMetierRestantASaisir > 0)
+                        if (ModelMetierDao.Instance.ProjetSaisieCourant.TypeSaisie == TypeDeSaisie.Saisie && SaisieDao.Instance.NombreObjetsMetierRestantASaisir > 0)
                         {
                             lMessage = "Vous êtes à la fin du cheminement. Il reste des objets à saisir.";
                         }
-                        else if (ModelMetierDao.Instance.ProjetSaisieCourant.TypeSaisie == TypeDeSaisie.TYPE2)
+                        else if (ModelMetierDao.Instance.ProjetSaisieCourant.TypeSaisie == TypeDeSaisie.Controle)
                         {
                             lMessage = "Le cheminement est terminé. " +
                                 "\r\n" +
@@ -202,11 +202,11 @@ namespace Talbezo.Adonis.Saisie
 
             if (ModelMetierDao.Instance.ModePuSurfacique)
             {
-                CheminementTypeUniteParcours = TypeUniteParcours.PU_SURFACIQUE;
+                CheminementTypeUniteParcours = TypeUniteParcours.Parcelle;
             }
             else
             {
-                CheminementTypeUniteParcours = TypeUniteParcours.PARCELLE_ELEMENTAIRE;
+                CheminementTypeUniteParcours = TypeUniteParcours.Individu;
             }
 
             if (SaisieDao.Instance.CheminementCourant != null)

@@ -48,9 +48,9 @@ namespace Talbezo.Adonis.Saisie
             this.mMessageInfo = messageInfo;
             this.mEstUnControleurGeneratrice = controleurGeneratrice;
             this.mGestionCodeEtat = new GestionCodeEtat(panelListe);
-            this.mPanelMesureVariableListe.InfoMesureVariable += (source, e) => { this.AfficheInformation(source as MesureVariablePanel); };
-            this.mPanelMesureVariableListe.MetadonneeMesureVariable += (source, e) => { this.AfficheMetadonneMesureVariable(source as MesureVariablePanel); };
-            this.mPanelMesureVariableListe.EchelleMesureVariable += (source, e) => { this.AfficheEchelleNotation(source as MesureVariablePanel); };
+            this.mPanelMesureVariableListe.InfoMesureVariable += (source, e) => { AfficheInformation(source as MesureVariablePanel); };
+            this.mPanelMesureVariableListe.MetadonneeMesureVariable += (source, e) => { AfficheMetadonneMesureVariable(source as MesureVariablePanel); };
+            this.mPanelMesureVariableListe.EchelleMesureVariable += (source, e) => { AfficheEchelleNotation(source as MesureVariablePanel); };
             this.mPanelMesureVariableListe.SaisieSemiAutoMesureVariable += (source, e) => { this.SaisieSemiAutoMesureVariable(source as MesureVariablePanel); };
             this.mPanelMesureVariableListe.SaisieVariableGeneratrice += (source, e) => { this.mAnnulationEnCours = false; this.SaisieMesureGeneratrice(source as MesureVariablePanel); };
             this.mPanelMesureVariableListe.DenombrementVariableGeneratrice += (source, e) =>
@@ -777,7 +777,7 @@ namespace Talbezo.Adonis.Saisie
                         CultureInfo.InvariantCulture);
                     if (valeur <0)
                     {
-                        return this.mGestionCodeEtat.AffecteCode(panel, valeur);
+                        return this.mGestionCodeEtat.AffecteCode(panel, -valeur);
                     }
                 }
                 catch { }
@@ -1085,7 +1085,7 @@ namespace Talbezo.Adonis.Saisie
 
                         }
 
-                        if (gen.Parcours == ParcoursGeneration.BreadthFirst)
+                        if (gen.Parcours == ParcoursGeneration.LineaireHorizontal)
                         {
                             // Il faut remplir toutes les variables générées spécifiques
                             foreach (MesureVariableEntiere mesureGeneratriceAux in listOfLastGen)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Talbezo.Adonis.Ihm;
-using Talbezo.Adonis.Ihm.ControlesCommun;
 using Talbezo.Adonis.Ihm.Graph;
 using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
@@ -203,7 +202,7 @@ namespace Talbezo.Adonis.Saisie
             ControleurTestVariable.Instance.TestsChanged += Instance_TestsChanged;
             ControleurVariable.Instance.VariableChanged += Instance_VariableChanged;
 
-            var existants = SaisieDao.Instance.ObjetMetierSaisies();
+            IEnumerable<ObjetMetier> existants = SaisieDao.Instance.ObjetMetierSaisies();
             if (existants != null)
             {
                 existants = existants.Where(obj => obj.Fils == null || obj.Fils.Count == 0);
@@ -224,7 +223,7 @@ namespace Talbezo.Adonis.Saisie
                     ObjetMetier premierIndPuSurfacique = null;
                     if (ModelMetierDao.Instance.Dispositifs.Count() > 0)
                     {
-                        var parcours = new ObjetMetierParcours {Declenchement = ParcoursTypeDeclenchement.ToutSaufSecteur, ParcoursParent = false};
+                        var parcours = new ObjetMetierParcours {Declenchement = ParcoursTypeDeclenchement.Debut, ParcoursParent = false};
                         if (ModelMetierDao.Instance.ModePuSurfacique)
                         {
                             parcours.ParcoursParcelle += (source, e) =>

@@ -73,7 +73,7 @@ namespace Talbezo.Adonis.Saisie
                         {
                             CodeEtat codeEtat = source2.Mesure.CodeEtat;
                             // Set les valeurs des mesures d'état!!
-                            if (codeEtat.Propagation == CodeEtatPropagation.Auto)
+                            if (codeEtat.Propagation == CodeEtatPropagation.Aucun)
                             {
                                 string strDonneeType = VariablesUtils.ValeurMesure(source2.Mesure);
                                 SaisieDao.Instance.ArchiveAncienneMesure(source2.Mesure, strDonneeType, false);
@@ -211,7 +211,7 @@ namespace Talbezo.Adonis.Saisie
             }
 
 
-            if (code.Propagation == CodeEtatPropagation.Auto)
+            if (code.Propagation == CodeEtatPropagation.Aucun)
             {
                 mesureVariablePanel.Mesure.CodeEtat = code;
                 mesureVariablePanel.MettreAJourCodeEtat(true);
@@ -269,7 +269,7 @@ namespace Talbezo.Adonis.Saisie
             }
             else
             {
-                if (codePrecedent.Propagation == CodeEtatPropagation.Auto)
+                if (codePrecedent.Propagation == CodeEtatPropagation.Aucun)
                 {
                     if (mesureVariablePanel.Mesure.CodeEtat != null)
                     {
@@ -335,7 +335,7 @@ namespace Talbezo.Adonis.Saisie
                 {
                     objetIndividu = courant as SousBloc;
                 }
-                else if (code.Propagation == CodeEtatPropagation.ParcelleUnitaire)
+                else if (code.Propagation == CodeEtatPropagation.Parcelle)
                 {
                     objetIndividu = courant as ParcelleUnitaire;
                 }

@@ -24,5 +24,6 @@ namespace Talbezo.Adonis.Saisie
             get;
         }
         void MettreAJourCodeEtat(bool focus);
+        bool Focus();
     }
 }

@@ -12,7 +12,6 @@ using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
 using Talbezo.Adonis.Services;
-using Talbezo.Adonis.ModeleMetier.NUnitesParcours;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
 using Talbezo.Adonis.Variables;
 using Talbezo.Adonis.ModeleMetier.NConceptDeBase;

@@ -139,7 +139,7 @@ namespace Talbezo.Adonis.Saisie
                     return false;
                 }
 
-                if (Mesure.CodeEtat == null || Mesure.CodeEtat.Propagation == CodeEtatPropagation.None)
+                if (Mesure.CodeEtat == null || Mesure.CodeEtat.Propagation == CodeEtatPropagation.Aucun)
                 {
                     return true;
                 }
@@ -412,7 +412,7 @@ namespace Talbezo.Adonis.Saisie
             MettreAJourCodeEtat(false);
             if (mMesure.CodeEtat != null && string.Compare("donnée manquante", mMesure.CodeEtat.Intitule, true) == 0)
             {
-                if (mMesure.Variable.TypeVariable == TypeVariable.Entier || mMesure.Variable.TypeVariable == TypeVariable.Reel)
+                if (mMesure.Variable.TypeVariable == TypeVariable.Entiere || mMesure.Variable.TypeVariable == TypeVariable.Reel)
                 {
                     Changed = false;
                 }
@@ -426,7 +426,7 @@ namespace Talbezo.Adonis.Saisie
             Label labelVariable = new Label();
             if (font != null)
             {
-                labelVariable.Font = font;
+                labelVariable.Font = (Font)font.Clone();
             }
             labelVariable.Text = texte;
             labelVariable.Left = positionX;

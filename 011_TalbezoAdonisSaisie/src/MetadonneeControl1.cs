@@ -20,11 +20,11 @@ namespace Talbezo.Adonis.Saisie
         public MetadonneeControl1()
         {
             InitializeComponent();
-            this.NomCourt = "Metadonnee";
             this.comboBox1.Items.Add(NatureMetadonnee.Texte);
-            this.comboBox1.Items.Add(NatureMetadonnee.TexteLibre);
+            this.comboBox1.Items.Add(NatureMetadonnee.Texte);
             this.comboBox1.Items.Add(NatureMetadonnee.Son);
             this.comboBox1.SelectedItem = NatureMetadonnee.Texte;
+            this.NomCourt = "Metadonnee";
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace Talbezo.Adonis.Saisie
                     this.ModeAffichageChange(this, EventArgs.Empty);
             };
 
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.MetadonneesAlbum, (source, eventArg) =>
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.OPEN_META, (source, eventArg) =>
                 {
                     if (this.mBtnMeta.Enabled && this.mBtnMeta.Visible && this.MetadonneClick != null)
                     {
@@ -107,15 +107,15 @@ namespace Talbezo.Adonis.Saisie
                 });
 
 
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.ModeFormulaireOuTab, (source, eventArg) =>
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SWITCH_SAISIE, (source, eventArg) =>
             {
                 if (this.mBtnModeAffichage.Enabled && this.mBtnModeAffichage.Visible && this.ModeAffichageChange != null)
                 {
-                    this.ModeAffichageChange(this, EventArgs.Empty);
+                    this.mBtnModeAffichage.PerformClick();
                 }
             });
             this.mImgBtnCodebarre.Click += (source, args) => this.ChangeCodebarre();
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.ModeCodebarre, (sourece, eventArg) =>
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SWITCH_CODEBARRE, (sourece, eventArg) =>
             {
                 //evite de changer le mode codebarre si il n'est pas visible.
                 if (this.mImgBtnCodebarre.Visible)
@@ -126,7 +126,7 @@ namespace Talbezo.Adonis.Saisie
             });
 
             this.mImgBtnRFID.Click += (source, args) => this.ChangeRfid();
-            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.ModeRfid, (sourece, eventArg) =>
+            RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.SWITCH_RFID, (sourece, eventArg) =>
             {
                 if (this.mImgBtnRFID.Visible)
                 {

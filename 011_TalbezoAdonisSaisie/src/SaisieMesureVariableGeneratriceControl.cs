@@ -6,7 +6,6 @@ namespace Talbezo.Adonis.Saisie
     using System.Linq;
     using System.Windows.Forms;
     using Talbezo.Adonis.Ihm;
-    using Talbezo.Adonis.Ihm.Donnees;
     using Talbezo.Adonis.Ihm.FilAriane;
     using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
     using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;

@@ -296,9 +296,10 @@ namespace Talbezo.Adonis.Saisie
                     mDicoObjetMetierRow = new Dictionary<ObjetMetier, List<DataRow>>();
                 }
 
+                mDataGrid.DataSource = null;
                 mFeuille = false;
-                if (typeUnite == TypeUniteParcours.Placette
-                    || ((typeUnite == TypeUniteParcours.Feuille
+                if (typeUnite == TypeUniteParcours.Individu
+                    || ((typeUnite == TypeUniteParcours.Parcelle
                         && ModelMetierDao.Instance.ModePuSurfacique)))
                     mFeuille = true;
 
@@ -465,7 +466,7 @@ namespace Talbezo.Adonis.Saisie
             {
                 col++;
             }
-            Rectangle rect = mDataGrid.GetCellBounds(indiceRow, col);
+            System.Drawing.Rectangle rect = mDataGrid.GetCellBounds(indiceRow, col);
             mMesureListe.Left = rect.Left;
             mMesureListe.Top = rect.Top;
 
@@ -635,7 +636,7 @@ namespace Talbezo.Adonis.Saisie
                     {
                         col++;
                     }
-                    Rectangle rect = mDataGrid.GetCellBounds(mLigne, col);
+                    System.Drawing.Rectangle rect = mDataGrid.GetCellBounds(mLigne, col);
                     mMesureListe.Left = rect.Left;
                     mMesureListe.Top = rect.Top;
                 }

@@ -6,15 +6,11 @@ using Talbezo.Adonis.ModeleMetier.NPlateforme;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
 using Talbezo.Adonis.Services;
 using Talbezo.Adonis.Services.Dao;
-using Talbezo.Adonis.Son;
 using Talbezo.Adonis.Ihm;
 using Talbezo.Adonis.Ihm.FilAriane;
 using System.Collections.Generic;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
-using Talbezo.Adonis.ModeleMetier.NVariablesCommun;
 using System.Linq;
-using Talbezo.Adonis.ModeleMetier.NConfiguration;
-using Talbezo.Adonis.Ihm.ControlesCommun;
 
 namespace Talbezo.Adonis.Saisie
 {
@@ -176,7 +172,7 @@ namespace Talbezo.Adonis.Saisie
         private void ChangeModeSaisie(TypeUniteParcours typeUniteParcours)
         {
             Control saisiePanel = null;
-            if (typeUniteParcours == TypeUniteParcours.Inconnu || typeUniteParcours == TypeUniteParcours.None && ModelMetierDao.Instance.ModePuSurfacique)
+            if (typeUniteParcours == TypeUniteParcours.Individu || typeUniteParcours == TypeUniteParcours.Parcelle && ModelMetierDao.Instance.ModePuSurfacique)
             {
                 saisiePanel = this.mSaisieXY;
             }
@@ -753,7 +749,7 @@ namespace Talbezo.Adonis.Saisie
                         w_Combobox.Items.Add(w_Identifiant);
                     }
                 }
-                w_Combobox.SelectedItem = UniteParcoursServices.GetIdentifiantLong(TypeUniteParcours.Inconnu);
+                w_Combobox.SelectedItem = UniteParcoursServices.GetIdentifiantLong(TypeUniteParcours.Individu);
                 NonFullScreenForm w_FormUniteDeParcours = new NonFullScreenForm("Unite de Parcours", w_Combobox, true);
                 w_FormUniteDeParcours.OkButtonVisible = true;
                 w_FormUniteDeParcours.ShowDialog();

@@ -54,13 +54,13 @@ namespace Talbezo.Adonis.Statistiques
                 if (!var.Active)
                     continue;
 
-                if (var.UniteParcoursType != MM_P.TypeUniteParcours.PlacetteUnitaire &&
+                if (var.UniteParcoursType != MM_P.TypeUniteParcours.Dispositif &&
                     NiveauCourant == TypeNiveau.Bloc
                     ||
                     (NiveauCourant == TypeNiveau.Parcelle ||
                         NiveauCourant == TypeNiveau.Traitement)
                     &&
-                        (var.UniteParcoursType == MM_P.TypeUniteParcours.RepereUnitaire ||
+                        (var.UniteParcoursType == MM_P.TypeUniteParcours.Individu ||
                         var.UniteParcoursType == MM_P.TypeUniteParcours.Parcelle)
                         ||
                     (int)NiveauCourant == (int)TypeNiveau.Dispositif)
@@ -139,7 +139,7 @@ namespace Talbezo.Adonis.Statistiques
 
                 if (VariableCourante.Echelle != null
                     || (VariableCourante.TypeVariable != MM_V.TypeVariable.Booleen
-                        && VariableCourante.TypeVariable != MM_V.TypeVariable.Caractere))
+                        && VariableCourante.TypeVariable != MM_V.TypeVariable.Alphanumerique))
                     return true;
                 return false;
             }
@@ -235,7 +235,7 @@ namespace Talbezo.Adonis.Statistiques
                 MM_P.ParcelleUnitaire parcel= null;
                 if (mesure.ObjetMetier.TypeUnite == MM_P.TypeUniteParcours.Parcelle)
                     parcel = mesure.ObjetMetier as MM_P.ParcelleUnitaire;
-                else if (mesure.ObjetMetier.TypeUnite == MM_P.TypeUniteParcours.RepereUnitaire)
+                else if (mesure.ObjetMetier.TypeUnite == MM_P.TypeUniteParcours.Individu)
                     parcel = mesure.ObjetMetier.Parent as MM_P.ParcelleUnitaire;
 
                 if (parcel != null && mFiltrageControle != null && mFiltrageControle.SelectedTraitements != null)

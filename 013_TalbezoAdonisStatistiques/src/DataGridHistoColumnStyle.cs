@@ -8,7 +8,7 @@ using Talbezo.Adonis.Ihm.Configuration;
 
 namespace Talbezo.Adonis.Statistiques
 {
-    public class DataGridHistoColumnStyle : DataGridColumnStyle
+    public class DataGridHistoColumnStyle : DataGridTextBoxColumn
     {
         public DataGridHistoColumnStyle()
             : base()
@@ -19,7 +19,7 @@ namespace Talbezo.Adonis.Statistiques
         protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
         {
             base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
-            object val = this.PropertyDescriptor.GetValue(source.List[rowNum]);
+            object val = this.GetColumnValueAtRow(source, rowNum);
 
             if (val is bool && (bool)val == true)
             {

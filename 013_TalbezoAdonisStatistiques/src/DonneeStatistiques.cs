@@ -131,7 +131,7 @@ namespace Talbezo.Adonis.Statistiques
                 }
                 ret = ret / (cnt - 1);
                 mEcartType = Math.Sqrt(ret);
-                if (mVariable != null && mVariable.TypeVariable == TypeVariable.DateHeure)
+                if (mVariable != null && mVariable.TypeVariable == TypeVariable.Date)
                 {
                     mEcartType = mEcartType / 864000000000.0;
                 }
@@ -266,7 +266,7 @@ namespace Talbezo.Adonis.Statistiques
                         {
                             valeur = (bool)valeur ? 1 : 0;
                         }
-                        else if (var.Variable.TypeVariable == TypeVariable.Liste)
+                        else if (var.Variable.Echelle != null && valeur is string)
                         {
                             valeur = this.getIndiceEchelle(valeur);
                         }
@@ -276,11 +276,11 @@ namespace Talbezo.Adonis.Statistiques
                             if (valeur is DateTime)
                             {
                                 heure = (DateTime)valeur;
-                                val = heure.ToFileTime();
+                                val = heure.Ticks;
                             }
                             else
                             {
-                                val = Convert.ToSingle(valeur);
+                                val = Convert.ToDouble(valeur);
                             }
                             mValeurs.Add(val);
                             if (double.IsNaN(mValeurMax) || val > mValeurMax)
@@ -335,10 +335,10 @@ namespace Talbezo.Adonis.Statistiques
             string s = valToFormat.ToString();
             if (mVariable != null)
             {
-                if (mVariable.TypeVariable == TypeVariable.DateHeure || mVariable.TypeVariable == TypeVariable.Heure)
+                if (mVariable.TypeVariable == TypeVariable.Date || mVariable.TypeVariable == TypeVariable.Heure)
                 {
                     DateTime dt = new DateTime((long)valToFormat);
-                    if (mVariable.TypeVariable == TypeVariable.DateHeure)
+                    if (mVariable.TypeVariable == TypeVariable.Date)
                     {
                         s = dt.ToShortDateString();
                     }

@@ -8,7 +8,8 @@ using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.ModeleMetier.NProtocole;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
-using Variables = Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
+using MM_V = Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Talbezo.Adonis.Statistiques
 {
@@ -73,7 +74,7 @@ namespace Talbezo.Adonis.Statistiques
                 };
         }
 
-        internal void AfficheValeurs(Variables.Variable variableCourante, DonneeStatistiques donnees, TypeNiveau niveauIntegration)
+        internal void AfficheValeurs(MM_V.Variable variableCourante, DonneeStatistiques donnees, TypeNiveau niveauIntegration)
         {
             mDonnees = donnees;
             mDonneesBar = null;
@@ -126,7 +127,7 @@ namespace Talbezo.Adonis.Statistiques
             foreach (double val in mDonnees.Valeurs)
             {
                 vSort = (float)val;
-                vBar = (int)((vSort - MinX) / mLargeurEchantillon);
+                vBar = (int)Math.Round((vSort - MinX) / mLargeurEchantillon);
                 if (vBar < 0)
                     vBar = 0;
                 else if (vBar >= mNbClasse)
@@ -218,7 +219,7 @@ namespace Talbezo.Adonis.Statistiques
                 {
                     string label = mDonnees.FormatValue(val);
                     traceBar(e, ref axeX, axeY, pixelPourUnePersonne, font, penAxe, blancBrush, lightBlueBrush, label, ref lastLabelX, bar);
-                    val += (float)Math.Round(((MaxX - MinX) / (mNbClasse - 1)), 1);
+                    val += Math.Round(((MaxX - MinX) / (mNbClasse - 1)), 1);
                 }
                 penBar.Width = 2;
                 e.Graphics.DrawLine(penBlanc, margeXHorsPanel + marginAxe, Marge, margeXHorsPanel + marginAxe, axeY);

@@ -35,8 +35,8 @@ namespace Talbezo.Adonis.Statistiques
 		private const string COLONNE_MAX = "Max";
 		private const string COLONNE_MIN_STR = "MinStr";
 		private const string COLONNE_MAX_STR = "MaxStr";
-		private const string COLONNE_MOY = "MoyStr";
-		private const string COLONNE_MOY_STR = "MaxStr";
+		private const string COLONNE_MOY = "Moy";
+		private const string COLONNE_MOY_STR = "MoyStr";
 		private const string COLONNE_ECARTTYPE = "Ecart";
 		private const string COLONNE_HISTOGRAMME = "Histo";
 		private const int HauteurLigne = 40;
@@ -51,9 +51,13 @@ namespace Talbezo.Adonis.Statistiques
 		/// </summary>
 		private List<DataColumn> mColonnesQuantitative = new List<DataColumn>();
 		private DataGridTableStyle mTableStyle = new DataGridTableStyle();
+		/// <summary>
+		/// Every column style in creation order.
+		/// </summary>
+		private List<DataGridColumnStyle> mStyles = new List<DataGridColumnStyle>();
 		private DataTable mDonnees = new DataTable();
 		/// <summary>
-		/// Copy of the last results in insertion order, so grid row N maps to element N; null means
+		/// Copy of the last results in insertion order, so table row N maps to element N; null means
 		/// there is nothing to show a histogram for.
 		/// </summary>
 		private IList<DonneeStatistiques> mDonneesStats = new List<DonneeStatistiques>();
@@ -90,9 +94,10 @@ namespace Talbezo.Adonis.Statistiques
 			// Pour les tri des colonnes, je considerait les colonnes comme des strings
 			creerColonne(COLONNE_MIN, COLONNE_MIN_STR, 60, true, "System.String");
 			creerColonne(COLONNE_MAX, COLONNE_MAX_STR, 60, true, "System.String");
-			creerColonne(COLONNE_MOY, COLONNE_MOY, 60, true, "System.String");
+			creerColonne(COLONNE_MOY, COLONNE_MOY_STR, 60, true, "System.String");
 			creerColonne(COLONNE_ECARTTYPE, COLONNE_ECARTTYPE, 80, true, "System.Double");
 			mDatagrid.TableStyles.Add(mTableStyle);
+			mStyles.AddRange(mTableStyle.GridColumnStyles.Cast<DataGridColumnStyle>());
         }
 
 		internal void Init(IList<Dispositif> dispositifs, CheminementCalcule cheminCourant)
@@ -238,6 +243,13 @@ namespace Talbezo.Adonis.Statistiques
 				ajouter = niveau == TypeNiveau.Parcelle || niveau == TypeNiveau.Traitement;
 				ajouteSupprimerColonne(getColonne(COLONNE_TRAITEMENT), ajouter);
 			}
+			// Mono's DataGrid counts only the styles that have a column but paints them by index:
+			// the styles left without a column go last, or they hide the last columns (Ecart).
+			mTableStyle.GridColumnStyles.Clear();
+			foreach (var style in mStyles.OrderBy(s => !mDonnees.Columns.Contains(s.MappingName)))
+			{
+				mTableStyle.GridColumnStyles.Add(style);
+			}
 		}
 
 		private DataColumn getColonne(string name)
@@ -380,7 +392,7 @@ namespace Talbezo.Adonis.Statistiques
 			{
 				return;
 			}
-			var stats = mDonneesStats[mDatagrid.CurrentRowIndex];
+			var stats = mDonneesStats[mDonnees.Rows.IndexOf(mDonnees.DefaultView[mDatagrid.CurrentRowIndex].Row)];
 			// Only rows whose Histo flag is set open a histogram.
 			if (stats.Histo)
 			{

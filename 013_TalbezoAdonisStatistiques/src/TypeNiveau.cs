@@ -4,7 +4,6 @@
  */
 using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
-using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.DonneesVariables;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
 
 namespace Talbezo.Adonis.Statistiques

@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Talbezo.Adonis.Ihm;
-using Talbezo.Adonis.VariablesCommun;
 
 namespace Talbezo.Adonis.SuiviSaisie
 {

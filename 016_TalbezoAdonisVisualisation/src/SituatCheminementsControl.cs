@@ -85,7 +85,7 @@ namespace Talbezo.Adonis.Visualisation
 
             Bloc bloc = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.Bloc , ind) as Bloc;
             SousBloc sousbloc = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.SousBloc, ind) as SousBloc;
-            ParcelleUnitaire pu = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.ParcelleUnitaire, ind) as ParcelleUnitaire;
+            ParcelleUnitaire pu = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.Parcelle, ind) as ParcelleUnitaire;
 
 
             retour = "B " + bloc.Numero;

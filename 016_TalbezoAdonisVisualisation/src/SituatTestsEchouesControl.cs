@@ -60,10 +60,10 @@ namespace Talbezo.Adonis.Visualisation
             ParcelleUnitaire pu = null;
             Individu ind = null;
 
-            // Traversal is triggered on demand and set to follow parents, so the units above the
+            // Traversal reports each unit as it is reached and follows parents, so the units above the
             // object can be reported to the handlers below.
             ObjetMetierParcours om = new ObjetMetierParcours();
-            om.Declenchement = ParcoursTypeDeclenchement.A_la_demande;
+            om.Declenchement = ParcoursTypeDeclenchement.Debut;
             om.ParcoursParent = true;
 
             // Each handler keeps the last unit of its kind reported; kinds never reported stay

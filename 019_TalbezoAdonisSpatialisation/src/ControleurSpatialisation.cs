@@ -111,7 +111,7 @@ namespace Talbezo.Adonis.Spatialisation
             this.Dispositifs = new List<Dispositif>();
             foreach (Dispositif dispo in projetSaisie.Dispositifs)
             {
-                if (dispo.Etat == EtatDispositif.Actif)
+                if (dispo.Etat == EtatDispositif.SaisieCoordonneeEnCours)
                 {
                     this.Dispositifs.Add(dispo);
                     ModelMetierDao.Instance.EnregistreObjetModifie(dispo);
@@ -268,7 +268,7 @@ namespace Talbezo.Adonis.Spatialisation
             {
                 if (toReturn == null || toReturn.Traitement == null)
                 {
-                    if (typeAnomalie == TypeAnomalie.TraitementInconnu && typeAnomalie != null)
+                    if (typeAnomalie == TypeAnomalie.IndividuMauvaisTraitement && typeAnomalie != null)
                     {
                         trtRefFault = selectTraitement(parent);
                         if (trtRefFault == null)
@@ -305,11 +305,11 @@ namespace Talbezo.Adonis.Spatialisation
 
             toReturn.Traitement = traitement;
 
-            if (typeAnomalie == TypeAnomalie.MortalitéTotale)
+            if (typeAnomalie == TypeAnomalie.IndividuManquant)
             {
                 ModelMetierServices.AffecteCodeEtatMort(toReturn);
             }
-            else if (typeAnomalie == TypeAnomalie.TraitementInconnu && ProtocoleService.IsTraitementFaux(trtRefFault))
+            else if (typeAnomalie == TypeAnomalie.IndividuMauvaisTraitement && ProtocoleService.IsTraitementFaux(trtRefFault))
             {
                 if (toReturn is PUSurfacique)
                 {
@@ -500,7 +500,7 @@ namespace Talbezo.Adonis.Spatialisation
             SaisieDao.Instance.MettreAjourLastXLastY(x, y);
             string msg = "Individu créé";
             ObjetMetier newObjetMetier = null;
-            if (typeAno == TypeAnomalie.TraitementInconnu && typeAno != null)
+            if (typeAno == TypeAnomalie.IndividuMauvaisTraitement && typeAno != null)
             {
                 string description = string.Empty;
 
@@ -513,7 +513,7 @@ namespace Talbezo.Adonis.Spatialisation
 
                 if (ano == null)
                 {
-                    ano = creerAnomalie(TypeAnomalie.TraitementInconnu);
+                    ano = creerAnomalie(TypeAnomalie.IndividuMauvaisTraitement);
                 }
 
                 if (ano != null)
@@ -538,7 +538,7 @@ namespace Talbezo.Adonis.Spatialisation
 
                 if (typeAno != null)
                 {
-                    if (typeAno == TypeAnomalie.MortalitéTotale)
+                    if (typeAno == TypeAnomalie.IndividuManquant)
                     {
                         ano = creerAnomalie(typeAno.Value);
                         if (ano == null)
@@ -555,7 +555,7 @@ namespace Talbezo.Adonis.Spatialisation
 
                 if (ano != null)
                 {
-                    if (ano.TypeAnomalie == TypeAnomalie.MortalitéTotale)
+                    if (ano.TypeAnomalie == TypeAnomalie.IndividuManquant)
                     {
                         indCreer.Commentaire = ano.Description;
                         ModelMetierServices.AffecteCodeEtatMort(indCreer);

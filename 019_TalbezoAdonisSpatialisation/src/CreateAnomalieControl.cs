@@ -12,6 +12,9 @@ namespace Talbezo.Adonis.Spatialisation
     public partial class CreateAnomalieControl : UserControl
     {
         public string Description { get; set; }
+        public string Commentaire { get { return Description; } set { Description = mTxtAnomalie.Text = value; } }
+
+        public CreateAnomalieControl() { InitializeComponent(); }
 
         public CreateAnomalieControl(TypeAnomalie typeAno)
         {

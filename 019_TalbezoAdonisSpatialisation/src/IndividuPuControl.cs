@@ -179,12 +179,12 @@ namespace Talbezo.Adonis.Spatialisation
 
         private void AnomalieTraitement_Click(object sender, EventArgs e)
         {
-            validerCreation(TypeAnomalie.TraitementFaux);
+            validerCreation(TypeAnomalie.IndividuMauvaisTraitement);
         }
 
         private void PuManquante_Click(object sender, EventArgs e)
         {
-            validerCreation(TypeAnomalie.PuAbsent);
+            validerCreation(TypeAnomalie.IndividuManquant);
         }
         
         /// <summary>

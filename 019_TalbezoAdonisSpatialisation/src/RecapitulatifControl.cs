@@ -268,7 +268,7 @@ namespace Talbezo.Adonis.Spatialisation
 
             ObjetMetierParcours parcours = new ObjetMetierParcours();
 
-            parcours.Declenchement = ParcoursTypeDeclenchement.UniteParTousLesNiveauxAuDessus;
+            parcours.Declenchement = ParcoursTypeDeclenchement.Debut;
             parcours.ParcoursParent = true; //on cherche l'info sur les parents
 
             parcours.ParcoursZhe += delegate(object source, ParcoursUniteParcoursEventArgs<ZHEAvecEpaisseur> eventargs)
@@ -490,7 +490,7 @@ namespace Talbezo.Adonis.Spatialisation
         {
             if (this.mDataGrid.CurrentRowIndex >= 0 && this.mDataGrid.CurrentRowIndex < this.mDonnees.Rows.Count)
             {
-                DataRow ligneSelect = this.mDonnees.Rows[this.mDataGrid.CurrentRowIndex];
+                DataRow ligneSelect = this.mDonnees.DefaultView[this.mDataGrid.CurrentRowIndex].Row;
 
                 if (mRowObjAssoc.ContainsKey(ligneSelect) && mControleurSpatialisation.Delete(this.mRowObjAssoc[ligneSelect],true))
                 {                    

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Talbezo.Adonis.Ihm.FilAriane;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
-using Talbezo.Adonis.ModeleMetier.NSpatialisation;
 
 namespace Talbezo.Adonis.Spatialisation
 {

@@ -59,7 +59,7 @@ namespace Talbezo.Adonis.Spatialisation
             bool parcoursDone = false;
             int nbIndPus = 0;
             ObjetMetierParcours parcours = new ObjetMetierParcours();
-            parcours.Declenchement = ParcoursTypeDeclenchement.Unitaire;
+            parcours.Declenchement = ParcoursTypeDeclenchement.Debut;
             parcours.ParcoursParent = false;
             parcours.ParcoursIndividu += delegate(object source, ParcoursUniteParcoursEventArgs<Individu> e)
                 {
@@ -123,7 +123,7 @@ namespace Talbezo.Adonis.Spatialisation
             foreach (Dispositif disp in ModelMetierDao.Instance.TousDispositifs)
             {
                 ObjetMetierParcours parcours = new ObjetMetierParcours();
-                parcours.Declenchement = ParcoursTypeDeclenchement.Unitaire;
+                parcours.Declenchement = ParcoursTypeDeclenchement.Debut;
                 parcours.ParcoursParent = false;
                 parcours.ParcoursParcelle += delegate(object source, ParcoursUniteParcoursEventArgs<ParcelleUnitaire> e)
                     {

@@ -17,7 +17,6 @@ using Talbezo.Adonis.ModeleMetier.NPlateforme;
 using Talbezo.Adonis.ModeleMetier.NProtocole;
 using Talbezo.Adonis.ModeleMetier.Utils;
 using Talbezo.Adonis.Services;
-using Talbezo.Adonis.Services.Action;
 using Talbezo.Adonis.Services.Dao;
 using Talbezo.Adonis.Spatialisation.Visiteur;
 
@@ -91,7 +90,7 @@ namespace Talbezo.Adonis.Spatialisation
             var parcours = new ObjetMetierParcours();
             // The walk fires on leaves, so ParcoursParcelle collects every unit plot reached from
             // the dispositif, whichever bloc or sous-bloc holds it.
-            parcours.Declenchement = ParcoursTypeDeclenchement.Feuilles;
+            parcours.Declenchement = ParcoursTypeDeclenchement.Debut;
             parcours.ParcoursParcelle += (source, e) => {
                 lPusTemp.Add(e.ObjetParcouru);
             };

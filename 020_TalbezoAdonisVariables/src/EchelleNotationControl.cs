@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
-using Talbezo.Adonis.ModeleMetier.Ontologie;
 using System.Globalization;
 using Talbezo.Adonis.Ihm;
 

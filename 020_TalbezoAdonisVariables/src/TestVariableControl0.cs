@@ -228,6 +228,7 @@ namespace Talbezo.Adonis.Variables
             // mComboBoxVariable
             // 
             this.mComboBoxVariable.BackColor = System.Drawing.Color.White;
+            this.mComboBoxVariable.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.mComboBoxVariable.Location = new System.Drawing.Point(3, 54);
             this.mComboBoxVariable.Name = "mComboBoxVariable";
             this.mComboBoxVariable.Size = new System.Drawing.Size(468, 41);

@@ -60,6 +60,7 @@ namespace Talbezo.Adonis.Variables
 			// comboBox1
 			// 
 			this.comboBox1.BackColor = global::System.Drawing.Color.White;
+			this.comboBox1.DropDownStyle = global::System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox1.Location = new global::System.Drawing.Point(6, 72);
 			this.comboBox1.Name = "comboBox1";
 			this.comboBox1.Size = new global::System.Drawing.Size(465, 41);

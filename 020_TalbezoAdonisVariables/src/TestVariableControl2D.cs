@@ -648,6 +648,7 @@ namespace Talbezo.Adonis.Variables
             // mCbVariableAComparer
             // 
             this.mCbVariableAComparer.BackColor = System.Drawing.Color.White;
+            this.mCbVariableAComparer.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.mCbVariableAComparer.Location = new System.Drawing.Point(137, 79);
             this.mCbVariableAComparer.Name = "mCbVariableAComparer";
             this.mCbVariableAComparer.Size = new System.Drawing.Size(330, 41);
@@ -695,6 +696,7 @@ namespace Talbezo.Adonis.Variables
             // comboBox2
             // 
             this.comboBox2.BackColor = System.Drawing.Color.White;
+            this.comboBox2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox2.Location = new System.Drawing.Point(137, 191);
             this.comboBox2.Name = "comboBox2";
             this.comboBox2.Size = new System.Drawing.Size(330, 41);

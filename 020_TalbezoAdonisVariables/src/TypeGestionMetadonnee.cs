@@ -17,8 +17,9 @@ namespace Talbezo.Adonis.Variables
     /// </summary>
     public enum TypeGestionVariableTest
     {
-        Ajouter,
-        Modifier,
+        Ajout,
+        Modification,
         ActiverSuspendre,
+        Reset
     }
 }

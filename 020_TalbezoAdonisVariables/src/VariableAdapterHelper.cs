@@ -2,12 +2,8 @@ using System;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
 using System.Windows.Forms;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie;
-using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Affichage;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
-using Talbezo.Adonis.Ihm.ControlesCommun;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
-using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Client;
-using Talbezo.Adonis.ModeleMetier.ControleDeSaisie;
 
 namespace Talbezo.Adonis.Variables
 {

@@ -5,7 +5,7 @@ namespace Talbezo.Adonis.Variables
 {
     public partial class VariableControl3 : UserControl
     {
-        private TypeUniteParcours mDefaultType = TypeUniteParcours.PIED;
+        private TypeUniteParcours mDefaultType = TypeUniteParcours.Individu;
 
         internal TypeUniteParcours UniteDEParcours
         {
@@ -40,18 +40,18 @@ namespace Talbezo.Adonis.Variables
         {
             InitializeComponent();
 
-            mDefaultType = TypeUniteParcours.PLACETTE;
+            mDefaultType = TypeUniteParcours.Parcelle;
 
             if (!modePuSurfacique)
             {
-                mDefaultType = TypeUniteParcours.PIED;
-                this.listBox1.Items.Add(TypeUniteParcours.PIED);
+                mDefaultType = TypeUniteParcours.Individu;
+                this.listBox1.Items.Add(TypeUniteParcours.Individu);
             }
-            this.listBox1.Items.Add(TypeUniteParcours.PLACETTE);
-            this.listBox1.Items.Add(TypeUniteParcours.PLOT);
-            this.listBox1.Items.Add(TypeUniteParcours.PLOTCaseOuSousPlot);
-            this.listBox1.Items.Add(TypeUniteParcours.Sol);
-            this.listBox1.Items.Add(TypeUniteParcours.sousplot);
+            this.listBox1.Items.Add(TypeUniteParcours.Parcelle);
+            this.listBox1.Items.Add(TypeUniteParcours.Bloc);
+            this.listBox1.Items.Add(TypeUniteParcours.SousBloc);
+            this.listBox1.Items.Add(TypeUniteParcours.Dispositif);
+            this.listBox1.Items.Add(TypeUniteParcours.SousBloc);
             this.listBox1.SelectedItem = mDefaultType;
             this.textBox1.Text = "1";
         }

@@ -41,7 +41,7 @@ namespace Talbezo.Adonis.Variables
         }
         public static string CalculeIndiceGeneratrice(VariableGeneratrice currentGeneratrice, int indice)
         {
-            if (currentGeneratrice != null && indice > 0 && ((currentGeneratrice.Extension == TypeExtensionVariableGeneree.prefixe_lettre))) return Convert.ToChar(Convert.ToInt32('A') + (indice-1)).ToString();
+            if (currentGeneratrice != null && indice > 0 && ((currentGeneratrice.Extension == TypeExtensionVariableGeneree.Alphabetique))) return Convert.ToChar(Convert.ToInt32('A') + (indice-1)).ToString();
             return indice.ToString(CultureInfo.CurrentCulture);
         }
 

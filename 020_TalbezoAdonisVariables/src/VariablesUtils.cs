@@ -13,22 +13,22 @@ namespace Talbezo.Adonis.Variables
     {
         private static Dictionary<TypeVariable, IVariableAdapteur> mAdapteurs = new Dictionary<TypeVariable, IVariableAdapteur>()
                                                                         {
-                                                                            {TypeVariable.BOOLEEN, new VariableBooleanAdapter()},
-                                                                            {TypeVariable.ENTIERE, new VariableEntiereAdapter()},
-                                                                            {TypeVariable.REELLE, new VariableReelAdapter()},
-                                                                            {TypeVariable.CHAINE, new VariableChaineAdapter()},
-                                                                            {TypeVariable.HEURE, new VariableHeureAdapter()},
-                                                                            {TypeVariable.DATE, new VariableDateAdapter()}
+                                                                            {TypeVariable.Booleen, new VariableBooleanAdapter()},
+                                                                            {TypeVariable.Entiere, new VariableEntiereAdapter()},
+                                                                            {TypeVariable.Reel, new VariableReelAdapter()},
+                                                                            {TypeVariable.Alphanumerique, new VariableChaineAdapter()},
+                                                                            {TypeVariable.Heure, new VariableHeureAdapter()},
+                                                                            {TypeVariable.Date, new VariableDateAdapter()}
                                                                         };
 
         private static Dictionary<Type, TypeVariable> mMesureVariableType = new Dictionary<Type, TypeVariable>()
                                                                         {
-                                                                            {typeof(MesureVariableBooleen), TypeVariable.BOOLEEN},
-                                                                            {typeof(MesureVariableEntiere), TypeVariable.ENTIERE},
-                                                                            {typeof(MesureVariableReel), TypeVariable.REELLE},
-                                                                            {typeof(MesureVariableAlphanumerique), TypeVariable.CHAINE},
-                                                                            {typeof(MesureVariableHeure), TypeVariable.HEURE},
-                                                                            {typeof(MesureVariableDate), TypeVariable.DATE}
+                                                                            {typeof(MesureVariableBooleen), TypeVariable.Booleen},
+                                                                            {typeof(MesureVariableEntiere), TypeVariable.Entiere},
+                                                                            {typeof(MesureVariableReel), TypeVariable.Reel},
+                                                                            {typeof(MesureVariableAlphanumerique), TypeVariable.Alphanumerique},
+                                                                            {typeof(MesureVariableHeure), TypeVariable.Heure},
+                                                                            {typeof(MesureVariableDate), TypeVariable.Date}
                                                                         };
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Talbezo.Adonis.Variables
                 try
                 {
                     DateTime date = (DateTime)valeur;
-                    if (typeVariable == TypeVariable.HEURE)
+                    if (typeVariable == TypeVariable.Heure)
                     {
                         return date.TimeOfDay.TotalSeconds;
                     }
@@ -121,7 +121,7 @@ namespace Talbezo.Adonis.Variables
         public static bool EstComparable(TypeVariable typev1, TypeVariable typev2)
         {
             return typev1==typev2 ||
-                   (typev1 == TypeVariable.ENTIERE || typev1 == TypeVariable.REELLE) && (typev2 == TypeVariable.ENTIERE || typev2 == TypeVariable.REELLE);
+                   (typev1 == TypeVariable.Entiere || typev1 == TypeVariable.Reel) && (typev2 == TypeVariable.Entiere || typev2 == TypeVariable.Reel);
         }
 
         private VariablesUtils()

@@ -68,7 +68,7 @@ namespace Talbezo.Adonis.Ihm.Graph.Internal
          Rectangle visible = Transform(rect);
          //Placer le rectangle au milieu
          visible.X = rectangle.X + TranslationX;
-         visible.Y = TranslationY - rectangle.Y;
+         visible.Y = rectangle.Y + TranslationY;
          float zoom = height;
          float xZoom = width;
          xZoom /= rect.Width;
@@ -79,8 +79,8 @@ namespace Talbezo.Adonis.Ihm.Graph.Internal
          }
          //Appliquert le zoom
          Zoom *= zoom;
-         TranslationX = visible.X;
-         TranslationY = visible.Y;
+         TranslationX = (int)(visible.X * zoom);
+         TranslationY = (int)(visible.Y * zoom);
       }
 
       internal void Translate(int x, int y)

@@ -228,7 +228,7 @@ namespace Talbezo.Adonis.Saisie.Tests
 
         internal void TestAChange(Test test, TypeGestionVariableTest typeGestionVariableTest)
         {
-            if (typeGestionVariableTest == TypeGestionVariableTest.MAJ)
+            if (typeGestionVariableTest == TypeGestionVariableTest.Modification)
             {
                 foreach (IList<AbstractTestAction> listeTestAction in mDicoTestActions.Values)
                 {
@@ -241,7 +241,7 @@ namespace Talbezo.Adonis.Saisie.Tests
                     }
                 }
             }
-            else if (typeGestionVariableTest == TypeGestionVariableTest.AJOUT)
+            else if (typeGestionVariableTest == TypeGestionVariableTest.Ajout)
             {
                 IEnumerable<IMesureVariablePanel> listePanel = mDicoTestActions.Keys.Where(mesurePanel => mesurePanel.Mesure.Variable == test.Variable);
                 if (listePanel != null)

@@ -162,16 +162,16 @@ namespace Talbezo.Adonis.Saisie.Tests
                 // four cases, and that 0 is then checked against the limits like any other result.
                 switch (mOperateurTest)
                 {
-                    case OperateurDeTest.plus:
+                    case OperateurDeTest.Addition:
                         valeurCalculee = valeur1 + valeur2;
                         break;
-                    case OperateurDeTest.moins:
+                    case OperateurDeTest.Soustraction:
                         valeurCalculee = valeur1 - valeur2;
                         break;
-                    case OperateurDeTest.multiplier:
+                    case OperateurDeTest.Multiplication:
                         valeurCalculee = valeur1 * valeur2;
                         break;
-                    case OperateurDeTest.diviser:
+                    case OperateurDeTest.Division:
                         if (valeur2 != 0)
                         {
                             valeurCalculee = valeur1 / valeur2;
@@ -268,13 +268,13 @@ namespace Talbezo.Adonis.Saisie.Tests
         {
             switch (operateur)
             {
-                case OperateurDeTest.plus:
+                case OperateurDeTest.Addition:
                     return "+";
-                case OperateurDeTest.moins:
+                case OperateurDeTest.Soustraction:
                     return "-";
-                case OperateurDeTest.diviser:
+                case OperateurDeTest.Division:
                     return "/";
-                case OperateurDeTest.multiplier:
+                case OperateurDeTest.Multiplication:
                     return "*";
                 default :
                     return string.Empty;

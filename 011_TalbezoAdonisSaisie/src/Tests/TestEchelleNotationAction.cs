@@ -8,14 +8,13 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using Talbezo.Adonis.Ihm.Services;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
 using Talbezo.Adonis.Variables;
 
 namespace Talbezo.Adonis.Saisie.Tests {
     public class TestEchelleNotationAction : AbstractTestAction {
-        public TestEchelleNotationAction(IMesureVariablePanel panel) : base(panel) {
+        public TestEchelleNotationAction(IMesureVariablePanel panel) : base(panel, null) {
         }
 
         /// <summary>

@@ -30,8 +30,8 @@ namespace Talbezo.Adonis.Saisie.Tests
             object valeurSaisie = Talbezo.Adonis.Variables.VariablesUtils.ValeurSaisie(mesure, MesurePanelAttache.ControleSaisie);
             MessageErreur = "";
             mDejaRealise = true;
-            if (((mesure.Variable.TypeVariable == ModeleMetier.NProjetDeSaisie.Variables.TypeVariable.Continue
-                || mesure.Variable.TypeVariable == ModeleMetier.NProjetDeSaisie.Variables.TypeVariable.SemiAutomatique)
+            if (((mesure.Variable.TypeVariable == ModeleMetier.NProjetDeSaisie.Variables.TypeVariable.Reel
+                || mesure.Variable is ModeleMetier.NProjetDeSaisie.Variables.VariableSemiAuto)
                 && GestionCodeEtat.CodeEtatDonneesManquantes == mesure.CodeEtat
                 && mesure.Session == SaisieDao.Instance.SessionEnCours)
                 || (valeurSaisie == null && MesureAttache.Variable.SaisieObligatoire && mesure.CodeEtat == null))

@@ -319,6 +319,7 @@ namespace Talbezo.Adonis.Services.Dao
             {
                 mSessionEnCours.MesureVariables.Add(mesure);
             }
+            mObjetsRestants.Remove(mesure.ObjetMetier);
         }
 
         /// <summary>

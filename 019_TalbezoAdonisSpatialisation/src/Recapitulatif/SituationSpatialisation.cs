@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Talbezo.Adonis.Ihm;
-using Talbezo.Adonis.Ihm.ControlesCommun;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
 using Talbezo.Adonis.ModeleMetier.NProtocole;
 using Talbezo.Adonis.Services;
@@ -192,7 +191,7 @@ namespace Talbezo.Adonis.Spatialisation.Recapitulatif
             int nbAnomaliesCalcul = 0;
             foreach (Anomalie a in dispositifS.Anomalies)
             {
-                if (a.TypeAnomalie == TypeAnomalie.SpatialisationTraitementFaux && children.Contains(a.ObjetMetier) && !puTrtFaux.Contains(a.ObjetMetier as ParcelleUnitaire))
+                if (a.TypeAnomalie == TypeAnomalie.IndividuMauvaisTraitement && children.Contains(a.ObjetMetier) && !puTrtFaux.Contains(a.ObjetMetier as ParcelleUnitaire))
                     nbAnomaliesCalcul++;
             }
             resultat.AppendLine("Anomalie(s) déclarée(s) : " + (nbAnomaliesCalcul + zhesTraitementInconnus.Count));

@@ -12,7 +12,6 @@ using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.ModeleMetier.NPlateforme;
 using Talbezo.Adonis.ModeleMetier.Utils;
 using Talbezo.Adonis.Ihm.FilAriane;
-using Talbezo.Adonis.Visualisation.NVueObjetMetier;
 using Talbezo.Adonis.Ihm;
 using Talbezo.Adonis.ModeleMetier.NProtocole;
 using Talbezo.Adonis.ModeleMetier;

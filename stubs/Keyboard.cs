@@ -1,0 +1,12 @@
+// Stand-in for the handheld's keyboard driver (IxroVex.Keyboard.Keyboard), whose ShowIndicator
+// shows the keyboard-mode indicator on the device's screen (006 AdonisFormPrincipale). There is no
+// such indicator here: it does nothing.
+namespace IxroVex.Keyboard
+{
+    public static class Keyboard
+    {
+        public static void ShowIndicator()
+        {
+        }
+    }
+}
