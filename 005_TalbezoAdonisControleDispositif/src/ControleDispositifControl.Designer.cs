@@ -195,6 +195,7 @@ namespace Talbezo.Adonis.ControleDispositif
             // 
             this.mCmbTraitement.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
+            this.mCmbTraitement.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.mCmbTraitement.Location = new System.Drawing.Point(7, 114);
             this.mCmbTraitement.Name = "mCmbTraitement";
             this.mCmbTraitement.Size = new System.Drawing.Size(441, 41);

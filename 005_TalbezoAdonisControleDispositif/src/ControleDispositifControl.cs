@@ -96,9 +96,8 @@ namespace Talbezo.Adonis.ControleDispositif
             ChangeDisponibiliteIHM();
 
             mRfidCodebarre.Init(mSaisieBarreOutilControl, this);
-            // The boolean returned by ValiderCodeBarreRfid is written into the event's Cancel
-            // flag.
-            mRfidCodebarre.ValiderCodeBarreRfid += (sender, args) => args.Cancel = ValiderCodeBarreRfid(args.Code);
+            // A code refused by ValiderCodeBarreRfid cancels the event, which clears it.
+            mRfidCodebarre.ValiderCodeBarreRfid += (sender, args) => args.Cancel = !ValiderCodeBarreRfid(args.Code);
 
             Talbezo.Adonis.Ihm.FormUtil.GereChangeFocusSurReturn(this);
             // Free mode enables coordinate entry and disables the treatment panel until a position
@@ -243,7 +242,7 @@ namespace Talbezo.Adonis.ControleDispositif
                 {
                 }
                 // The status starts with the anomaly type and description, for example
-                // "TraitementMal:description".
+                // "IndividuMauvaisTraitement:description".
                 cMessageBarreOutil = nAnomalie.TypeAnomalie.ToString() + ":" + nAnomalie.Description;
                 mLblStatus.ForeColor = Color.Red;
             }
@@ -282,7 +281,7 @@ namespace Talbezo.Adonis.ControleDispositif
             }
             
             // The dead check runs for every object and appends its text after any earlier status
-            // on a new line, for example "TraitementMal:description\nL'élément courant est mort".
+            // on a new line, for example "IndividuMauvaisTraitement:description\nL'élément courant est mort".
             if(ModelMetierServices.EstMort(individuPuSufacique))
             {
                 if(!String.IsNullOrEmpty(cMessageBarreOutil))
@@ -529,7 +528,7 @@ namespace Talbezo.Adonis.ControleDispositif
 
             if (objet != null)
             {
-                if (mControleurDispositif.EnregistrerAnomalie(objet, TypeAnomalie.TraitementMal))
+                if (mControleurDispositif.EnregistrerAnomalie(objet, TypeAnomalie.IndividuMauvaisTraitement))
                 {
                     passerAuSuivant();
                 }

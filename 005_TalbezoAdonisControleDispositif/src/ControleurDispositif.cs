@@ -15,6 +15,7 @@ using Talbezo.Adonis.Ihm.Graph;
 using Talbezo.Adonis.Saisie;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
 using Talbezo.Adonis.Ihm;
+using Talbezo.Adonis.Spatialisation;
 
 namespace Talbezo.Adonis.ControleDispositif
 {
@@ -94,7 +95,7 @@ namespace Talbezo.Adonis.ControleDispositif
             Dispositifs = new List<Dispositif>();
             foreach (Dispositif dispositif in projet.Dispositifs)
             {
-                if (dispositif.Etat == EtatDispositif.Saisi)
+                if (dispositif.Etat == EtatDispositif.ControleEnCours)
                     Dispositifs.Add(dispositif);
             }
             mControleIhm = controlIhm;
@@ -125,7 +126,7 @@ namespace Talbezo.Adonis.ControleDispositif
                 if (ModelMetierDao.Instance.Dispositifs.Count() > 0)
                 {
                     ObjetMetierParcours recherchePremierIndividu = new ObjetMetierParcours();
-                    recherchePremierIndividu.Declenchement = ParcoursTypeDeclenchement.Immediat;
+                    recherchePremierIndividu.Declenchement = ParcoursTypeDeclenchement.Debut;
                     recherchePremierIndividu.ParcoursParent = false;
                     if (ModelMetierDao.Instance.ModePuSurfacique)
                     {
@@ -213,7 +214,7 @@ namespace Talbezo.Adonis.ControleDispositif
                     parcoursMethode(args.ObjetParcouru, EventArgs.Empty);
                 };
             }
-            parcoursVerifieSaisieVide.Declenchement = ParcoursTypeDeclenchement.Immediat;
+            parcoursVerifieSaisieVide.Declenchement = ParcoursTypeDeclenchement.Debut;
             foreach (Dispositif dispositifParcouru in ModelMetierDao.Instance.Dispositifs)
             {
                 parcoursVerifieSaisieVide.Parcours(dispositifParcouru);
@@ -244,7 +245,7 @@ namespace Talbezo.Adonis.ControleDispositif
                 foreach (Dispositif dis in ModelMetierDao.Instance.Dispositifs)
                 {
                     //Modifie le dispositif
-                    dis.Etat = EtatDispositif.Controle;
+                    dis.Etat = EtatDispositif.ControleAValider;
                     ModelMetierDao.Instance.EnregistreObjetModifie(dis);
                 }
             }
@@ -327,7 +328,7 @@ namespace Talbezo.Adonis.ControleDispositif
                 "\n\nLes traitements ne correspondent pas, confirmez-vous la saisie de ce traitement ?",
                 "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 
-                return dialog == DialogResult.Yes && EnregistrerAnomalie(objetMetierCourant, dispositif, TypeAnomalie.TraitementConstate, traitementConstate);
+                return dialog == DialogResult.Yes && EnregistrerAnomalie(objetMetierCourant, dispositif, TypeAnomalie.IndividuMauvaisTraitement, traitementConstate);
             }
             enregistrerControle(objetMetierCourant);
             //Suppression 
@@ -404,7 +405,7 @@ namespace Talbezo.Adonis.ControleDispositif
         /// <returns></returns>
         private bool EnregistrerAnomalieNonControle(ObjetMetier objetMetier)
         {
-            return EnregistrerAnomalie(objetMetier, TypeAnomalie.NonControle);
+            return EnregistrerAnomalie(objetMetier, objetMetier is Individu ? TypeAnomalie.IndividuNonControle : TypeAnomalie.PUNonControle);
         }
 
 
@@ -431,7 +432,7 @@ namespace Talbezo.Adonis.ControleDispositif
             {
                 anomalie.TraitementConstate = dispositif.Protocoles.Traitements.FirstOrDefault(t => t.Nom.Equals(traitementConstate, StringComparison.CurrentCultureIgnoreCase));
             }
-            if (anomalie.TypeAnomalie != TypeAnomalie.NonControle)
+            if (anomalie.TypeAnomalie != TypeAnomalie.IndividuNonControle && anomalie.TypeAnomalie != TypeAnomalie.PUNonControle)
             {
                 //Edition de la description de l'anomalie
                 CreateAnomalieControl anomalieControl = new CreateAnomalieControl();

@@ -37,12 +37,11 @@ namespace Talbezo.Adonis.Visualisation
             SuspendLayout();
             mCbRubrique.DropDownStyle = ComboBoxStyle.DropDownList;
             mCbRubrique.Items.AddRange(new object[] { Projet, Variables, Cheminement, TestsEchoues });
-            mCbRubrique.Location = new Point(4, 4);
-            mCbRubrique.Size = new Size(150, 21);
+            mCbRubrique.Dock = DockStyle.Top;
             mCbRubrique.SelectedIndexChanged += (source, e) => AfficheRubrique();
             mBtnSpatialisation.Text = "Spatialisation";
-            mBtnSpatialisation.Location = new Point(160, 3);
-            mBtnSpatialisation.Size = new Size(90, 23);
+            mBtnSpatialisation.Dock = DockStyle.Top;
+            mBtnSpatialisation.AutoSize = true;
             mBtnSpatialisation.Visible = false;
             mBtnSpatialisation.Click += (source, e) =>
             {
@@ -51,12 +50,10 @@ namespace Talbezo.Adonis.Visualisation
                     OuvreSpatialisation(this, EventArgs.Empty);
                 }
             };
-            mPanelRubrique.Location = new Point(0, 30);
-            mPanelRubrique.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            mPanelRubrique.Size = new Size(Width, Height - 30);
+            mPanelRubrique.Dock = DockStyle.Fill;
             Controls.Add(mPanelRubrique);
-            Controls.Add(mCbRubrique);
             Controls.Add(mBtnSpatialisation);
+            Controls.Add(mCbRubrique);
             ResumeLayout(false);
         }
 

@@ -51,6 +51,7 @@ namespace Talbezo.Adonis.Visualisation
             };
             mDataGrid.Dock = DockStyle.Fill;
             mDataGrid.ReadOnly = true;
+            mDataGrid.CaptionVisible = false;
             mDataGrid.BackgroundColor = AdonisConfiguration.Instance.VisualisationCouleurCouleurDeFond;
             Controls.Add(mDataGrid);
             Controls.Add(mCbNiveau);
@@ -110,11 +111,11 @@ namespace Talbezo.Adonis.Visualisation
                 {
                     if (variable is VariableGeneratrice)
                     {
-                        AjouteColonne(donnees, style, NomColonne(variable, i), 60, configuration.VisualisationGrilleGeneratrice, configuration.VisualisationGrilleNomGeneratrice);
+                        AjouteColonne(donnees, style, NomColonne(variable, i), 70, configuration.VisualisationGrilleGeneratrice, configuration.VisualisationGrilleNomGeneratrice);
                     }
                     else
                     {
-                        AjouteColonne(donnees, style, NomColonne(variable, i), 60, Color.Empty, Color.Empty);
+                        AjouteColonne(donnees, style, NomColonne(variable, i), 70, Color.Empty, Color.Empty);
                     }
                 }
             }

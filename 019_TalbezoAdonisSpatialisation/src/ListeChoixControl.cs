@@ -263,7 +263,7 @@ namespace Talbezo.Adonis.Spatialisation
 
         private void mTxtboxChoix_KeyPress(object sender, KeyPressEventArgs e)
         {
-            BoutonControleur.HandleKeyPress(sender, e);
+            if (BoutonControleur != null) BoutonControleur.HandleKeyPress(sender, e);
             
             if (!e.Handled && ListeOnlySelection)
             {

@@ -268,7 +268,7 @@ namespace Talbezo.Adonis.Spatialisation
 
             ObjetMetierParcours parcours = new ObjetMetierParcours();
 
-            parcours.Declenchement = ParcoursTypeDeclenchement.Debut;
+            parcours.Declenchement = ParcoursTypeDeclenchement.Fin;
             parcours.ParcoursParent = true; //on cherche l'info sur les parents
 
             parcours.ParcoursZhe += delegate(object source, ParcoursUniteParcoursEventArgs<ZHEAvecEpaisseur> eventargs)
@@ -380,7 +380,7 @@ namespace Talbezo.Adonis.Spatialisation
                 this.mBindingSourceDonnes = new BindingSource();
                 this.mBindingSourceDonnes.DataSource = this.mDonnees;
                 this.mDataGrid.DataSource = this.mBindingSourceDonnes;
-                this.mDataGrid.TableStyles.Add(this.mTableStyle);
+                if (!this.mDataGrid.TableStyles.Contains(this.mTableStyle)) this.mDataGrid.TableStyles.Add(this.mTableStyle);
 
                 
             }
