@@ -452,8 +452,9 @@ namespace Talbezo.Adonis.Saisie
                 }
                 nomVariableRepetee += ")";
             }
-            // ajout colonne + construction de la liste variable / colonne
-            mDicoVariableMappingName.Add(variable, nomVariableRepetee);
+            // ajout colonne + construction de la liste variable / colonne (celle de la première répétition)
+            if (i == 0)
+                mDicoVariableMappingName.Add(variable, nomVariableRepetee);
             return nomVariableRepetee;
         }
 
@@ -587,8 +588,12 @@ namespace Talbezo.Adonis.Saisie
         private String mettreAjourCelluleLigne(DataRow row, int repetition, MesureVariable mesure, bool prechargee)
         {
             string valeur = calculeValeur(mesure);
-            string nomColonne = mDicoVariableMappingName[mesure.Variable];
-            if (mDonneesCourantes.Columns.Contains(nomColonne))
+            // les mesures générées par une variable génératrice n'ont pas de colonne; la répétition n
+            // (comptée à partir de 1) est dans la colonne nommée par calculeNomVariable pour i = n - 1
+            string nomColonne;
+            if (mDicoVariableMappingName.TryGetValue(mesure.Variable, out nomColonne) && repetition > 1)
+                nomColonne = nomColonne.Insert(mesure.Variable.NomCourt.Length, (repetition - 1).ToString(CultureInfo.CurrentCulture));
+            if (nomColonne != null && mDonneesCourantes.Columns.Contains(nomColonne))
             {
                 row[nomColonne] = valeur;
             }
