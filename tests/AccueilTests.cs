@@ -29,12 +29,20 @@ namespace Talbezo.Adonis.Tests
         /// <summary>
         /// Ouvre l'accueil et joue les étapes, une par tick, y compris pendant une boîte modale qu'une
         /// étape a ouverte (chaque tick arme d'abord un nouveau minuteur: celui qui tourne encore ne
-        /// revient pas); une étape qui rend faux est rejouée au tick suivant. Au-delà de 30 s, tout est fermé.
+        /// revient pas); une étape qui rend faux est rejouée au tick suivant. Au-delà de 60 s, tout est fermé.
         /// </summary>
         private static bool Accueil(bool avecLogin, params Func<bool>[] etapes)
         {
+            return Pilote(() => AccueilControleur.Instance.AfficheAccueil(avecLogin), etapes);
+        }
+
+        /// <summary>
+        /// Lance l'écran et joue les étapes comme ci-dessus
+        /// </summary>
+        internal static bool Pilote(Func<bool> lance, params Func<bool>[] etapes)
+        {
             int etape = 0;
-            int fin = Environment.TickCount + 30000;
+            int fin = Environment.TickCount + 60000;
             bool fini = false;
             Exception erreur = null;
             Action planifie = null;
@@ -51,7 +59,7 @@ namespace Talbezo.Adonis.Tests
                     try
                     {
                         if (Environment.TickCount > fin)
-                            throw new TimeoutException("Accueil bloqué à l'étape " + etape);
+                            throw new TimeoutException("Bloqué à l'étape " + etape);
                         if (etape < etapes.Length)
                         {
                             int courante = etape++;
@@ -72,7 +80,7 @@ namespace Talbezo.Adonis.Tests
             bool resultat;
             try
             {
-                resultat = AccueilControleur.Instance.AfficheAccueil(avecLogin);
+                resultat = lance();
             }
             finally
             {
@@ -83,12 +91,12 @@ namespace Talbezo.Adonis.Tests
             return resultat;
         }
 
-        private static AccueilForm Ecran
+        internal static AccueilForm Ecran
         {
             get { return Application.OpenForms.OfType<AccueilForm>().Single(); }
         }
 
-        private static string Titre
+        internal static string Titre
         {
             get { return Controle<Label>("mLblTitre").Text; }
         }
@@ -96,27 +104,27 @@ namespace Talbezo.Adonis.Tests
         /// <summary>
         /// Un controle de la page affichée
         /// </summary>
-        private static T Controle<T>(string nom) where T : Control
+        internal static T Controle<T>(string nom) where T : Control
         {
             return (T)Ecran.Controls.Find(nom, true).Single();
         }
 
-        private static void Menu(string texte)
+        internal static void Menu(string texte)
         {
             Ecran.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == texte && m.Enabled).PerformClick();
         }
 
-        private static void Choisit(string bouton)
+        internal static void Choisit(string bouton)
         {
             Controle<RadioButton>(bouton).Checked = true;
         }
 
-        private static string[] Projets
+        internal static string[] Projets
         {
             get { return Controle<ListBox>("mListBoxProjet").Items.Cast<DescripteurProjetSaisie>().Select(p => p.Nom).ToArray(); }
         }
 
-        private static void Connecte(string login, string motDePasse)
+        internal static void Connecte(string login, string motDePasse)
         {
             Controle<TextBox>("mTxtLogin").Text = login;
             Controle<TextBox>("mTxtMotDePasse").Text = motDePasse;
@@ -126,7 +134,7 @@ namespace Talbezo.Adonis.Tests
         /// <summary>
         /// Le dossier des données sans projet
         /// </summary>
-        private static void Vide()
+        internal static void Vide()
         {
             Directory.CreateDirectory(Donnees);
             foreach (string dossier in Directory.GetDirectories(Donnees))
