@@ -29,12 +29,13 @@ namespace Talbezo.Adonis.Tests
     public class BureauTests
     {
         /// <summary>
-        /// Lance l'action sur le fil de l'écran après le délai, pendant que l'écran d'attente est modal
+        /// Lance l'action sur le fil de l'écran après le délai, pendant que l'écran d'attente est modal,
+        /// puis à chaque délai tant qu'elle rend faux
         /// </summary>
-        private static Timer Apres(int delai, Action action)
+        private static Timer Apres(int delai, Func<bool> action)
         {
             Timer timer = new Timer { Interval = delai };
-            timer.Tick += delegate { timer.Stop(); action(); };
+            timer.Tick += delegate { if (action()) timer.Stop(); };
             timer.Start();
             return timer;
         }
@@ -44,7 +45,7 @@ namespace Talbezo.Adonis.Tests
         {
             Task bureau = Task.Run(() => Bureau.Importe("EssaiBle"));
             using (BureauImportExportReseau station = new BureauImportExportReseau())
-            using (Apres(30000, station.Dispose))
+            using (Apres(30000, () => { station.Dispose(); return true; }))
             {
                 Assert.True(station.InitialiseImport());
 
@@ -64,7 +65,7 @@ namespace Talbezo.Adonis.Tests
             Task bureau = Task.Run(() => Bureau.Exporte(recu));
             byte[] envoye = Bureau.Zip("EssaiMais");
             using (BureauImportExportReseau station = new BureauImportExportReseau())
-            using (Apres(30000, station.Dispose))
+            using (Apres(30000, () => { station.Dispose(); return true; }))
             {
                 Assert.True(station.InitialiseExport("EssaiMais"));
                 station.CreerFluxSortie().Write(envoye, 0, envoye.Length);
@@ -83,10 +84,14 @@ namespace Talbezo.Adonis.Tests
             string recu = Path.GetTempFileName();
             Task bureau = Task.Run(() => Bureau.Exporte(recu));
             using (BureauImportExportReseau station = new BureauImportExportReseau())
-            using (Apres(2500, () =>
+            // annulé une fois que le bureau a vu l'appareil se connecter et repartir
+            using (Apres(500, () =>
             {
-                NonFullScreenForm ecran = Application.OpenForms.OfType<NonFullScreenForm>().Single(f => f.Content is AttenteReseauControl);
+                NonFullScreenForm ecran = Application.OpenForms.OfType<NonFullScreenForm>().SingleOrDefault(f => f.Content is AttenteReseauControl);
+                if (!bureau.IsCompleted || ecran == null)
+                    return false;
                 ((Button)ecran.Controls.Find("mBtnAnnuler", true)[0]).PerformClick();
+                return true;
             }))
             {
                 Assert.False(station.InitialiseImport());

@@ -168,6 +168,21 @@ namespace Talbezo.Adonis.Tests
         }
 
         [Fact]
+        public void Cheminement_EnChangeantDeBloc_SortDeLaPuEtDuBlocPuisEntreDansLeBlocEtLaPu()
+        {
+            ModelMetierDao.Instance.Chargement(Importe("EssaiBle").Fichier);
+            CheminementService service = new CheminementService();
+            System.Collections.Generic.List<string> parcours = new System.Collections.Generic.List<string>();
+            service.ParcoursObjetMetier += (source, e) => parcours.Add(e.Declenchement + " " + e.ObjetParcouru.Id);
+            // le dernier individu du bloc 1, puis le premier du bloc 2
+            service.DemarreCheminement(ModelMetierDao.Instance.ProjetSaisieCourant.CheminementCalcules[0], 5);
+            service.IndividuPuSurfaciqueSuivant();
+            parcours.Clear();
+            service.IndividuPuSurfaciqueSuivant();
+            Assert.Equal(new[] { "Sortie Dispositif:1;Bloc:1;PUIndividuel:2", "Sortie Dispositif:1;Bloc:1", "Entree Dispositif:1;Bloc:2", "Entree Dispositif:1;Bloc:2;PUIndividuel:3" }, parcours);
+        }
+
+        [Fact]
         public void Connexion_LoginEtMotDePasseDesExperimentateurs()
         {
             Importe("EssaiBle");

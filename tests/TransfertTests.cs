@@ -55,6 +55,8 @@ namespace Talbezo.Adonis.Tests
             TestSurIntervalles intervalle = (TestSurIntervalles)hauteur.Tests.Single();
             Assert.Same(hauteur, intervalle.Variable);
             Assert.Equal(150, ((MinMaxDouble)intervalle.LimiteOptionnel).MaxDouble);
+            // l'attribut Type du test n'est pas le type réel de l'objet (type)
+            Assert.Equal(TypeVariableTest.Combinaison, projet.Variables.First(v => v.Nom == "Longueur").Tests.Single().Type);
             Assert.Equal(5, projet.Variables.First(v => v.Nom == "Vigueur").Echelle.Notations.Count);
             VariableGeneratrice generatrice = (VariableGeneratrice)projet.Variables.First(v => v.Nom == "NbEpis");
             Assert.Same(generatrice, generatrice.VariablesGenerees[0].VariableGeneratrice);

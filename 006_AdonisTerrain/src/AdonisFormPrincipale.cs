@@ -446,7 +446,9 @@ namespace AdonisTerrain
                 Cursor.Current = Cursors.WaitCursor;
                 Application.DoEvents();
                 GraphControleur.Instance.Clear();
+                mTabControl.SelectedIndexChanged -= mTabControl_SelectedIndexChanged;
                 mTabControl.TabPages.Clear();
+                mTabControl.SelectedIndexChanged += mTabControl_SelectedIndexChanged;
 
                 mTimer.Enabled = true;
             }

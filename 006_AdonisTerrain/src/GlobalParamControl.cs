@@ -34,21 +34,21 @@ namespace Talbezo.Adonis.Ihm.AdonisTerrain
             Label titre = new Label();
             titre.Text = texte;
             titre.Font = new Font(Font, FontStyle.Bold);
-            titre.Location = new Point(4, mHauteur + 6);
-            titre.Size = new Size(220, 18);
+            titre.Location = new Point(8, mHauteur + 12);
+            titre.Size = new Size(400, 36);
             Controls.Add(titre);
-            mHauteur += 26;
+            mHauteur += 52;
         }
 
         private void AjouteBouton(string texte, Action action)
         {
             Button bouton = new Button();
             bouton.Text = texte;
-            bouton.Location = new Point(12, mHauteur);
-            bouton.Size = new Size(210, 24);
+            bouton.Location = new Point(24, mHauteur);
+            bouton.Size = new Size(400, 48);
             bouton.Click += (source, e) => action();
             Controls.Add(bouton);
-            mHauteur += 28;
+            mHauteur += 56;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Talbezo.Adonis.Ihm.AdonisTerrain
                 Raccourci raccourciLigne = raccourci;
                 touche.KeyDown += (source, e) =>
                 {
-                    if (e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.ControlKey || e.KeyCode == Keys.Menu || e.KeyCode == Keys.Tab)
+                    if (e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.ControlKey || e.KeyCode == Keys.Menu || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Escape)
                     {
                         return;
                     }

@@ -292,7 +292,7 @@ namespace Talbezo.Adonis.Saisie
                         if (panel.Mesure.CodeEtat != null)
                         {
                             VariablesUtils.ViderMesure(panel.Mesure);
-                            VariablesUtils.MettreAjourControle(mesureVariablePanel.ControleSaisie, mesureVariablePanel.Mesure);
+                            VariablesUtils.MettreAjourControle(panel.ControleSaisie, panel.Mesure);
                             panel.Mesure.CodeEtat = null;
                         }
                         panel.MettreAJourCodeEtat(false);

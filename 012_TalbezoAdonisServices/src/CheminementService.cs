@@ -176,7 +176,7 @@ namespace Talbezo.Adonis.Services
                 Parcours(parent, DeclenchementSaisie.Sortie, modeSuivant);
                 NotifierChangements(parent, nouveauParent, modeSuivant);
             }
-            if (parent == nouveauParent && suivant != courant)
+            if (suivant != courant)
                 Parcours(suivant, DeclenchementSaisie.Entree, modeSuivant);
         }
 

@@ -64,7 +64,7 @@ namespace Talbezo.Adonis.Services
             this.EtatsDispositifs = new List<Talbezo.Adonis.ModeleMetier.NPlateforme.EtatDispositif>();
             mUtilisateurs = new Dictionary<int, Utilisateur>();
             // Create the XmlReader object.
-            using (XmlReader reader = XmlReader.Create(fichier))
+            using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(System.Xml.Linq.XDocument.Load(fichier).ToString())))
             {
                 //Passage du lit d'enteté
                 do { } while (reader.Read() && reader.NodeType != XmlNodeType.Element);

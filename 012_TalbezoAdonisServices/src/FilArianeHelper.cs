@@ -102,7 +102,7 @@ namespace Talbezo.Adonis.Services
         {
             ParametrageFilArianeControl parametrageFilAriane = new ParametrageFilArianeControl();
             parametrageFilAriane.Initialise(this.mParametrageFilAriane);
-            using (NonFullScreenForm form = new NonFullScreenForm("Paramètrage fil d'ariane", parametrageFilAriane, true))
+            using (NonFullScreenForm form = new NonFullScreenForm("Paramètrage fil d'ariane", parametrageFilAriane, true) { OkButtonVisible = true })
             {
                 if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {

@@ -92,7 +92,7 @@ namespace Talbezo.Adonis.SuiviSaisie
 
 		private void connectSerial(string portName)
 		{
-			if (mConnectionRs232 == null)
+			if (mConnectionRs232 == null || mConnectionRs232.PortName != portName)
 			{
 				mConnectionRs232 = new PrinterRS232(portName);
 			}
@@ -101,7 +101,7 @@ namespace Talbezo.Adonis.SuiviSaisie
 
 		private void connectUsb(string usbPort)
 		{
-			if (mConnectionUsb == null)
+			if (mConnectionUsb == null || mConnectionUsb.PortName != usbPort)
 			{
 				mConnectionUsb = new PrinterUsb(usbPort);
 			}

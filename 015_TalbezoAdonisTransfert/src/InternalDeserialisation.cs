@@ -282,7 +282,7 @@ namespace Talbezo.Adonis.Transfert
         /// <returns>le premier xml attribut dans <paramref name="xElementRacine"/></returns>
         private static XAttribute getFirstAttribute(XElement xElementRacine, string name)
         {
-            return xElementRacine.Attributes().FirstOrDefault(elt => name.Equals(elt.Name.LocalName, StringComparison.InvariantCultureIgnoreCase));
+            return xElementRacine.Attributes().FirstOrDefault(elt => name.Equals(elt.Name.LocalName, StringComparison.Ordinal));
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace Talbezo.Adonis.Transfert
             foreach (var xAttribut in xAttributs)
             {
                 string nomAttribut = xAttribut.Name.LocalName;
-                if (!string.Equals(nomAttribut, cstrAttributTypeXml, StringComparison.InvariantCultureIgnoreCase))
+                if (!string.Equals(nomAttribut, cstrAttributTypeXml, StringComparison.Ordinal))
                 {
                     var member = fields.Find(t => t.Name.Equals(nomAttribut, StringComparison.InvariantCultureIgnoreCase)); 
                     FieldInfo fld = member as FieldInfo;
