@@ -61,7 +61,8 @@ namespace Talbezo.Adonis.Tests
                 using (ManualResetEvent recue = new ManualResetEvent(false))
                 {
                     string trame = null;
-                    transfert.OnNouvelleTrame += (source, e) => { trame = e.Value; recue.Set(); };
+                    // l'écran d'acquisition ferme le port dès la trame reçue
+                    transfert.OnNouvelleTrame += (source, e) => { trame = e.Value; transfert.Close(); recue.Set(); };
                     transfert.Connect(driver);
                     // la requête telle que l'écran d'acquisition l'envoie, \r remplacé
                     transfert.Write(driver.Request.Replace("\\r", "\r"));
@@ -69,6 +70,9 @@ namespace Talbezo.Adonis.Tests
                     Assert.True(recue.WaitOne(10000), "aucune trame");
                     Assert.Equal("$1;42.5\r", trame);
                     Assert.Equal(trame, transfert.Read(0));
+                    // la lecture finie ne touche plus au port fermé: pas d'erreur de liaison
+                    Thread.Sleep(1000);
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Erreur Liaison Série");
                 }
             }
             finally

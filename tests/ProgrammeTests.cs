@@ -204,11 +204,12 @@ namespace Talbezo.Adonis.Tests
         }
 
         [Fact]
-        public void Saisie_RaccourciChangeDOnglet_InterrompreEtReprendreGardeLesMesures_CloturerPermetLExport()
+        public void Saisie_RaccourcisDOngletEtDeLaBarreDOutils_InterrompreEtReprendreGardeLesMesures_CloturerPermetLExport()
         {
             AccueilTests.Vide();
             ServicesTests.Importe("EssaiBle");
             Keys carte = RaccourcisManager.Touche(RaccourcisManager.Instance.Raccourcis.Single(r => r.Fonctionnalite == Fonctionnalite.SHOW_MAP));
+            Keys modeAffichage = RaccourcisManager.Touche(RaccourcisManager.Instance.Raccourcis.Single(r => r.Fonctionnalite == Fonctionnalite.SWITCH_SAISIE));
             Lance(Ouvre(true, "mRdBtnNouvelleSaisie", "Chemin serpentin").Concat(new[]
             {
                 Verifie(() =>
@@ -216,6 +217,11 @@ namespace Talbezo.Adonis.Tests
                     Appelle(Principale, "OnKeyDown", new KeyEventArgs(carte));
                     Assert.Equal("Graph", Onglets.SelectedTab.Text);
                     Onglets.SelectedIndex = 0;
+                    // la barre d'outils de l'onglet de saisie, pas celle de l'onglet de contrôle créée après elle
+                    Button mode = (Button)Champ<SaisieBarreOutilControl>("mBarreOutilControl").Controls.Find("mBtnModeAffichage", true).Single();
+                    Appelle(Principale, "OnKeyDown", new KeyEventArgs(modeAffichage));
+                    Assert.Equal("Form", mode.Text);
+                    Appelle(Principale, "OnKeyDown", new KeyEventArgs(modeAffichage));
                     MesureVariablePanel ligne = Champ<MesureVariableListe>("mPanelMesureVariableListe").MesureVariablePanels.Cast<MesureVariablePanel>().Single(p => p.Mesure.Variable.NomCourt == "LAR");
                     ligne.ControleSaisie.Text = "12";
                     Appelle(ligne.ControleSaisie, "OnKeyDown", new KeyEventArgs(Keys.Return));

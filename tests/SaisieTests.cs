@@ -57,6 +57,8 @@ namespace Talbezo.Adonis.Tests
             {
                 mControleur.Clear();
             }
+            // l'écran, aussi quand il n'a pas été mis dans la fenêtre: ses raccourcis ne restent pas abonnés
+            mIhm.Dispose();
             mForm.Dispose();
             SaisieDao.Instance.ViderSaisie();
             // le graphe (singleton) ne garde pas le cheminement de cette saisie
@@ -99,6 +101,18 @@ namespace Talbezo.Adonis.Tests
         private static void Touche(Control control, Keys touche)
         {
             Appelle(control, "OnKeyDown", new KeyEventArgs(touche));
+        }
+
+        /// <summary>
+        /// Entrée sur le contrôle par le chemin de la boucle de messages de Mono: PreProcessMessage, puis ProcessKeyMessage
+        /// </summary>
+        private static void Entree(Control control)
+        {
+            System.Windows.Forms.Message message = System.Windows.Forms.Message.Create(control.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            if (!control.PreProcessMessage(ref message))
+            {
+                typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { message });
+            }
         }
 
         /// <summary>
@@ -462,9 +476,12 @@ namespace Talbezo.Adonis.Tests
                 bouton("mBtnAjouter"),
                 edite(m => { m.Nature = NatureMetadonnee.Son; m.NomCourt = "voix"; m.Categories.Add("Evènement"); }),
                 bouton("mBtnSupprimer"),
-                Message("Supprimer la metadonnée obs1", DialogResult.OK));
+                Message("Supprimer la metadonnée obs1", DialogResult.OK),
+                bouton("mBtnAjouter"),
+                edite(m => { m.Nature = NatureMetadonnee.TexteLibre; m.NomCourt = "note"; m.Donnee = "bordure"; m.Categories.Add("Observation"); }));
 
-            Metadonnee son = SaisieDao.Instance.ChercheMetadonnees(pu).Single();
+            Assert.Equal(NatureMetadonnee.TexteLibre, SaisieDao.Instance.ChercheMetadonnees(pu).Single(m => m.Donnee == "bordure").Nature);
+            Metadonnee son = SaisieDao.Instance.ChercheMetadonnees(pu).Single(m => m.Nature != NatureMetadonnee.TexteLibre);
             Assert.Equal(NatureMetadonnee.Son, son.Nature);
             Assert.Equal("voix.wav", son.Donnee);
             Assert.True(File.Exists(SaisieDao.Instance.MetadonneeFileName(son)));
@@ -519,9 +536,22 @@ namespace Talbezo.Adonis.Tests
             Assert.Same(grille, Liste.Parent);
 
             Trouve<TextBox>(Ligne("OBS").ControleSaisie).Text = "verse";
+            // Entrée dans la ligne posée sur la grille: validée comme en mode formulaire, le focus à la suivante
+            Control largeur = Ligne("LAR").ControleSaisie;
+            largeur.Text = "12";
+            Repond(() => Entree(largeur));
+            Assert.Same(Ligne("LON"), Liste.ActiveSelection);
+            Assert.True(Ligne("LON").ControleSaisie.Focused);
             Valide();
             Assert.Equal("verse", table.Rows[0]["OBS"]);
             Assert.IsType<Individu>(Courant);
+
+            // en attente d'une position, Entrée sur la ligne choisie ouvre son unité
+            Clique(Champ<SaisieBarreOutilControl>("mBarreOutilControl").BtnCheminement);
+            Valide();
+            grille.CurrentRowIndex = 2;
+            Repond(() => Entree(grille));
+            Assert.Equal(3, Assert.IsType<Individu>(Courant).Y);
         }
 
         [Fact]
@@ -590,6 +620,23 @@ namespace Talbezo.Adonis.Tests
             Saisit("HT", "400", Message("au delà de la zone autorisée", DialogResult.No));
             Assert.Equal("donnée manquante", hauteur.CodeEtat.Intitule);
             Assert.Contains(SaisieDao.Instance.ChercheMetadonnees(hauteur), m => m.Donnee == "La valeur 400 a été refusée par la règle de test. ");
+        }
+
+        [Fact]
+        public void TestEchoue_NoteUneSeuleFoisQuandLaValidationResteSurLUnite()
+        {
+            Demarre();
+            List<string> fin = new List<string>();
+            for (int i = 0; i < 20 && fin.Count == 0; i++)
+            {
+                Valide(Message("cheminement", DialogResult.OK, fin));
+            }
+            // la dernière unité du cheminement, où chaque validation reste
+            Saisit("HT", "400", Message("au delà de la zone autorisée", DialogResult.No));
+            MesureVariable hauteur = Ligne("HT").Mesure;
+            Valide();
+            Valide();
+            Assert.Single(SaisieDao.Instance.SaisieEnCours.TestsEchoues, t => t.MesureVariable == hauteur);
         }
 
         [Fact]

@@ -183,12 +183,12 @@ namespace Talbezo.Adonis.Communication
                     mDonneeLue = donneeLue.ToString ();
                 }
 
+				mSerialPort.RtsEnable = true;
+                mSerialPort.DtrEnable = true;
+
                 // Subscribers receive the same text on the serial port's event thread, so handlers
                 // that touch controls must marshal to the UI thread.
                 if ( donneeLue.Length > 0 && OnNouvelleTrame != null ) OnNouvelleTrame ( this , new DataEventArgs<string> ( donneeLue.ToString () ) );
-
-				mSerialPort.RtsEnable = true;
-                mSerialPort.DtrEnable = true;
 
             }
             catch ( Exception ex )

@@ -74,6 +74,17 @@ namespace Talbezo.Adonis.Saisie
                 }
             };
 
+            if (!controleurGeneratrice)
+            {
+                // Les raccourcis agissent sur la ligne qui a le focus, comme ses boutons et ses touches haut / bas
+                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.ACQ_SEMIAUTO, (source, e) =>
+                    { if (LigneActive != null && LigneActive.IsSemiAuto) this.SaisieSemiAutoMesureVariable(LigneActive); });
+                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.NIV_SUP_VGEN, (source, e) =>
+                    { if (LigneActive != null && LigneActive.IsVariableGeneratriceParIncrementation) { this.mAnnulationEnCours = false; AjouterNiveauGeneratrice(LigneActive); } });
+                RaccourcisManager.Instance.AbonneFonctionnalite(Fonctionnalite.NIV_INF_VGEN, (source, e) =>
+                    { if (LigneActive != null && LigneActive.IsVariableGeneratriceParIncrementation) { this.mAnnulationEnCours = false; SupprimerNiveauGeneratrice(LigneActive); } });
+            }
+
             ControleurTestVariable.Instance.TestsChanged += (source, evt) =>
                 {
                     if (mControleurTestAction != null)
@@ -91,6 +102,18 @@ namespace Talbezo.Adonis.Saisie
         /// </summary>
         /// <value><c>true</c> if [demarrage en cours]; otherwise, <c>false</c>.</value>
         internal Boolean DemarrageEnCours { get; set; }
+
+        /// <summary>
+        /// La ligne sélectionnée si elle a le focus
+        /// </summary>
+        private MesureVariablePanel LigneActive
+        {
+            get
+            {
+                MesureVariablePanel ligne = this.mPanelMesureVariableListe.ActiveSelection;
+                return ligne != null && ligne.ContainsFocus ? ligne : null;
+            }
+        }
         #endregion
 
         #region Méthodes privées

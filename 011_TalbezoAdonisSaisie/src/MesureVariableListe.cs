@@ -379,6 +379,20 @@ namespace Talbezo.Adonis.Saisie
             return keyData == Keys.Return || base.IsInputKey(keyData);
         }
 
+        /// <summary>
+        /// Posée sur la ligne de la grille (mode tabulaire), la liste garde l'Entrée et les touches de ses lignes
+        /// pour leur KeyDown: la grille de Mono les prendrait avant
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            return (mModeFormulaire || keyData != Keys.Return) && base.ProcessDialogKey(keyData);
+        }
+
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            return mModeFormulaire && base.ProcessKeyPreview(ref m);
+        }
+
         protected override void OnGotFocus(EventArgs e)
         {
             base.OnGotFocus(e);

@@ -21,7 +21,7 @@ namespace Talbezo.Adonis.Saisie
         {
             InitializeComponent();
             this.comboBox1.Items.Add(NatureMetadonnee.Texte);
-            this.comboBox1.Items.Add(NatureMetadonnee.Texte);
+            this.comboBox1.Items.Add(NatureMetadonnee.TexteLibre);
             this.comboBox1.Items.Add(NatureMetadonnee.Son);
             this.comboBox1.SelectedItem = NatureMetadonnee.Texte;
             this.NomCourt = "Metadonnee";

@@ -192,6 +192,8 @@ namespace Talbezo.Adonis.Saisie
                             currentCell.ColumnNumber += 1;
                         }
                         mDataGrid.CurrentCell = currentCell;
+                        // la grille de Mono ouvre alors l'éditeur de la cellule, qui prend le focus à la ligne
+                        mvp.Focus();
                     }
                 }
             }
@@ -664,6 +666,20 @@ namespace Talbezo.Adonis.Saisie
                 DataRow dataRow = mDonneesCourantes.Rows[mDataGrid.CurrentRowIndex];
                 mControleurSaisie.ChangeObjetMetierCourant(mDicoRowObjetMetier[dataRow], true);
             }
+        }
+
+        /// <summary>
+        /// Entrée sur la ligne choisie: la grille de Mono (dont l'éditeur de cellule a le focus) prend la touche
+        /// avant son KeyPress
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Return && !mEditionEnCours)
+            {
+                mDataGrid_KeyPress(mDataGrid, new KeyPressEventArgs('\r'));
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void mDataGrid_MouseUp(object sender, MouseEventArgs e)

@@ -56,8 +56,10 @@ namespace Talbezo.Adonis.Services
         public List<Raccourci> Raccourcis { get; private set; }
 
         /// <summary>
-        /// Abonne un traitement à une fonctionnalité. Un même traitement abonné de nouveau (au redémarrage
-        /// d'une saisie) remplace le précédent, pour qu'une touche n'agisse qu'une fois.
+        /// Abonne un traitement à une fonctionnalité. Un même traitement abonné de nouveau par le même objet,
+        /// ou par un contrôleur recréé au redémarrage d'une saisie, remplace le précédent, pour qu'une touche
+        /// n'agisse qu'une fois; chaque contrôle (la barre d'outils de chaque onglet) garde le sien tant qu'il
+        /// n'est pas détruit.
         /// </summary>
         public void AbonneFonctionnalite(Fonctionnalite fonctionnalite, EventHandler<RaccourcisEventArgs> traitement)
         {
@@ -67,7 +69,7 @@ namespace Talbezo.Adonis.Services
                 abonnes = new List<EventHandler<RaccourcisEventArgs>>();
                 mAbonnes[fonctionnalite] = abonnes;
             }
-            abonnes.RemoveAll(a => a.Method == traitement.Method);
+            abonnes.RemoveAll(a => a.Method == traitement.Method && (a.Target == traitement.Target || !(a.Target is Control) || ((Control)a.Target).IsDisposed));
             abonnes.Add(traitement);
         }
 

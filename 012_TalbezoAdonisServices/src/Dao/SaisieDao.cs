@@ -503,7 +503,11 @@ namespace Talbezo.Adonis.Services.Dao
 
         public void AjouterTestEchoue(TestEchoue testEchoue)
         {
-            SaisieEnCours.TestsEchoues.Add(testEchoue);
+            // un test déjà noté pour cette mesure (à une validation ou une sauvegarde précédente) ne l'est pas de nouveau
+            if (!SaisieEnCours.TestsEchoues.Any(t => t.MesureVariable == testEchoue.MesureVariable && t.Test == testEchoue.Test))
+            {
+                SaisieEnCours.TestsEchoues.Add(testEchoue);
+            }
         }
 
         public void RetirerTestsEchoues(MesureVariable mesure)

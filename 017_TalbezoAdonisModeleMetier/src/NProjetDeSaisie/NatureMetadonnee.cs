@@ -8,6 +8,7 @@ namespace Talbezo.Adonis.ModeleMetier.NProjetDeSaisie
     {
         Son,
         Photo,
-        Texte
+        Texte,
+        TexteLibre
     }
 }
