@@ -37,6 +37,15 @@ namespace Talbezo.Adonis.Tests
         }
 
         /// <summary>
+        /// L'accueil sans login face au bureau de remplacement, qui ne reste pas à l'écoute si le test échoue
+        /// </summary>
+        private static void Accueil(Task bureau, params Func<bool>[] etapes)
+        {
+            using (new BureauTests.Garde(bureau))
+                Accueil(false, etapes);
+        }
+
+        /// <summary>
         /// Lance l'écran et joue les étapes comme ci-dessus
         /// </summary>
         internal static bool Pilote(Func<bool> lance, params Func<bool>[] etapes)
@@ -276,7 +285,7 @@ namespace Talbezo.Adonis.Tests
         {
             Vide();
             Task bureau = Task.Run(() => Bureau.Importe("EssaiBle"));
-            Accueil(false,
+            Accueil(bureau,
                 () =>
                 {
                     Menu("Suivant");
@@ -308,7 +317,7 @@ namespace Talbezo.Adonis.Tests
             SaisieDao.Instance.ViderSaisie();
             string recu = Path.GetTempFileName();
             Task bureau = Task.Run(() => Bureau.Exporte(recu));
-            Accueil(false,
+            Accueil(bureau,
                 () =>
                 {
                     Menu("Suivant");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
@@ -40,10 +41,40 @@ namespace Talbezo.Adonis.Tests
             return timer;
         }
 
+        /// <summary>
+        /// À la fin du test, réussi ou non: un bureau qui attend encore l'appareil reçoit une connexion et
+        /// quitte le port, qu'un test suivant trouve libre
+        /// </summary>
+        internal sealed class Garde : IDisposable
+        {
+            private readonly Task mBureau;
+
+            internal Garde(Task bureau)
+            {
+                mBureau = bureau;
+            }
+
+            public void Dispose()
+            {
+                for (int essai = 0; essai < 50 && !mBureau.IsCompleted; essai++)
+                {
+                    try
+                    {
+                        new TcpClient("127.0.0.1", Bureau.Port).Close();
+                    }
+                    catch (SocketException)
+                    {
+                    }
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+        }
+
         [Fact]
         public void ImportParStation_LeFluxDonneLeZipDeLExemple()
         {
             Task bureau = Task.Run(() => Bureau.Importe("EssaiBle"));
+            using (new Garde(bureau))
             using (BureauImportExportReseau station = new BureauImportExportReseau())
             using (Apres(30000, () => { station.Dispose(); return true; }))
             {
@@ -64,6 +95,7 @@ namespace Talbezo.Adonis.Tests
             string recu = Path.GetTempFileName();
             Task bureau = Task.Run(() => Bureau.Exporte(recu));
             byte[] envoye = Bureau.Zip("EssaiMais");
+            using (new Garde(bureau))
             using (BureauImportExportReseau station = new BureauImportExportReseau())
             using (Apres(30000, () => { station.Dispose(); return true; }))
             {
@@ -83,6 +115,7 @@ namespace Talbezo.Adonis.Tests
         {
             string recu = Path.GetTempFileName();
             Task bureau = Task.Run(() => Bureau.Exporte(recu));
+            using (new Garde(bureau))
             using (BureauImportExportReseau station = new BureauImportExportReseau())
             // annulé une fois que le bureau a vu l'appareil se connecter et repartir
             using (Apres(500, () =>
