@@ -15,6 +15,7 @@ using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables;
 using Talbezo.Adonis.ModeleMetier.NSaisieTerrain;
 using saisie::Talbezo.Adonis.Saisie;
+using Talbezo.Adonis.Services;
 using Talbezo.Adonis.Services.Dao;
 using Talbezo.Adonis.Variables;
 using Xunit;
@@ -104,11 +105,11 @@ namespace Talbezo.Adonis.Tests
         }
 
         /// <summary>
-        /// Entrée sur le contrôle par le chemin de la boucle de messages de Mono: PreProcessMessage, puis ProcessKeyMessage
+        /// Entrée (ou la touche) sur le contrôle par le chemin de la boucle de messages de Mono: PreProcessMessage, puis ProcessKeyMessage
         /// </summary>
-        private static void Entree(Control control)
+        private static void Entree(Control control, Keys touche = Keys.Return)
         {
-            System.Windows.Forms.Message message = System.Windows.Forms.Message.Create(control.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            System.Windows.Forms.Message message = System.Windows.Forms.Message.Create(control.Handle, 0x100, (IntPtr)touche, IntPtr.Zero);
             if (!control.PreProcessMessage(ref message))
             {
                 typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { message });
@@ -415,10 +416,11 @@ namespace Talbezo.Adonis.Tests
         }
 
         [Fact]
-        public void SemiAutomatique_LaValeurVientDeLInstrument()
+        public void SemiAutomatique_LaValeurVientDeLInstrument_DeuxFoisDeSuite()
         {
             Demarre();
-            string port = Path.Combine(Path.GetTempPath(), "ttyADONIS" + Guid.NewGuid().ToString("N"));
+            // le dernier port créé sous /dev (tmpfs) vient en tête de la liste des ports
+            string port = "/dev/ttyUSB" + Guid.NewGuid().ToString("N");
             string instrument = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "instrument", "instrument.sh"));
             ProcessStartInfo info = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + port + " EXEC:" + instrument) { UseShellExecute = false };
             // l'opérateur appuie sur la touche de l'instrument chaque seconde
@@ -434,7 +436,11 @@ namespace Talbezo.Adonis.Tests
                     MesureVariablePanel spad = Ligne("SPAD");
                     // le port choisi dans la liste de l'écran d'attente, qui se ferme à la trame reçue
                     Repond(() => Clique(BoutonLigne(spad, 3)), Ecran<AttenteMaterielSaisieControl>((attente, boite) =>
-                        ((ComboBox)attente.Controls.Find("mCbPorts", true).Single()).DataSource = new[] { port }));
+                        ((ComboBox)attente.Controls.Find("mCbPorts", true).Single()).SelectedItem = port));
+                    Assert.Equal("42.5", spad.ControleSaisie.Text);
+                    // la fois suivante, l'écran écoute le port retenu
+                    spad.ControleSaisie.Text = "";
+                    Repond(() => Clique(BoutonLigne(spad, 3)));
                     Assert.Equal("42.5", spad.ControleSaisie.Text);
                 }
                 finally
@@ -552,6 +558,11 @@ namespace Talbezo.Adonis.Tests
             grille.CurrentRowIndex = 2;
             Repond(() => Entree(grille));
             Assert.Equal(3, Assert.IsType<Individu>(Courant).Y);
+
+            // le raccourci du mode d'affichage, tapé dans un champ de la ligne, atteint le formulaire
+            RaccourcisManager.Instance.AttacheFormulaire(mForm);
+            Entree(Liste.ActiveSelection.ControleSaisie, RaccourcisManager.Touche(RaccourcisManager.Instance.Raccourcis.Single(r => r.Fonctionnalite == Fonctionnalite.SWITCH_SAISIE)));
+            Assert.NotSame(grille, Liste.Parent);
         }
 
         [Fact]

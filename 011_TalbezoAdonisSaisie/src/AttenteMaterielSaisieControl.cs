@@ -142,7 +142,13 @@ namespace Talbezo.Adonis.Saisie
             mDriverCom = driverCom;
             mTransfert = transfert;
 
+            // le port retenu, déjà choisi (premier de la liste), ne change pas le choix: l'écoute commence ici
+            bool portDejaChoisi = Object.Equals(mCbPorts.SelectedItem, mDriverCom.Port);
             mCbPorts.SelectedItem = mDriverCom.Port;            
+            if (portDejaChoisi)
+            {
+                connect();
+            }
             
             mTrameDecoder = trameDecoder;
 

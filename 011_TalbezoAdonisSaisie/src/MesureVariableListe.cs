@@ -381,7 +381,8 @@ namespace Talbezo.Adonis.Saisie
 
         /// <summary>
         /// Posée sur la ligne de la grille (mode tabulaire), la liste garde l'Entrée et les touches de ses lignes
-        /// pour leur KeyDown: la grille de Mono les prendrait avant
+        /// pour leur KeyDown: la grille de Mono les prendrait avant; l'aperçu des touches passe au-dessus de la
+        /// grille, au formulaire et à ses raccourcis
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
@@ -390,7 +391,8 @@ namespace Talbezo.Adonis.Saisie
 
         protected override bool ProcessKeyPreview(ref Message m)
         {
-            return mModeFormulaire && base.ProcessKeyPreview(ref m);
+            SaisieTabulaireControl tabulaire = Parent == null ? null : Parent.Parent as SaisieTabulaireControl;
+            return mModeFormulaire ? base.ProcessKeyPreview(ref m) : tabulaire != null && tabulaire.ApercuTouche(ref m);
         }
 
         protected override void OnGotFocus(EventArgs e)

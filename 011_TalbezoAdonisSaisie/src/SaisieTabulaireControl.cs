@@ -682,6 +682,14 @@ namespace Talbezo.Adonis.Saisie
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
+        /// <summary>
+        /// L'aperçu des touches de la liste posée sur la grille, passé au formulaire sans la grille
+        /// </summary>
+        internal bool ApercuTouche(ref Message m)
+        {
+            return ProcessKeyPreview(ref m);
+        }
+
         private void mDataGrid_MouseUp(object sender, MouseEventArgs e)
         {
             if (mDataGridColumnResizeNumber >= 0 && mDataGridColumnResizeNumber < this.mTableStyle.GridColumnStyles.Count)
