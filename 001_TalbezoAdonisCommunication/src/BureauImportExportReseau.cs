@@ -44,6 +44,7 @@ namespace Talbezo.Adonis.Communication
 		private string mHostIP = HostActiveSync;
 		private bool mCancel;
 		private byte mTypeTransfert;
+		private readonly object mVerrou = new object ();
 
 		#endregion
 
@@ -137,14 +138,23 @@ namespace Talbezo.Adonis.Communication
 				{
 					try
 					{
-						if ( mClient != null )
+						TcpClient client;
+						lock ( mVerrou )
 						{
-							mClient.Close ();
+							if ( mClient != null )
+							{
+								mClient.Close ();
+							}
+							if ( mCancel )
+							{
+								return;
+							}
+							client = new TcpClient ();
+							mClient = client;
 						}
-						mClient = new TcpClient ();
-						mClient.Connect ( mEntry.AddressList[0], mPort );
+						client.Connect ( mEntry.AddressList[0], mPort );
 						var buffer = new byte[1];
-						int readBufferLen = mClient.GetStream ().Read ( buffer, 0, 1 );
+						int readBufferLen = client.GetStream ().Read ( buffer, 0, 1 );
 						if ( readBufferLen == 1 && buffer[0] == mTypeTransfert )
 						{
 							if ( mTypeTransfert == IMPORTMODE_MODE )
@@ -152,7 +162,7 @@ namespace Talbezo.Adonis.Communication
 								// In import mode the remaining bytes are discarded until ReadByte
 								// returns 0 or end of stream (-1), and only then is the screen
 								// closed.
-								while ( mClient.GetStream ().ReadByte () > 0 )
+								while ( client.GetStream ().ReadByte () > 0 )
 								{
 									// on attend que la connection sur l'apareil mobile se ferme
 									// voir l'ecran de la boite de dialogue de la WAP lors du debut d'export
@@ -197,10 +207,13 @@ namespace Talbezo.Adonis.Communication
 			mCancel = true;
 			if ( disposing )
 			{
-				if ( mClient != null )
+				lock ( mVerrou )
 				{
-					mClient.Close ();
-					mClient = null;
+					if ( mClient != null )
+					{
+						mClient.Close ();
+						mClient = null;
+					}
 				}
 				if ( mEcranAttente != null )
 				{
