@@ -98,8 +98,14 @@ namespace Talbezo.Adonis.Communication.Rfid
             try
             {
                 mReader.SetRf(true);
-                mReader.InventoryISO15693(true, ref aTagData);
-                mReader.SetRf(false);
+                try
+                {
+                    mReader.InventoryISO15693(true, ref aTagData);
+                }
+                finally
+                {
+                    mReader.SetRf(false);
+                }
                 Byte[] rep = aTagData[0];
                 // Returns the empty string when the low four bits of byte 0 are non-zero, and null
                 // when byte 1 is non-zero or a call throws.
@@ -141,9 +147,9 @@ namespace Talbezo.Adonis.Communication.Rfid
                 return;
             }
             closeReader();
-            if ((mRfidDriver != null) && (!mRfidDriver.IsEnabled))
+            if ((mRfidDriver != null) && (mRfidDriver.IsEnabled))
             {
-                mRfidDriver.Enable();
+                mRfidDriver.Disable();
             }
             return;
         }
@@ -153,9 +159,14 @@ namespace Talbezo.Adonis.Communication.Rfid
             if (mReader == null)
             {
                 mReader = new S00xReader();
-                // Opens on the driver's COM port with mTaux; the reader is kept whatever Open
-                // returns.
-                return mReader.Open(mRfidDriver.ComPort, mTaux);
+                // Opens on the driver's COM port with mTaux; the reader is kept only when Open
+                // succeeds.
+                Boolean ouvert = mReader.Open(mRfidDriver.ComPort, mTaux);
+                if (!ouvert)
+                {
+                    mReader = null;
+                }
+                return ouvert;
             }
             else
             {
