@@ -352,6 +352,7 @@ namespace Talbezo.Adonis.Ihm.Graph
             else
             {
                 mGraphManel.SupprimerLien(mLienCheminOrigineDestination);
+                mLienCheminOrigineDestination = null;
             }
         }
 
@@ -428,11 +429,25 @@ namespace Talbezo.Adonis.Ihm.Graph
             
             if (mFlechenord != null)
             {
+                Bitmap ancienneImage = mFlechenordBmp;
+                if (this.ModeSpatialisation)
+                {
+                    mGraphManel.Root.DetruireNoeud(mFlechenord);
+                }
                 AjouteFlecheNord();
+                if (ancienneImage != null && mFlechenordBmp != ancienneImage)
+                {
+                    ancienneImage.Dispose();
+                }
                 mGraphManel.Root.AjouteFils(mFlechenord);
             }
             foreach (Dispositif dispo in dispositifs)
             {
+                if (this.ModeSpatialisation && mMetierGraphDico.ContainsKey(dispo))
+                {
+                    // dispositif d'un autre projet déjà présent dans le graphe
+                    continue;
+                }
                 mDispoCourantDansProjetDeSaisie = ModelMetierDao.Instance.Dispositifs.Contains(dispo);
                 Noeud noeud = CreerObjetGraphique(dispo);
                 if (noeud != null)
