@@ -70,7 +70,8 @@ namespace Talbezo.Adonis.Accueil
 
         private void mBtnExport_Click(object sender, EventArgs e)
         {
-            mRdBtnExport.Checked = true;
+            if (mRdBtnExport.Enabled)
+                mRdBtnExport.Checked = true;
         }
 
         /// <summary>
