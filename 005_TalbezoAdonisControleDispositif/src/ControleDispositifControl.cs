@@ -74,6 +74,7 @@ namespace Talbezo.Adonis.ControleDispositif
                 OkButtonVisible = true
             };
             chgmtDirectionForm.ShowDialog();
+            chgmtDirectionForm.Dispose();
         }
         public Talbezo.Adonis.Saisie.SaisieBarreOutilControl BarreOutilControl
         {
@@ -435,7 +436,7 @@ namespace Talbezo.Adonis.ControleDispositif
         public void AfficheMessage(string message, bool warn)
         {
             // The warn flag does not change the dialog, which always shows the Information icon.
-            MessageBox.Show(string.Format(CultureInfo.CurrentCulture, message),
+            MessageBox.Show(message,
                                                "Information",
                                                 MessageBoxButtons.OK,
                                                 MessageBoxIcon.Information);
