@@ -447,13 +447,15 @@ namespace Talbezo.Adonis.ControleDispositif
                 {
                     changementEffectue = false;
                 }
+                edit.Dispose();
             }
 
             if (changementEffectue)
             {
                 enregistrerControle(objetMetier);
                 RetirerAnomalie(objetMetier, dispositif);
-                dispositif.Anomalies.Add(anomalie);
+                if (!dispositif.Anomalies.Contains(anomalie))
+                    dispositif.Anomalies.Add(anomalie);
                 ModelMetierDao.Instance.EnregistreObjetModifie(dispositif);//mise à jour de l'anomalie dans la base
                 return true;
             }
