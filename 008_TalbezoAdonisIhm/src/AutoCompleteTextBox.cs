@@ -146,11 +146,22 @@ namespace Talbezo.Adonis.Ihm
                         e.Handled = false;
                     }
                 }
+                return;
+            }
+            else if (char.IsControl(e.KeyChar))
+            {
+                // Other control keys and shortcuts are left to the text box.
+                e.Handled = false;
+                return;
             }
             else if (!e.KeyChar.Equals('.'))
             {
                 // Any other key except '.' is appended at the caret. A '.' leaves the prefix
                 // unchanged, so it never appears in the text.
+                if (tempoString.Length >= this.innerTextBox.MaxLength)
+                {
+                    return;
+                }
                 tempoString = tempoString + e.KeyChar;
                 tempoPosition++;
             }
