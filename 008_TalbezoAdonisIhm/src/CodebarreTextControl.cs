@@ -32,6 +32,11 @@ namespace Talbezo.Adonis.Ihm
             InitializeComponent();
             // detecte la fin de saisie
             mCodebarFinished = new Timer();
+            Disposed += delegate(object source, EventArgs evt)
+            {
+                mCodebarFinished.Enabled = false;
+                mCodebarFinished.Dispose();
+            };
             // One second with no key press marks the end of the code.
             mCodebarFinished.Interval = 1000;
             mCodebarFinished.Tick +=
