@@ -18,13 +18,14 @@ namespace Talbezo.Adonis.Ihm
             this.dateTimePicker1.Format = DateTimePickerFormat.Custom;
             this.dateTimePicker1.CustomFormat = "dd/MM/yyyy - HH:mm";
             this.dateTimePicker1.ShowUpDown = true;
-            // Date follows the picker only through ValueChanged, so it is set whenever the picker
-            // value changes.
+            // Date starts at the picker value and follows it through ValueChanged, so it is set
+            // whenever the picker value changes.
             this.dateTimePicker1.ValueChanged +=
             delegate(object source, EventArgs e)
             {
                 this.Date = this.dateTimePicker1.Value;
             };
+            this.Date = this.dateTimePicker1.Value;
         }
     }
 }
