@@ -51,6 +51,7 @@ namespace Talbezo.Adonis.Ihm
             set
             {
                 mImagePushed = value;
+                Invalidate();
             }
         }
 
@@ -89,7 +90,7 @@ namespace Talbezo.Adonis.Ihm
 
         /// <summary>
         /// Created on the first paint at the client size of that moment, then reused for every
-        /// later paint.
+        /// later paint until the client size changes, when it is recreated at the new size.
         /// </summary>
         private Bitmap mBmpOffscreen;
 
@@ -102,8 +103,12 @@ namespace Talbezo.Adonis.Ihm
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (mBmpOffscreen == null)
+            if (mBmpOffscreen == null || mBmpOffscreen.Width != ClientSize.Width || mBmpOffscreen.Height != ClientSize.Height)
             {
+                if (mBmpOffscreen != null)
+                {
+                    mBmpOffscreen.Dispose();
+                }
                 mBmpOffscreen = new Bitmap(ClientSize.Width, ClientSize.Height);
             }
 
@@ -153,6 +158,7 @@ namespace Talbezo.Adonis.Ihm
             }
 
             e.Graphics.DrawImage(mBmpOffscreen, 0, 0);
+            gxOff.Dispose();
 
             base.OnPaint(e);
         }
@@ -268,6 +274,7 @@ namespace Talbezo.Adonis.Ihm
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             // A normal button is pushed only while the mouse is down; a toggle flips on each press
             // and ignores mouse-up.
             if (!mToggle)
@@ -282,6 +289,7 @@ namespace Talbezo.Adonis.Ihm
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            base.OnMouseUp(e);
             if (!mToggle)
             {
                 mPushed = false;
@@ -291,9 +299,11 @@ namespace Talbezo.Adonis.Ihm
 
         private static Color BackgroundImageColor(Image image)
         {
-            Bitmap bmp = new Bitmap(image);
-            // The top-left pixel is taken as the image's background colour.
-            return bmp.GetPixel(0, 0);
+            using (Bitmap bmp = new Bitmap(image))
+            {
+                // The top-left pixel is taken as the image's background colour.
+                return bmp.GetPixel(0, 0);
+            }
         }
 
         private bool mToggle;
