@@ -97,8 +97,8 @@ namespace Talbezo.Adonis.Ihm
             this.Size = new Size(width, height); ;
             Refresh();
             // Centres the form using the working area's width and height.
-            int x = (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2;
-            int y = (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2;
+            int x = Screen.PrimaryScreen.WorkingArea.X + (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2;
+            int y = Screen.PrimaryScreen.WorkingArea.Y + (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2;
             Location = new Point(x, y);
         }
 
