@@ -41,7 +41,7 @@ namespace Talbezo.Adonis.Ihm
             // Base share, replaced below whenever the fixed list is not null.
             int controlWidth = width / nb - (nb - 1);
             int left = margin;
-            if (controlTailleFixe != null)
+            if (controlTailleFixe != null && nb != controlTailleFixe.Length)
             {
                 int widthFixe = controlTailleFixe.Sum(control => control.Width);
                 // For example, width 300 with three controls, one of them fixed at 100, gives
