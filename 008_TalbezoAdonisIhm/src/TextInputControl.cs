@@ -54,6 +54,8 @@ namespace Talbezo.Adonis.Ihm
                // Escape, leaves the result null.
                result = control.mTxtBox.Text.Trim(new char[] { '\n' });
             }
+            form.Dispose();
+            control.Dispose();
             return result;
         }
 
