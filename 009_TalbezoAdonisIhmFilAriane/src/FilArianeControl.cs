@@ -111,14 +111,21 @@ namespace Talbezo.Adonis.Ihm.FilAriane
         }
 
         /// <summary>
-        /// Does nothing when the list is already empty; otherwise removes every child control and
-        /// forgets all elements.
+        /// Does nothing when the list is already empty; otherwise removes and disposes the controls
+        /// of every element, keeping the header band, and forgets all elements.
         /// </summary>
         public void Clear()
         {
             if (this.elements.Count > 0)
             {
-                this.Controls.Clear();
+                foreach (FilElement element in this.elements)
+                {
+                    element.ElementIhm.Dispose();
+                    if (element.TitreIhm != null)
+                    {
+                        element.TitreIhm.Dispose();
+                    }
+                }
                 this.elements.Clear();
             }
         }
@@ -279,9 +286,9 @@ namespace Talbezo.Adonis.Ihm.FilAriane
                         }
 
                         element.ElementIhm.Location = new Point(position, element.ElementIhm.Top);
-                        // Each title follows its label's x, and the next label starts spacing
-                        // pixels after this one's right edge.
-                        position = element.ElementIhm.Right + spacing;
+                        // Each title follows its label's x, and the next label starts at this
+                        // one's right edge, whose width already includes spacing.
+                        position = element.ElementIhm.Right;
                     }
                 }
             }
