@@ -135,14 +135,14 @@ namespace Talbezo.Adonis.Ihm.Graph
             float dX = to.X - from.X;
             float dY = to.Y - from.Y;
 
-            float off = 1.0f / (float)Math.Sqrt(dX * dX + dY * dY);
+            float off = (dX == 0 && dY == 0) ? 0f : 1.0f / (float)Math.Sqrt(dX * dX + dY * dY);
             dX *= off;
             dY *= off;
 
             //from - to normed
             float nX = to.X - from.X;
             float nY = to.Y - from.Y;
-            float off2 = 1.0f / (float)Math.Sqrt(nX * nX + nY * nY);
+            float off2 = (nX == 0 && nY == 0) ? 0f : 1.0f / (float)Math.Sqrt(nX * nX + nY * nY);
             nX *= off2;
             nY *= off2;
 
