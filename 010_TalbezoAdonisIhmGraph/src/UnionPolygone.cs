@@ -432,6 +432,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                 int minX = Math.Min(a.X, b.X);
                 int maxY = Math.Max(a.Y, b.Y);
                 int maxX = Math.Max(a.X, b.X);
+                if (p.Y == a.Y && p.Y == b.Y && minX <= p.X && p.X <= maxX) return true;
                 /*Does the imaginary line with px and py cut the segment a-b?*/
                 if (p.Y > minY && p.Y <= maxY && p.X <= maxX)
                 {
