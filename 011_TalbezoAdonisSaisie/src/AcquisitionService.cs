@@ -129,7 +129,7 @@ namespace Talbezo.Adonis.Saisie
                     {
                         return "";
                     }
-                    position += com.DebutTrame.Length;
+                    position += debutTrame.Length;
                     if(position < result.Length)
                     {
                         result = result.Substring(position);
