@@ -293,7 +293,7 @@ namespace Talbezo.Adonis.Saisie
                 try
                 {
                     mTransfert.Write(buffer);
-                    mTimer.Enabled = false;
+                    mTimer.Enabled = true;
                     mBtnSendWrite.Enabled = true;
                 }
                 catch (Exception e)
@@ -351,6 +351,7 @@ namespace Talbezo.Adonis.Saisie
                     list.Add(Byte.Parse(s));
                 }
                 catch (FormatException ) {}                
+                catch (OverflowException ) {}
             }
 
             // On complete si necessaire
