@@ -441,7 +441,7 @@ namespace Talbezo.Adonis.Saisie
                 {
                     if (v.Active)
                     {
-                        result += v.NbRepetitionSaisies;
+                        result += v.NbRepetitionSaisies == 0 ? 1 : v.NbRepetitionSaisies;
                     }
                 }
             }
@@ -769,9 +769,9 @@ namespace Talbezo.Adonis.Saisie
                 {
                     if (mesurePanel.Mesure != mesure)
                     {
-                        sauveUneValeur = VariablesUtils.ValeurMesure(mesure);
+                        sauveUneValeur = VariablesUtils.ValeurMesure(mesurePanel.Mesure);
                         SaisieDao.Instance.ArchiveAncienneMesure(
-                            mesure,
+                            mesurePanel.Mesure,
                             sauveUneValeur,
                             true);
                     }
@@ -877,7 +877,7 @@ namespace Talbezo.Adonis.Saisie
                                                             as VariableSemiAuto;
                     if (varSemiAutoCourante != null)
                     {
-                        if (varSemiAutoCourante.Materiel.Nom.Equals(materiel.Nom))
+                        if (varSemiAutoCourante.Materiel != null && varSemiAutoCourante.Materiel.Nom.Equals(materiel.Nom))
                         {
                             listeMesurePanelQuiTransmet.Add(panelCourant);
                         }
@@ -975,6 +975,7 @@ namespace Talbezo.Adonis.Saisie
             catch (Exception ex)
             {
                 MessageBox.Show("Erreur:\n" + ex.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
             }
             finally
             {
