@@ -145,6 +145,7 @@ namespace Talbezo.Adonis.Saisie
             mMetadonneeControl0 = null;
             mPanelMetadonnee = null;
             mFormMetadonnees = null;
+            mSujet = null;
         }
 
         /// <summary>
@@ -342,8 +343,8 @@ namespace Talbezo.Adonis.Saisie
 
         /// <summary>
         /// Edits a given note outside a list session and opens its own dialog with the given title.
-        /// mSujet is not set here, so TerminerModifierMetadonnee returns to a list only if an
-        /// earlier call left a subject in place.
+        /// mSujet is not set here, and TerminerGestionMetadonnee clears it, so
+        /// TerminerModifierMetadonnee closes the dialog instead of returning to a list.
         /// </summary>
         public void DemarrerModifierMetadonnee(Metadonnee metadonnee, String titre)
         {
