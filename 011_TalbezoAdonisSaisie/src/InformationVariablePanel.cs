@@ -85,9 +85,9 @@ namespace Talbezo.Adonis.Saisie
             param.Parcours(mesure.ObjetMetier);
 
             this.lblDispo.Text = dispoChemin;
-            // The path label is replaced only when a block was found; every later part is appended
-            // to whatever text it already holds. With B2, sB1, PU14 and an individual at (3,4), it
-            // reads B2 / sB1 / PU14 / Ind (3,4).
+            // The path label is cleared first and then filled with the parts that were found. With
+            // B2, sB1, PU14 and an individual at (3,4), it reads B2 / sB1 / PU14 / Ind (3,4).
+            this.lblChemin.Text = "";
             if (blocChemin.Length > 0)
             {
                 this.lblChemin.Text = blocChemin;
