@@ -284,11 +284,15 @@ namespace Talbezo.Adonis.Saisie
                 {
                     if (mMesure.Variable.Tests.Exists(test => test.Active))
                     {
-                        using (Font fontItalic = new Font(font.Name, font.Size - 2, FontStyle.Italic))
+                        if (mTestLabel != null)
                         {
-                            mTestLabel = creerLabel("T", positionX, TailleLabelTest, fontItalic);
-                            mTestLabel.ForeColor = Color.Red;
+                            Controls.Remove(mTestLabel);
+                            mTestLabel.Dispose();
                         }
+
+                        Font fontItalic = new Font(font.Name, font.Size - 2, FontStyle.Italic);
+                        mTestLabel = creerLabel("T", positionX, TailleLabelTest, fontItalic);
+                        mTestLabel.ForeColor = Color.Red;
 
                         return;
                     }
@@ -329,8 +333,8 @@ namespace Talbezo.Adonis.Saisie
 
             int wth = Width;
 
+            Font fontItalic = new Font(font.Name, font.Size - 2, FontStyle.Italic);
             using (Graphics graphics = CreateGraphics())
-            using (Font fontItalic = new Font(font.Name, font.Size - 2, FontStyle.Italic))
             {
                 mBoutonInfo = new ImageButtonControl();
                 mBoutonInfo.Image = AdonisConfiguration.Instance.InformationImage;
@@ -368,7 +372,7 @@ namespace Talbezo.Adonis.Saisie
                 else if (mMesure.Horodatage != System.DateTime.MinValue)
                 {
                     // on affiche simplement la date de la mesure
-                    string texte = "(" + mMesure.Horodatage.ToString("dd/MM/yyyy hh:mm", CultureInfo.CurrentCulture) + ")";
+                    string texte = "(" + mMesure.Horodatage.ToString("dd/MM/yyyy HH:mm", CultureInfo.CurrentCulture) + ")";
 
                     // Calcul de la taille du label à afficher
                     int textWidth = (int)graphics.MeasureString(texte, fontItalic).Width - 5;
@@ -741,7 +745,7 @@ namespace Talbezo.Adonis.Saisie
                                 return;
                             }
 
-                            if (e.KeyValue == '-' || e.KeyValue == '#')
+                            if (e.KeyCode == Keys.OemMinus || e.KeyCode == Keys.Subtract || e.KeyValue == '#')
                             {
                                 if (CodeEtatMesureVariable != null)
                                 {
@@ -749,7 +753,7 @@ namespace Talbezo.Adonis.Saisie
                                     CodeEtatMesureVariable(this, EventArgs.Empty);
                                 }
                             }
-                            else if ((e.KeyValue == '+' || e.KeyCode == Keys.Up) && DenombrementVariableGeneratrice != null)
+                            else if ((e.KeyCode == Keys.Oemplus || e.KeyCode == Keys.Add || e.KeyCode == Keys.Up) && DenombrementVariableGeneratrice != null)
                             {
                                 e.Handled = true;
                                 DenombrementVariableGeneratrice(this, new DenombrementVariableGeneratriceEventArgs(true));
@@ -806,7 +810,7 @@ namespace Talbezo.Adonis.Saisie
                 CheckBox checkControl = control as CheckBox;
                 if (checkControl != null)
                 {
-                    checkControl.TextChanged += new EventHandler((object source, EventArgs e) => { Changed = true; });
+                    checkControl.CheckedChanged += new EventHandler((object source, EventArgs e) => { Changed = true; });
                 }
             }
         }
