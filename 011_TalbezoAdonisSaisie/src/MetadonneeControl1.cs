@@ -143,17 +143,19 @@ namespace Talbezo.Adonis.Saisie
         private void linkLabel1_Click(object sender, EventArgs e)
         {
             Control editor = new MetadonneeControl1Cat(this);
-            var frm = new NonFullScreenForm("Catégorie", editor, true);
-
-            frm.ShowDialog();
+            using (var frm = new NonFullScreenForm("Catégorie", editor, true))
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void linkLabel2_Click(object sender, EventArgs e)
         {
             Control editor = new MetadonneeControl1Cle(this);
-            var frm = new NonFullScreenForm("Mots Clés", editor, true);
-
-            frm.ShowDialog();
+            using (var frm = new NonFullScreenForm("Mots Clés", editor, true))
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
