@@ -130,7 +130,7 @@ namespace Talbezo.Adonis.Saisie
                     mLastTag = lValue;
                     if (this.ValiderCodeBarreRfid != null && !String.IsNullOrEmpty(mLastTag))
                     {
-                        this.ValiderCodeBarreRfid(this, new ValiderCodeBarreRfidEventArgs(false, mLastTag));
+                        this.ValiderCodeBarreRfid(this, new ValiderCodeBarreRfidEventArgs(true, mLastTag));
                         mBtnRfid.BackColor = System.Drawing.Color.Green;
                     }
                 }
@@ -166,7 +166,7 @@ namespace Talbezo.Adonis.Saisie
 
                         if (this.ValiderCodeBarreRfid != null && !String.IsNullOrEmpty(lTag))
                         {
-                            this.ValiderCodeBarreRfid(this, new ValiderCodeBarreRfidEventArgs(false, lTag));
+                            this.ValiderCodeBarreRfid(this, new ValiderCodeBarreRfidEventArgs(true, lTag));
                             mBtnRfid.BackColor = System.Drawing.Color.Green;
                             mBtnRfid.Refresh();
                         }
@@ -205,9 +205,10 @@ namespace Talbezo.Adonis.Saisie
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null)
+                    components.Dispose();
                 if (mRfidReader != null)
                 {
                     mRfidReader.Dispose();
