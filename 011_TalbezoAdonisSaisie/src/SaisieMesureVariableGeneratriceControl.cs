@@ -174,9 +174,9 @@ namespace Talbezo.Adonis.Saisie
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null) components.Dispose();
 
                 if (this.mMesureVariableListControleurGeneree != null)
                 {
