@@ -441,7 +441,7 @@ namespace Talbezo.Adonis.Saisie
             }
             else
             {
-                erreur = string.Format(CultureInfo.CurrentCulture, "Aucun '{0}' n'est présent associé à l'id {1}, Y={1}", this.mSaisieUniteParcours.TypeUniteParcours, this.mSaisieUniteParcours.Valeur);
+                erreur = string.Format(CultureInfo.CurrentCulture, "Aucun '{0}' n'est présent associé à l'id {1}", this.mSaisieUniteParcours.TypeUniteParcours, this.mSaisieUniteParcours.Valeur);
             }
 
 
@@ -761,6 +761,10 @@ namespace Talbezo.Adonis.Saisie
                 {
                     ControleurMetadonnee.Instance.DemarrerGestionMetadonnee(objetMetier1);
                 }   
+                System.Drawing.Font w_Font = w_Combobox.Font;
+                w_FormUniteDeParcours.Dispose();
+                w_Combobox.Dispose();
+                w_Font.Dispose();
             }
             catch(Exception ex)
             {
@@ -912,6 +916,8 @@ namespace Talbezo.Adonis.Saisie
             NonFullScreenForm formChangement = new NonFullScreenForm("Chgmt Direction", changement, true);
             formChangement.OkButtonVisible = true;
             formChangement.ShowDialog();
+            formChangement.Dispose();
+            changement.Dispose();
         }
 
         internal void CheminementChange(bool CheminementLibre)
