@@ -123,15 +123,15 @@ namespace Talbezo.Adonis.Saisie.Tests
             {
                 // This point is reached only when neither operand has a state code; otherwise the
                 // method falls through to return true without checking. Limits come from
-                // mAdpateurCourant for the test's Limite: the minimum is converted with operand
-                // 1's type and the maximum with the attached measure's type.
+                // mAdpateurCourant for the test's Limite: the minimum and the maximum are both
+                // converted with the attached measure's type.
                 TypeVariable typeVariableCorrespondantA = MesureAttache.Variable.TypeVariable;
                 TypeVariable typeVariableOperande1 = mMesureOperande1.Variable.TypeVariable;
                 TypeVariable typeVariableOperande2 = mMesureOperande2.Variable.TypeVariable;
 
                 object minObj = mAdpateurCourant.ValeurMin(testCast.Limite);
 
-                double valeurMin = VariablesUtils.ConvertValeurToDouble(minObj, typeVariableOperande1);
+                double valeurMin = VariablesUtils.ConvertValeurToDouble(minObj, typeVariableCorrespondantA);
 
                 object maxObj = mAdpateurCourant.ValeurMax(testCast.Limite);
                 double valeurMax = VariablesUtils.ConvertValeurToDouble(maxObj, typeVariableCorrespondantA);
