@@ -45,7 +45,7 @@ namespace Talbezo.Adonis.Saisie.Tests
                     object debutCourant = mAdpateurCourant.ValeurReelle(MesureAttache);
                     object debutComparaison = ad.ValeurReelle(mMesureAComparer);
                     double valeurDebutCourant = VariablesUtils.ConvertValeurToDouble(debutCourant, typeVarCourante);
-                    double valeurDebutComparaison = VariablesUtils.ConvertValeurToDouble(debutComparaison, typeVarCourante);
+                    double valeurDebutComparaison = VariablesUtils.ConvertValeurToDouble(debutComparaison, typeVarComparaison);
 
                     double temps = valeurDebutCourant - valeurDebutComparaison;
 
