@@ -154,7 +154,7 @@ namespace Talbezo.Adonis.Saisie.Tests
             // false. Other types rely only on the empty-control check below.
             if (MesureAttache is MesureVariableDate || MesureAttache is MesureVariableHeure)
             {
-                codeEtatManquant = (GestionCodeEtat.CodeEtatDonneesManquantes.Code == MesureAttache.CodeEtat.Code);
+                codeEtatManquant = (MesureAttache.CodeEtat != null && GestionCodeEtat.CodeEtatDonneesManquantes.Code == MesureAttache.CodeEtat.Code);
             }
             else if (MesureAttache is MesureVariableBooleen)
             {
