@@ -104,7 +104,7 @@ namespace Talbezo.Adonis.Services
 					eventPhaseChanged(this, EventArgs.Empty);
 
 				//Copie des données vers le projet courant
-				string projetPath = Path.Combine(@"\My Documents\Adonis", projet.Nom);
+				string projetPath = CheminDansRepertoire(@"\My Documents\Adonis", projet.Nom);
 
 				//Regarde si le répertoire existe déjà
 				if (Directory.Exists(projetPath))
@@ -280,20 +280,24 @@ namespace Talbezo.Adonis.Services
 					else
 					{
 						//Creating File
-						FileStream fileStr = new FileStream(CheminDansRepertoire(repertoireTmp, theEntry.Name), FileMode.Create, FileAccess.Write);
-						int size;
-						byte[] data = new byte[4096];
-						do
+						using (FileStream fileStr = new FileStream(CheminDansRepertoire(repertoireTmp, theEntry.Name), FileMode.Create, FileAccess.Write))
 						{
-							size = zipStream.Read(data, 0, data.Length);
-							fileStr.Write(data, 0, size);
-						} while (size > 0);
-						fileStr.Close();
+							int size;
+							byte[] data = new byte[4096];
+							do
+							{
+								size = zipStream.Read(data, 0, data.Length);
+								fileStr.Write(data, 0, size);
+							} while (size > 0);
+							fileStr.Close();
+						}
 					}
 				}
 				catch (Exception e)
 				{
 					Trace.WriteLine("Erreur dans Unzip: " + e.Message);
+					zipStream.Close();
+					throw;
 				}
 			}
 
