@@ -25,6 +25,8 @@ namespace Talbezo.Adonis.Services
             {
                 mCheminementCourant = value;
                 IndexIndividuCourant = 0;
+                IndividuCourant = null;
+                mObjetsMetiersDansCheminement = null;
             }
         }
 
