@@ -56,9 +56,12 @@ namespace Talbezo.Adonis.Services.Dao
         /// <param name="atributeOverides">List of attributes to be overridden from ObjetMetier type</param>
         public static void CreerSerializer(Type typeObjectMetier, XmlAttributeOverrides atributeOverides)
         {
-            if (!serializers.ContainsKey(typeObjectMetier))
+            lock (serializers)
             {
-                serializers[typeObjectMetier] = new XmlSerializer(typeObjectMetier, atributeOverides, null, null, null);
+                if (!serializers.ContainsKey(typeObjectMetier))
+                {
+                    serializers[typeObjectMetier] = new XmlSerializer(typeObjectMetier, atributeOverides, null, null, null);
+                }
             }
         }
 
