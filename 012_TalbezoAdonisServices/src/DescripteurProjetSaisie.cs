@@ -70,9 +70,17 @@ namespace Talbezo.Adonis.Services
                 do { } while (reader.Read() && reader.NodeType != XmlNodeType.Element);
                 //Boucle sur le tous les éléments du fichier
                 int positionNoeud = 0;
-                while (reader.Read())
+                reader.Read();
+                while (!reader.EOF)
                 {
-                    positionNoeud = ParseXmlElement(reader, positionNoeud);
+                    if (reader.NodeType == XmlNodeType.Element)
+                    {
+                        positionNoeud = ParseXmlElement(reader, positionNoeud);
+                    }
+                    else
+                    {
+                        reader.Read();
+                    }
                 }
                 List<Utilisateur> createurs = GetUtilisateursParReference(mReferenceCreateur);
                 if (createurs.Count > 0) { NomCreateur = createurs[0].Nom + " " + createurs[0].Prenom; }
@@ -303,6 +311,7 @@ namespace Talbezo.Adonis.Services
             Dictionary<string, string> listeResult = new Dictionary<string, string>();
             List<string> listeNomAttributs = new List<string>(nomAttributs);
             string valeurAttribut = null;
+            int positionFils = 0;
             //Initialisation du résultat et des noms.
             foreach (string nom in listeNomAttributs)
             {
@@ -355,7 +364,7 @@ namespace Talbezo.Adonis.Services
                     }
                     else if (thisReader.NodeType == XmlNodeType.Element && elementName != thisReader.Name)
                     {
-                        ParseXmlElement(thisReader, 0);
+                        positionFils = ParseXmlElement(thisReader, positionFils);
                     }
                 }
             }
@@ -363,7 +372,7 @@ namespace Talbezo.Adonis.Services
             {
                 if (thisReader.NodeType == XmlNodeType.Element)
                 {
-                    ParseXmlElement(thisReader, 0);
+                    positionFils = ParseXmlElement(thisReader, positionFils);
                 }
                 thisReader.Read();
             }
