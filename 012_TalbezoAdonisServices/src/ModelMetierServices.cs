@@ -166,7 +166,7 @@ namespace Talbezo.Adonis.Services
 
         private static void RemplirObjetsMetier(IList<ObjetMetier> objetsTrouves, ObjetMetier parent, TypeUniteParcours uniteParcours)
         {
-            if (parent == null || parent.TypeUnite == null)
+            if (parent == null)
             {
                 return;
             }
