@@ -316,7 +316,8 @@ namespace Talbezo.Adonis.Services
 
             if (!this.StopParcours)
             {
-                this.parcoursZheAvecEpaisseur(dispositif);
+                if (!this.ParcoursParent)
+                    this.parcoursZheAvecEpaisseur(dispositif);
 
                 if (!this.StopParcours && dispositif.Blocs != null && !this.ParcoursParent)
                 {
@@ -343,7 +344,7 @@ namespace Talbezo.Adonis.Services
 
         private void parcoursZheAvecEpaisseur(UniteDeParcours unite)
         {
-            if (this.ParcoursZhe != null && !this.StopParcours)
+            if ((this.ParcoursZhe != null || this.ParcoursObjetMetier != null) && !this.StopParcours)
             {
                 bool parcoursParent = this.ParcoursParent;
                 this.ParcoursParent = false;
@@ -351,7 +352,11 @@ namespace Talbezo.Adonis.Services
                 foreach (ZHEAvecEpaisseur zhe in unite.ZHEAvecEpaisseurs)
                 {
                     this.Parcours(zhe);
-                    if (this.StopParcours) break;
+                    if (this.StopParcours || this.StopParcoursPremierNiveau)
+                    {
+                        this.StopParcoursPremierNiveau = false;
+                        break;
+                    }
                 }
                 this.ParcoursParent = parcoursParent;
             }
@@ -392,7 +397,7 @@ namespace Talbezo.Adonis.Services
             }
             else
             {
-                if (this.ParcoursZhe != null && !this.StopParcours)
+                if ((this.ParcoursZhe != null || this.ParcoursObjetMetier != null) && !this.StopParcours)
                     parcoursZheAvecEpaisseur(abstractBloc);
 
                 if (!this.StopParcours && abstractBloc.ParcellesUnitaire != null)
