@@ -86,6 +86,7 @@ namespace Talbezo.Adonis.Statistiques
             nfs.ResizeForm(new System.Drawing.Size(480, 580));
             DialogResult dr = nfs.ShowDialog();
             nfs.DetachContent();
+            nfs.Dispose();
         }
 
         internal void AfficheHistogramme(DonneeStatistiques donnees)
@@ -98,6 +99,8 @@ namespace Talbezo.Adonis.Statistiques
                 nfs.ResizeForm(new System.Drawing.Size(480, 640));
                 nfs.OkButtonVisible = true;
                 nfs.ShowDialog();
+                nfs.Dispose();
+                histo.Dispose();
             }
             catch (Exception ex)
             {
