@@ -170,7 +170,7 @@ namespace Talbezo.Adonis.Transfert
         /// <returns>tous les éléments xml correspondant</returns>
         public XElement[] GetReferenceElements(string referenceElement, XElement root)
         {
-            var tabReferenceElement = referenceElement.Split(' ');
+            var tabReferenceElement = referenceElement.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var length = tabReferenceElement.Count();
             XElement[] result = null;
             if (length > 0)
@@ -657,6 +657,7 @@ namespace Talbezo.Adonis.Transfert
                     }
 
                     fieldListe.SetValue(objetMetier, valeurListe);
+                    idefaultReference = valeurListe as System.Collections.IList;
                 }
 
                 if (elementDeLaListe != null)
