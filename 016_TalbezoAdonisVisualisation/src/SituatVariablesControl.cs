@@ -99,6 +99,7 @@ namespace Talbezo.Adonis.Visualisation
                     };
 
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
         }
