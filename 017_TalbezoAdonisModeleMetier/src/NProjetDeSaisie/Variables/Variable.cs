@@ -90,7 +90,7 @@ namespace Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables
         {
             get
             {
-                if (VariableConnectee != null)
+                if (VariableConnectee != null && VariableConnectee.Count > 0)
                 {
                     List<string> ids = new List<string>();
                     foreach (Variable variable in VariableConnectee)
@@ -98,6 +98,10 @@ namespace Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables
                         ids.Add(variable.Id);
                     }
                     return ids;
+                }
+                if (mVariableConnecteId == null)
+                {
+                    mVariableConnecteId = new List<string>();
                 }
                 return mVariableConnecteId;
             }
