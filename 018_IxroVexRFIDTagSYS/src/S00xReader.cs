@@ -1221,8 +1221,8 @@ namespace IxroVex.RFID.TagSYS {
 			Cmdstatus = 0;
 			for (int i = 0; i < 16; i += 4) {
 				Result = S00X_WriteBlockC270(6 + i / 4, 0x01, ref Data[i], ref WritenMask, ref Cmdstatus);
+				Dll_Error(Result, Cmdstatus);
 			}
-			Dll_Error(Result, Cmdstatus);
 		} // WriteBlockC270
 		#endregion
 		#region WriteBlockC270(int FirstBlock, int NbBlocks, ref byte[] Data, ref int WritenMask)
@@ -1824,6 +1824,7 @@ namespace IxroVex.RFID.TagSYS {
 		{
 			string Text = "";
 			FirstBlock = FirstBlock + StripLeading / BlockSize;
+			NbOfBlock = NbOfBlock - StripLeading / BlockSize;
 			NbOfBlock = NbOfBlock - StripTrailing / BlockSize;
 			byte Cmdstatus = 0;
 			int Result;
@@ -1971,7 +1972,7 @@ namespace IxroVex.RFID.TagSYS {
 			byte[] UID = new byte[8 * 16];
 			byte ID_Length = 0;
 			int TextLenght = Text.Length;
-			byte[] ID = new byte[TextLenght];
+			byte[] ID = new byte[(TextLenght + BlockSize - 1) / BlockSize * BlockSize];
 
 			for (int i = 0; i < TextLenght; i++)
 				ID[i] = Convert.ToByte(Text[i]);
