@@ -168,6 +168,9 @@ namespace Talbezo.Adonis.Spatialisation
         /// Créer le bouton valider
         /// </summary>
         private void creerValider() {
+            if(mBtnValider != null) {
+                mConteneurBouton.Controls.Remove(mBtnValider);
+            }
             mBtnValider = CreerBouton("Valider", Color.Green);
             mBtnValider.TabIndex = 1;
             mBtnValider.Click += (source, e) => {
@@ -182,6 +185,9 @@ namespace Talbezo.Adonis.Spatialisation
             // When back is not managed, an earlier Retour button is removed and forgotten, so
             // layoutButtons places Valider alone.
             if(mGereRetour) {
+                if(mBtnRetour != null) {
+                    mConteneurBouton.Controls.Remove(mBtnRetour);
+                }
                 mBtnRetour = CreerBouton("<< Retour", Color.Black);
                 mBtnRetour.Click += (source, e) => {
                     OnRetour();
