@@ -608,13 +608,15 @@ namespace Talbezo.Adonis.Spatialisation
             {
                 var anoControl = new CreateAnomalieControl(type);
 
-                var form = new Talbezo.Adonis.Ihm.NonFullScreenForm("Anomalie", anoControl, true);
-                var res = form.ShowDialog();
-                if (res == DialogResult.OK)
+                using (var form = new Talbezo.Adonis.Ihm.NonFullScreenForm("Anomalie", anoControl, true))
                 {
-                    toReturn = new Anomalie();
-                    toReturn.Description = anoControl.Description;
-                    toReturn.TypeAnomalie = type;
+                    var res = form.ShowDialog();
+                    if (res == DialogResult.OK)
+                    {
+                        toReturn = new Anomalie();
+                        toReturn.Description = anoControl.Description;
+                        toReturn.TypeAnomalie = type;
+                    }
                 }
             }
             catch (Exception ex)
@@ -633,13 +635,15 @@ namespace Talbezo.Adonis.Spatialisation
                 var dispo = ModelMetierServices.DispositifParent(obj);
                 var trtControl = new ListTraitementControl();
 
-                var form = new Talbezo.Adonis.Ihm.NonFullScreenForm("Traitements faux", trtControl, true);
-                trtControl.RemplirTraitement(dispo.Protocoles);
-                var res = form.ShowDialog();
-
-                if (res == DialogResult.OK)
+                using (var form = new Talbezo.Adonis.Ihm.NonFullScreenForm("Traitements faux", trtControl, true))
                 {
-                    toReturn = trtControl.TraitementSelectionne;
+                    trtControl.RemplirTraitement(dispo.Protocoles);
+                    var res = form.ShowDialog();
+
+                    if (res == DialogResult.OK)
+                    {
+                        toReturn = trtControl.TraitementSelectionne;
+                    }
                 }
             }
             catch (Exception ex)
@@ -961,7 +965,7 @@ namespace Talbezo.Adonis.Spatialisation
                     }
 
                     sbRetour.Append("Disp. " + dispo.Nom + " : ");
-                    if (sbBloc.Length > 0)
+                    if (sbBloc.ToString().Trim().Length > 0)
                     {
                         sbRetour.Append(sbBloc.ToString());
                     }
