@@ -36,6 +36,7 @@ namespace Talbezo.Adonis.Spatialisation
 
         protected override void OnGotFocus(EventArgs e)
         {
+            base.OnGotFocus(e);
             if (this.IsDisposed)
                 return;
 
