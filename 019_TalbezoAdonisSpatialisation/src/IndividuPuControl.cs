@@ -223,13 +223,19 @@ namespace Talbezo.Adonis.Spatialisation
                 }
                 else
                 {
-                    mXyControl.IncrementeToggleValue();
+                    if (incrementXYAuto)
+                    {
+                        mXyControl.IncrementeToggleValue();
+                    }
                     mXyControl.MessageInfo("Individu " + nbpuattendu + "/" + parent.NbIndividus);
                 }
             }
             else
             {
-                mXyControl.IncrementeToggleValue();
+                if (incrementXYAuto)
+                {
+                    mXyControl.IncrementeToggleValue();
+                }
                 mXyControl.MessageInfo("Individu " + nbpuattendu);
             }
 
