@@ -74,6 +74,7 @@ namespace Talbezo.Adonis.Spatialisation.Recapitulatif
         {
             mTreeView.BeginUpdate();
             mTreeView.Nodes.Clear();
+            mItems.Clear();
             mTreeView.ShowRootLines = true;
             foreach (Dispositif dispositif in dispositifs)
             {
