@@ -88,7 +88,7 @@ namespace Talbezo.Adonis.Spatialisation
             UniteDeParcours objetSurLequelParcourir = mParent;
             while (!result && objetSurLequelParcourir != null && !(objetSurLequelParcourir is Plateforme))
             {
-                int zheCount = mParent.ZHEAvecEpaisseurs.Count;
+                int zheCount = objetSurLequelParcourir.ZHEAvecEpaisseurs.Count;
                 nbIndPus = 0;
                 parcours.Parcours(objetSurLequelParcourir);
                 if ((nbIndPus == 0 && zheCount == 0) || (nbIndPus == 0 && zheCount == 0))
