@@ -84,7 +84,6 @@ namespace Talbezo.Adonis.Spatialisation.Visiteur
         {
             affichePu(sousBloc);
             lastControlIsIndividu = false;
-            lastControlIsPu = false;
         }
 
         public override void VisiterPuIndividuel(PUIndividuel pu)
