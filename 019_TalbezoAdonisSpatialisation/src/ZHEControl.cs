@@ -130,7 +130,9 @@ namespace Talbezo.Adonis.Spatialisation
       this.mListeChoixControl.BoutonControleur = boutonControleur;
 
       boutonControleur.FillBoutons(new Button[0]);
-      noms.Sort(new AlphaNumComparator());
+      IComparer<string> comparateur = new AlphaNumComparator();
+      mNatures.Sort(delegate(NatureZHE a, NatureZHE b) { return comparateur.Compare(a.Nom, b.Nom); });
+      noms.Sort(comparateur);
       mListeChoixControl.Remplir("Nature ZHE", noms);
     }
 
