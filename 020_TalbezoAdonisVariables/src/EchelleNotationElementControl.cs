@@ -43,6 +43,8 @@ namespace Talbezo.Adonis.Variables
             // Clicks on the picture box do not reach this control's OnClick, so the picture box
             // gets its own handler that selects the entry.
             this.mPictureBox.Click += (source, evt) => { this.Selected = true; };
+            this.mLblTexte.Click += (source, evt) => { this.Selected = true; };
+            this.mLblValeur.Click += (source, evt) => { this.Selected = true; };
         }
 
         public Talbezo.Adonis.ModeleMetier.NProjetDeSaisie.Variables.Notation Notation
@@ -145,9 +147,12 @@ namespace Talbezo.Adonis.Variables
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (null != components))
+            if (disposing)
             {
-                components.Dispose();
+                if (null != components)
+                {
+                    components.Dispose();
+                }
                 if (this.mBitmap != null)
                 {
                     this.mBitmap.Dispose();
