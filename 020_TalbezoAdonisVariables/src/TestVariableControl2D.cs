@@ -49,6 +49,7 @@ namespace Talbezo.Adonis.Variables
         {
             if (mCbVariableAComparer.SelectedItem != null)
             {
+                mMesureAComparer = null;
                 MesureVariable mesure = VariablesUtils.CreerMesureVariable(VariableComparaisonSelected);
                 mesure.CodeEtat = null;
                 ValeurComparaisonSelected = VariablesUtils.CreerIhm(mesure);
@@ -432,8 +433,13 @@ namespace Talbezo.Adonis.Variables
             }
             set 
             {
+                Control ancien = ValeurComparaisonSelected;
                 this.mPanelCompariason.Controls.Clear();
                 this.mPanelCompariason.Controls.Add(value);
+                if (ancien != null && ancien != value)
+                {
+                    ancien.Dispose();
+                }
             }
         }
 
@@ -485,8 +491,13 @@ namespace Talbezo.Adonis.Variables
             }
             set
             {
+                Control ancien = ControlAffectationSelected;
                 this.panel2.Controls.Clear();
                 this.panel2.Controls.Add(value);
+                if (ancien != null && ancien != value)
+                {
+                    ancien.Dispose();
+                }
             }
         }
         #endregion // Accesseurs
