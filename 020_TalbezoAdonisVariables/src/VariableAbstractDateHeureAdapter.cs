@@ -34,7 +34,7 @@ namespace Talbezo.Adonis.Variables
                     NumericUpDown numericControl = controleIhm as NumericUpDown;
                     if (numericControl != null)
                     {
-                        numericControl.Value = (decimal)this.ConvertDate(valeur).DayOfYear;
+                        numericControl.Value = Math.Min(numericControl.Maximum, (decimal)this.ConvertDate(valeur).DayOfYear);
                     }
                 }
             }
@@ -167,7 +167,7 @@ namespace Talbezo.Adonis.Variables
                 DateTimePicker dateControl = controlSaisie as DateTimePicker;
                 if (value == null)
                 {
-                    value = default(DateTime);
+                    value = DateTime.Now;
                 }
                 if (value is DateTime)
                 {
