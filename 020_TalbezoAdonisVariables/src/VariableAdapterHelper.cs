@@ -16,7 +16,10 @@ namespace Talbezo.Adonis.Variables
             bool result = typedValue == existingValue;
             if (!result && existingValue != null && typedValue != null)
             {
-                result = typedValue.Equals(existingValue.ToString());
+                bool valeurBool;
+                result = typedValue is bool
+                    ? bool.TryParse(existingValue.ToString(), out valeurBool) && (bool)typedValue == valeurBool
+                    : typedValue.Equals(existingValue.ToString());
             }
             return !result;
         }
