@@ -33,9 +33,9 @@ namespace Talbezo.Adonis.Variables
         public override void MettreAjourMesureVariable(MesureVariable variable, string textValeur)
         {
             MesureVariableEntiere mesureEntiere = variable as MesureVariableEntiere;
-            if (mesureEntiere != null && !string.IsNullOrEmpty(textValeur))
+            if (mesureEntiere != null)
             {
-                mesureEntiere.Valeur = Int32.Parse(textValeur, CultureInfo.CurrentCulture);
+                mesureEntiere.Valeur = string.IsNullOrEmpty(textValeur) ? Int32.MinValue : Int32.Parse(textValeur, CultureInfo.CurrentCulture);
             }
         }
 
