@@ -52,7 +52,9 @@ namespace Talbezo.Adonis.Variables
 		public override void MettreAjourMesureVariable(MesureVariable mesure, string textValeur)
 		{
 			MesureVariableReel variable = mesure as MesureVariableReel;
-			if (variable != null && !string.IsNullOrEmpty(textValeur)) {
+			if (variable != null && string.IsNullOrEmpty(textValeur)) {
+				variable.Valeur = double.NaN;
+			} else if (variable != null) {
 				string format = null;
 				if (mesure.Variable != null) {
 					format = mesure.Variable.Format;
