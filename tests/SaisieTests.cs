@@ -413,6 +413,10 @@ namespace Talbezo.Adonis.Tests
             Assert.Equal(new[] { 1, 2 }, nombre.MesuresGenerees.Select(m => m.IndiceGeneratrice));
             Assert.Equal(new[] { 8.5, 9.0 }, nombre.MesuresGenerees.Cast<MesureVariableReel>().Select(m => m.Valeur));
             Assert.All(nombre.MesuresGenerees, m => Assert.True(SaisieDao.Instance.DansSessionCourante(m)));
+
+            // une répétition à 0 compte pour une: valider la parcelle ne redemande pas ses épis
+            ((VariableGeneratrice)nombre.Variable).VariablesGenerees.Single().NbRepetitionSaisies = 0;
+            Assert.DoesNotContain(Valide(), texte => texte.Contains("Epi") || texte.Contains("Erreur"));
         }
 
         [Fact]
@@ -689,6 +693,10 @@ namespace Talbezo.Adonis.Tests
             spad.Debut = 3;
             spad.Fin = 6;
             Assert.Equal(new[] { "1234" }, decodeur.DecodeTrame("$AB12345\r", false));
+
+            // un marqueur écrit en code (&#2; pour STX) ne compte que pour son caractère
+            spad.Materiel.Driver.DebutTrame = "&#2;";
+            Assert.Equal(new[] { "1234" }, decodeur.DecodeTrame("\u0002AB12345\r", false));
         }
 
         [Fact]

@@ -111,6 +111,17 @@ namespace Talbezo.Adonis.Tests
                 VariablesUtils.MettreAjourMesureVariable(relue, VariablesUtils.CreerIhm(mesure));
                 Assert.Equal(c.Attendu, VariablesUtils.ValeurMesure(relue));
             }
+            // un champ numérique vidé vide sa mesure
+            foreach (string nom in new[] { "Hauteur", "Poids" })
+            {
+                MesureVariable mesure = VariablesUtils.CreerMesureVariable(Var(nom));
+                Control editeur = VariablesUtils.CreerIhm(mesure);
+                VariablesUtils.MettreAjourControle(mesure, editeur, "12");
+                VariablesUtils.MettreAjourMesureVariable(mesure, editeur);
+                editeur.Text = "";
+                VariablesUtils.MettreAjourMesureVariable(mesure, editeur);
+                Assert.True(VariablesUtils.MesureVide(mesure), nom);
+            }
             Assert.True(VariablesUtils.MesureVide(new MesureVariableDate { Variable = Var("Floraison") }));
             Assert.Equal(TypeVariable.Date, VariablesUtils.TypeMesure(VariablesUtils.CreerMesureVariable(Var("Floraison"))));
         }
