@@ -1,5 +1,5 @@
 // Stand-in for the handheld's microphone recorder (PInvokeLibrary.WaveIn, native wave-in calls),
-// used by the sound metadata of 011 ControleurMetadonnee. Record writes a short silent recording
+// used by the sound metadata of ControleurMetadonnee. Record writes a short silent recording
 // (1 s, 8 kHz, 16-bit mono WAV) to the given path and reports whether the file could be written.
 using System;
 using System.IO;

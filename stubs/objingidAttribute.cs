@@ -1,4 +1,4 @@
-// Stand-in for the marker attribute of the modelling tool that generated the business model (017):
+// Stand-in for the marker attribute of the modelling tool that generated the business model (Talbezo.Adonis.ModeleMetier):
 // it only carries the id of the model element it marks.
 using System;
 

@@ -17,7 +17,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// L'assistant d'accueil (004) tel que le programme l'ouvre, conduit sur le fil de l'écran comme
+    /// L'assistant d'accueil tel que le programme l'ouvre, conduit sur le fil de l'écran comme
     /// par l'utilisateur: connexion, type de saisie et projet, cheminement, transfert par la station
     /// d'accueil face au bureau de remplacement
     /// </summary>

@@ -24,7 +24,7 @@ namespace Talbezo.Adonis.Tests
     }
 
     /// <summary>
-    /// La station d'accueil (001 BureauImportExportReseau) face au bureau de remplacement (stubs/Bureau)
+    /// La station d'accueil (BureauImportExportReseau) face au bureau de remplacement (stubs/Bureau)
     /// </summary>
     [Collection("StationAccueil")]
     public class BureauTests

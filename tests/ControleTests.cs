@@ -19,7 +19,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Le contrôle d'un dispositif (005) sur l'exemple EssaiMais, le long du cheminement "Contrôle rang
+    /// Le contrôle d'un dispositif sur l'exemple EssaiMais, le long du cheminement "Contrôle rang
     /// par rang": l'écran de contrôle et le graphe dans une fenêtre, démarrés par ControleurDispositif
     /// comme le fait l'écran principal. Les boîtes modales sont répondues par un minuteur.
     /// </summary>

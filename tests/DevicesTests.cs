@@ -15,8 +15,8 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Les appareils reliés par une liaison série: l'instrument de mesure (001 RS232Transfert) et
-    /// l'imprimante du suivi de saisie (014). Chacun est un remplaçant (stubs/instrument,
+    /// Les appareils reliés par une liaison série: l'instrument de mesure (RS232Transfert) et
+    /// l'imprimante du suivi de saisie. Chacun est un remplaçant (stubs/instrument,
     /// stubs/imprimante) au bout d'un pseudo-terminal que socat crée; le testhost charge
     /// stubs/LignesModem (LD_PRELOAD, voir Tests.csproj) pour que Mono puisse ouvrir le pseudo-terminal.
     /// </summary>

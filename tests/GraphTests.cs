@@ -16,8 +16,8 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Moteur de dessin du graphe (010) : noeuds imbriqués, contour d'union, dessin, zoom ;
-    /// plan d'un projet chargé (003).
+    /// Moteur de dessin du graphe : noeuds imbriqués, contour d'union, dessin, zoom ;
+    /// plan d'un projet chargé (GraphControleur).
     /// </summary>
     [Collection("Donnees")]
     public class GraphTests

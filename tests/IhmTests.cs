@@ -5,7 +5,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// The numeric entry box and the Enter-to-next-field behaviour of the shared screens (008).
+    /// The numeric entry box and the Enter-to-next-field behaviour of the shared screens.
     /// </summary>
     public class IhmTests
     {

@@ -18,7 +18,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Le programme (006) lancé par Program.Main, comme la commande de démarrage: l'accueil avec
+    /// Le programme lancé par Program.Main, comme la commande de démarrage: l'accueil avec
     /// connexion, l'écran principal et ses onglets dans chaque mode, ses raccourcis et ses menus.
     /// Les étapes sont jouées par AccueilTests.Pilote.
     /// </summary>

@@ -23,7 +23,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// La saisie (011) sur l'exemple EssaiBle, le long du cheminement "Chemin serpentin": l'écran de
+    /// La saisie sur l'exemple EssaiBle, le long du cheminement "Chemin serpentin": l'écran de
     /// saisie dans une fenêtre, démarré par ControleurSaisie comme le fait l'écran principal, conduit
     /// par ses boutons et les touches de ses lignes. Les boîtes modales sont répondues par un minuteur.
     /// </summary>

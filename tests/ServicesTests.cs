@@ -25,7 +25,7 @@ namespace Talbezo.Adonis.Tests
     }
 
     /// <summary>
-    /// Les services (012): projets du dossier des données, saisie, clôture et transfert par fichier,
+    /// Les services: projets du dossier des données, saisie, clôture et transfert par fichier,
     /// connexion et raccourcis. Le dossier des données est celui du programme (\My Documents\Adonis).
     /// </summary>
     [Collection("Donnees")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// La spatialisation (019) d'EssaiOrge, ouvert comme le fait l'accueil, l'écran Spatial dans une
+    /// La spatialisation d'EssaiOrge, ouvert comme le fait l'accueil, l'écran Spatial dans une
     /// fenêtre avec son ControleurSpatialisation, conduit par ses listes, ses coordonnées et ses
     /// boutons. Les boîtes modales (anomalie, traitement observé, questions) sont répondues par un
     /// minuteur.

@@ -15,7 +15,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// L'onglet Stats (013) construit comme par la fenêtre principale, sur une saisie d'EssaiBle dont
+    /// L'onglet Stats construit comme par la fenêtre principale, sur une saisie d'EssaiBle dont
     /// les mesures sont rattachées par SaisieDao
     /// </summary>
     [Collection("Donnees")]

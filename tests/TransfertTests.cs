@@ -13,7 +13,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Le modèle (017) et son sérialiseur (015): projet et saisie écrits puis relus
+    /// Le modèle et son sérialiseur: projet et saisie écrits puis relus
     /// </summary>
     public class TransfertTests
     {

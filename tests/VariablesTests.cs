@@ -17,7 +17,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Les variables (020) sur l'exemple EssaiBle: les éditeurs de valeur de chaque type, les
+    /// Les variables sur l'exemple EssaiBle: les éditeurs de valeur de chaque type, les
     /// assistants des tests et des métadonnées à saisir conduits comme par l'utilisateur, l'échelle
     /// de notation.
     /// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace Talbezo.Adonis.Tests
 {
     /// <summary>
-    /// Les onglets Visu et Situation (016) dans une fenêtre, sur une saisie d'EssaiBle dont les mesures
+    /// Les onglets Visu et Situation dans une fenêtre, sur une saisie d'EssaiBle dont les mesures
     /// sont rattachées par SaisieDao
     /// </summary>
     [Collection("Donnees")]

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the desk application (a host program that no registry serves): only its transfer
- * side, as the device's docking-station channel (001 BureauImportExportReseau) meets it. The desk
+ * side, as the device's docking-station channel (BureauImportExportReseau) meets it. The desk
  * listens on port 9050 (the device, a TCP client, reaches it as "PPP_Peer" and retries every
  * second) and sends the mode byte first: 1 for an import, 2 for an export.
  *   zip <Nom> <fichier.zip>   writes the transfer zip of exemples/<Nom> (import by file)

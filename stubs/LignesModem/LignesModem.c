@@ -2,7 +2,7 @@
  * Stand-in for the modem lines (RTS, DTR, CTS, DSR, CD) of the serial cable that a pseudo-terminal
  * pair (socat) replaces between the program and a stand-in instrument or printer. A pseudo-terminal
  * has no such lines and refuses their ioctls, and Mono's SerialPort sets RTS/DTR when it opens a
- * port, so without them 001 RS232Transfert and 014 PrinterRS232 cannot open the link at all.
+ * port, so without them RS232Transfert and PrinterRS232 cannot open the link at all.
  * Loaded with LD_PRELOAD, it answers those ioctls on a terminal that refuses them: RTS/DTR are kept
  * as set, CTS/DSR/CD always read as up. Every other call goes to the C library unchanged.
  * Build: build.sh (run by stubs/Stubs.csproj).

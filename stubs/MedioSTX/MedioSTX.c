@@ -1,7 +1,7 @@
 /*
  * Stand-in for MedioSTX.dll, the native library of the handheld's ISO 15693 RFID reader, loaded
  * by Mono for 018 S00xReader's DllImport("MedioSTX.dll") as libMedioSTX.so. Only the calls of
- * 002 RfidReader are here: open, close, RF on/off and the inventory.
+ * RfidReader are here: open, close, RF on/off and the inventory.
  * The tag "in front of the reader" is the 16 hex digit id (as RfidReader shows it, e.g.
  * E0040100A1B2C3D4) written in the file named by the environment variable MEDIOSTX_TAG
  * (default /tmp/MedioSTX.tag); no file, or no id in it, is no tag.

@@ -1,6 +1,6 @@
 #!/bin/bash
 # Stand-in for a serial measuring instrument (such as the "SPAD 502" meter of the example project
-# EssaiBle), for 001 RS232Transfert / 011 AcquisitionService. socat starts it at the far end of a
+# EssaiBle), for RS232Transfert / AcquisitionService. socat starts it at the far end of a
 # pseudo-terminal whose other end is the port that the program opens:
 #   socat pty,raw,echo=0,link=/dev/ttyUSB0 EXEC:stubs/instrument/instrument.sh
 # It answers each request that ends with CR (DriverCom.Request, e.g. "M\r") with one frame in the
