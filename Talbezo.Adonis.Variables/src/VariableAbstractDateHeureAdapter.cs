@@ -221,16 +221,16 @@ namespace Talbezo.Adonis.Variables
         {
             object saisie = this.ValeurSaisie(controlSaisie);
             object valueMesure = this.ValeurMesure(mesure);
-            bool changedValue = saisie == valueMesure;
-            if (!changedValue && valueMesure != null && saisie != null)
+            bool sameValue = saisie == valueMesure;
+            if (!sameValue && valueMesure != null && saisie != null)
             {
                 if (saisie is DateTime)
                 {
                     saisie = convertValeurMesureToString((DateTime)saisie, mesure.Variable);
                 }
-                changedValue = saisie.Equals(valueMesure.ToString());
+                sameValue = saisie.Equals(valueMesure.ToString());
             }
-            return !changedValue;
+            return !sameValue;
         }
 
         public MinMax CreerMinMax()
