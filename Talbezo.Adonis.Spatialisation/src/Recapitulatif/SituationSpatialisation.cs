@@ -205,24 +205,24 @@ namespace Talbezo.Adonis.Spatialisation.Recapitulatif
             bool isSansTirage = SpatialisationUtil.IsSansTirage(unite);
             Dispositif disp = unite as Dispositif;
 
-            List<Traitement> trtsTous;
-            List<Traitement> trtsRestant;
+            List<Traitement> trtsRestants;
+            List<Traitement> trtsSpatialises;
             if (disp != null)
             {
-                SpatialisationUtil.TraitementsDisponibles(disp, out trtsTous, out trtsRestant);
+                SpatialisationUtil.TraitementsDisponibles(disp, out trtsRestants, out trtsSpatialises);
 
                 if (isSansTirage)
-                    return "Traitement(s) restant(s): " + trtsTous.Count;
+                    return "Traitement(s) restant(s): " + trtsRestants.Count;
 
                 List<Traitement> resultats = new List<Traitement>();
                 foreach (Bloc b in disp.Blocs)
                 {
-                    SpatialisationUtil.TraitementsDisponibles(b, out trtsTous, out trtsRestant);
-                    resultats.AddRange(trtsTous);
+                    SpatialisationUtil.TraitementsDisponibles(b, out trtsRestants, out trtsSpatialises);
+                    resultats.AddRange(trtsRestants);
                     foreach (SousBloc sb in b.SousBlocs)
                     {
-                        SpatialisationUtil.TraitementsDisponibles(sb, out trtsTous, out trtsRestant);
-                        resultats.AddRange(trtsTous);
+                        SpatialisationUtil.TraitementsDisponibles(sb, out trtsRestants, out trtsSpatialises);
+                        resultats.AddRange(trtsRestants);
                     }
                 }
                 return "Traitement(s) restant(s): " + resultats.Count;
@@ -231,8 +231,8 @@ namespace Talbezo.Adonis.Spatialisation.Recapitulatif
             {
                 if (!isSansTirage)
                 {
-                    SpatialisationUtil.TraitementsDisponibles(unite as AbstractBloc, out trtsTous, out trtsRestant);
-                    return "Traitement(s) restant(s): " + trtsTous.Count;
+                    SpatialisationUtil.TraitementsDisponibles(unite as AbstractBloc, out trtsRestants, out trtsSpatialises);
+                    return "Traitement(s) restant(s): " + trtsRestants.Count;
                 }
             }
             return "Traitement(s) restant(s): - ";

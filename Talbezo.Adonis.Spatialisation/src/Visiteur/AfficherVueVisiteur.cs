@@ -144,22 +144,22 @@ namespace Talbezo.Adonis.Spatialisation.Visiteur
         {
 
             IndividuPuControl ctrl = createPuIndControl();
-            List<Traitement> all, available;
+            List<Traitement> traitementsDisponibles, traitementsSpatialises;
             List<ParcelleUnitaire> affected = new List<ParcelleUnitaire>();
-            // Each plot whose treatment is still in available takes it out and is added to
-            // affected. For example, with available {A, B} and plots holding A, A and nothing,
-            // only the first plot is added, because the second A is already gone, and available
-            // ends as {B}.
-            SpatialisationUtil.TraitementsDisponibles(abloc, out all, out available);            
+            // Each plot whose treatment is still in traitementsSpatialises takes it out and is
+            // added to affected. For example, with traitementsSpatialises {A, B} and plots holding
+            // A, A and nothing, only the first plot is added, because the second A is already gone,
+            // and traitementsSpatialises ends as {B}.
+            SpatialisationUtil.TraitementsDisponibles(abloc, out traitementsDisponibles, out traitementsSpatialises);            
             foreach (ParcelleUnitaire pu in abloc.ParcellesUnitaire)
             {
-                if(pu.Traitement != null && available.Contains(pu.Traitement))
+                if(pu.Traitement != null && traitementsSpatialises.Contains(pu.Traitement))
                 {
-                    available.Remove(pu.Traitement);
+                    traitementsSpatialises.Remove(pu.Traitement);
                     affected.Add(pu);
                 }
             }
-            ctrl.AfficheObjetMetier(abloc, all, affected,true);
+            ctrl.AfficheObjetMetier(abloc, traitementsDisponibles, affected,true);
 
             mControleur.MettreAjourFilAriane(abloc);
 

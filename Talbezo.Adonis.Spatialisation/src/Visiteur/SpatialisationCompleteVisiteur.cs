@@ -81,10 +81,10 @@ namespace Talbezo.Adonis.Spatialisation.Visiteur
             // si qui plus est modalité de tirage non existante
             if (SpatialisationUtil.IsSansTirage(abloc))
             {
-                List<Traitement> traitementsPositiosnnes;
-                List<Traitement> traitementsNonPositiosnnes;
-                SpatialisationUtil.TraitementsDisponibles(abloc, out traitementsPositiosnnes, out traitementsNonPositiosnnes);
-                Complete = traitementsPositiosnnes.Count == 0;
+                List<Traitement> traitementsDisponibles;
+                List<Traitement> traitementsSpatialises;
+                SpatialisationUtil.TraitementsDisponibles(abloc, out traitementsDisponibles, out traitementsSpatialises);
+                Complete = traitementsDisponibles.Count == 0;
             }
             else
                 appelleVisiteur(abloc.ParcellesUnitaire);
