@@ -69,22 +69,22 @@ namespace Talbezo.Adonis.Ihm.Graph
         {
             
             mGraphControl = graph;
-            mGraphManel = graph.GraphPanel;
-            mGraphManel.NoeudCourantChange += new EventHandler(mGraphManel_NoeudCourantChange );
-            mGraphManel.Grille.TailleBordure = 30;
-            mGraphManel.Grille.TailleCaseX = GraphConfiguration.TailleCaseX;
-            mGraphManel.Grille.TailleCaseY = GraphConfiguration.TailleCaseY;
+            mGraphPanel = graph.GraphPanel;
+            mGraphPanel.NoeudCourantChange += new EventHandler(mGraphPanel_NoeudCourantChange );
+            mGraphPanel.Grille.TailleBordure = GraphConfiguration.TailleBordureGrille;
+            mGraphPanel.Grille.TailleCaseX = GraphConfiguration.TailleCaseX;
+            mGraphPanel.Grille.TailleCaseY = GraphConfiguration.TailleCaseY;
             mGraphiquePositionCouranteImage = AdonisConfiguration.Instance.GraphiquePositionCouranteImage;
             ImageButtonControl image = mGraphControl.AddToolBarButton(mGraphiquePositionCouranteImage);
             image.Click += delegate(object source, EventArgs e)
             {
                 if (mNoeudEnCoursDeSaisie != null)
                 {
-                    mGraphManel.ShowNoeud(mNoeudEnCoursDeSaisie);
+                    mGraphPanel.ShowNoeud(mNoeudEnCoursDeSaisie);
                 }
                 else
                 {
-                    mGraphManel.ShowNoeud(mGraphManel.Root);
+                    mGraphPanel.ShowNoeud(mGraphPanel.Root);
                 }
             };
             mTimerTooltip.Interval = 600;
@@ -100,9 +100,9 @@ namespace Talbezo.Adonis.Ihm.Graph
             {
                 if (SaisirObjetMetier != null)
                 {
-                    if (mGraphManel.NoeudCourant != null)
+                    if (mGraphPanel.NoeudCourant != null)
                     {
-                        ObjetMetier laParecelle = mGraphMetierDico[mGraphManel.NoeudCourant];
+                        ObjetMetier laParecelle = mGraphMetierDico[mGraphPanel.NoeudCourant];
                         if (laParecelle != null && laParecelle.TypeUnite != null)
                         {
                             if (laParecelle.Fils == null || laParecelle.Fils.Count == 0)
@@ -121,18 +121,18 @@ namespace Talbezo.Adonis.Ihm.Graph
             mCheminementService = cheminementService;
         }
 
-        private GraphPanel mGraphManel;
+        private GraphPanel mGraphPanel;
         private GraphControl mGraphControl;
-        void mGraphManel_NoeudCourantChange(object sender, EventArgs e)
+        void mGraphPanel_NoeudCourantChange(object sender, EventArgs e)
         {
             mContextMenuTooltip.MenuItems.Clear();
-            mTimerTooltip.Enabled = (mGraphManel.NoeudCourant != null);
+            mTimerTooltip.Enabled = (mGraphPanel.NoeudCourant != null);
             bool enabled = false;
             if( mEnableSaisieFromNodePosition )
             {
-                if (mGraphManel.NoeudCourant != null && mGraphMetierDico.ContainsKey(mGraphManel.NoeudCourant) )
+                if (mGraphPanel.NoeudCourant != null && mGraphMetierDico.ContainsKey(mGraphPanel.NoeudCourant) )
                 {
-                    ObjetMetier laParecelle = mGraphMetierDico[mGraphManel.NoeudCourant];
+                    ObjetMetier laParecelle = mGraphMetierDico[mGraphPanel.NoeudCourant];
                     if (laParecelle != null && laParecelle.TypeUnite != null)
                     {
                         if (laParecelle.Fils == null || laParecelle.Fils.Count == 0)
@@ -181,9 +181,9 @@ namespace Talbezo.Adonis.Ihm.Graph
             try
             {
                 mContextMenuTooltip.MenuItems.Clear();
-                if (mGraphManel.NoeudCourant != null && mGraphMetierDico.ContainsKey(mGraphManel.NoeudCourant))
+                if (mGraphPanel.NoeudCourant != null && mGraphMetierDico.ContainsKey(mGraphPanel.NoeudCourant))
                 {
-                    ObjetMetier laParecelle = mGraphMetierDico[mGraphManel.NoeudCourant];
+                    ObjetMetier laParecelle = mGraphMetierDico[mGraphPanel.NoeudCourant];
                     MenuItem laMenu = new MenuItem();
                     laMenu.Click += itemToolTip_Click;
                     laMenu.Text = getLabelForTooltip(laParecelle);
@@ -203,8 +203,8 @@ namespace Talbezo.Adonis.Ihm.Graph
                         laMenu.Click += itemToolTip_Click;
                         mContextMenuTooltip.MenuItems.Add(laMenu);
                     }
-                    System.Drawing.Point pos = mGraphManel.getGlobalPosition(mGraphManel.NoeudCourant);
-                    mContextMenuTooltip.Show(mGraphManel, pos);
+                    System.Drawing.Point pos = mGraphPanel.getGlobalPosition(mGraphPanel.NoeudCourant);
+                    mContextMenuTooltip.Show(mGraphPanel, pos);
                 }
             }
             catch (Exception)
@@ -219,7 +219,7 @@ namespace Talbezo.Adonis.Ihm.Graph
         /// </summary>
         private void itemToolTip_Click(object sender, EventArgs e)
         {
-            mGraphManel.Invalidate();
+            mGraphPanel.Invalidate();
         }
 
         #endregion
@@ -272,7 +272,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                 this.mFlechenordBmp.Dispose();
                 this.mFlechenordBmp = null;
             }
-            mGraphManel.Clear();
+            mGraphPanel.Clear();
             AjouteFlecheNord();
         }
         #endregion 
@@ -340,9 +340,9 @@ namespace Talbezo.Adonis.Ihm.Graph
                 // pas de lien 
                 if (NoeudPrecedantDeSaisie != null && noeud != null && NoeudPrecedantDeSaisie != noeud)
                 {
-                    mLienCheminOrigineDestination = new Lien(mGraphManel, NoeudPrecedantDeSaisie, noeud);
+                    mLienCheminOrigineDestination = new Lien(mGraphPanel, NoeudPrecedantDeSaisie, noeud);
                     mLienCheminOrigineDestination.ForeColor = Color.Black  ;
-                    mGraphManel.AjouteLien(mLienCheminOrigineDestination);
+                    mGraphPanel.AjouteLien(mLienCheminOrigineDestination);
                 }
             }
             else if (NoeudPrecedantDeSaisie != null && noeud != null && NoeudPrecedantDeSaisie != noeud)
@@ -351,7 +351,7 @@ namespace Talbezo.Adonis.Ihm.Graph
             }
             else
             {
-                mGraphManel.SupprimerLien(mLienCheminOrigineDestination);
+                mGraphPanel.SupprimerLien(mLienCheminOrigineDestination);
                 mLienCheminOrigineDestination = null;
             }
         }
@@ -384,27 +384,27 @@ namespace Talbezo.Adonis.Ihm.Graph
                 GraphConfiguration.TailleCaseX = 40;
             if (GraphConfiguration.TailleCaseY < 40) // largeur maille perso si <40
                 GraphConfiguration.TailleCaseY = 40;
-            mGraphManel.Grille.TailleCaseX = GraphConfiguration.TailleCaseX;
-            mGraphManel.Grille.TailleCaseY = GraphConfiguration.TailleCaseY;
+            mGraphPanel.Grille.TailleCaseX = GraphConfiguration.TailleCaseX;
+            mGraphPanel.Grille.TailleCaseY = GraphConfiguration.TailleCaseY;
             if (modeSpatial || mGraphMetierDico.Count == 0 || mMetierGraphDico.Count == 0)
             {
                 CreerGraphDispositif(dispositifs, origine);
             }
-            mGraphManel.RecalculeContenu = false;
+            mGraphPanel.RecalculeContenu = false;
             if (mObjetEnCoursDeSaisie != null)
             {
                 ChangeIndividuPUCourant(mObjetEnCoursDeSaisie);
             }
             // resetter l'état du bouton
             buttonAllerASaisie.Enabled = false;
-            this.mGraphManel.RecalculeContenu = true;
+            this.mGraphPanel.RecalculeContenu = true;
             mGraphControl.Invalidate();
             mGraphControl.Refresh();
         }
 
         public void CreerGraphDispositif(IEnumerable<Dispositif> dispositifs,Origine origine)
         {
-            mGraphManel.RecalculeContenu = false;
+            mGraphPanel.RecalculeContenu = false;
             // Effacement partiel du graphique si spatialisation
             if (  this.ModeSpatialisation )
             {
@@ -413,7 +413,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                     // on ne supprime du graphe que les dispositifs du projet de saisie en cours
                     if (ModelMetierDao.Instance.Dispositifs.Contains(dispoATester) && mMetierGraphDico.ContainsKey(dispoATester))
                     {
-                        mGraphManel.Root.DetruireNoeud(mMetierGraphDico[dispoATester]);
+                        mGraphPanel.Root.DetruireNoeud(mMetierGraphDico[dispoATester]);
                         delete(dispoATester) ;
                     }
                 }
@@ -422,7 +422,7 @@ namespace Talbezo.Adonis.Ihm.Graph
             {
                 mMetierGraphDico.Clear();
                 mGraphMetierDico.Clear();
-                mGraphManel.Root.DetruireFils();
+                mGraphPanel.Root.DetruireFils();
             }
             mNoeudEnCoursDeSaisie = null;
             ChangeGraphOrigine(origine);
@@ -432,14 +432,14 @@ namespace Talbezo.Adonis.Ihm.Graph
                 Bitmap ancienneImage = mFlechenordBmp;
                 if (this.ModeSpatialisation)
                 {
-                    mGraphManel.Root.DetruireNoeud(mFlechenord);
+                    mGraphPanel.Root.DetruireNoeud(mFlechenord);
                 }
                 AjouteFlecheNord();
                 if (ancienneImage != null && mFlechenordBmp != ancienneImage)
                 {
                     ancienneImage.Dispose();
                 }
-                mGraphManel.Root.AjouteFils(mFlechenord);
+                mGraphPanel.Root.AjouteFils(mFlechenord);
             }
             foreach (Dispositif dispo in dispositifs)
             {
@@ -452,10 +452,10 @@ namespace Talbezo.Adonis.Ihm.Graph
                 Noeud noeud = CreerObjetGraphique(dispo);
                 if (noeud != null)
                 {
-                    mGraphManel.Root.AjouteFils(noeud);
+                    mGraphPanel.Root.AjouteFils(noeud);
                 }
             }
-            mGraphManel.RecalculeContenu = true;
+            mGraphPanel.RecalculeContenu = true;
         }
         private void delete(ObjetMetier obj)
         {

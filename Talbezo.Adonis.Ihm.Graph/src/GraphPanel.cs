@@ -184,7 +184,7 @@ namespace Talbezo.Adonis.Ihm.Graph
             }
             if (RepaintInterne)
             {
-               using (Graphics gError = Graphics.FromImage(mBitmapContenu))
+               using (Graphics gContenu = Graphics.FromImage(mBitmapContenu))
                {
                   bool AfficherGrille = false;
                   if (mTransformation.Zoom >= 0.25f)
@@ -192,10 +192,10 @@ namespace Talbezo.Adonis.Ihm.Graph
                      AfficherGrille = true;
                   }
                   Rectangle ClipInterne = mTransformation.AppliqueInverse(Bounds);
-                  GraphicsWrapper resource = new GraphicsWrapper(gError, mTransformation);
+                  GraphicsWrapper resource = new GraphicsWrapper(gContenu, mTransformation);
                   using (Brush backGround = new SolidBrush(Color.Black))
                   {
-                     gError.FillRectangle(backGround, clipRectangle);
+                     gContenu.FillRectangle(backGround, clipRectangle);
                   }
                   using (Brush blanc = new SolidBrush(Color.White))
                   {

@@ -11,7 +11,7 @@ namespace Talbezo.Adonis.Ihm.Graph
     {
         public Grille()
         {
-            TailleBordure = 30;
+            TailleBordure = GraphConfiguration.TailleBordureGrille;
             TailleCaseX = 40;
             TailleCaseY = 40;
         }
