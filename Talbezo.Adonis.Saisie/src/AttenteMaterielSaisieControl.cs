@@ -26,7 +26,7 @@ namespace Talbezo.Adonis.Saisie
         private RS232Transfert mTransfert = null;
         private DriverCom mDriverCom = null;
         private ITrameDecode mTrameDecoder = null;
-        private volatile bool mModeAttente = false;
+        private volatile bool mEcouteSuspendue = false;
         private Timer mTimer;
         private EventHandler<DataEventArgs<string>> mNouvelleTrameDelegate = null;
         private int mNbTentative = 0;
@@ -49,7 +49,7 @@ namespace Talbezo.Adonis.Saisie
             mPortNames = SerialPort.GetPortNames();
             mCbPorts.DataSource = mPortNames;        
 
-            mModeAttente = true;
+            mEcouteSuspendue = true;
             mTimer = new System.Windows.Forms.Timer();
             mTimer.Interval = 1000;
             mTimer.Tick += delegate(Object source, EventArgs e) { sendRequest(); };
@@ -74,12 +74,12 @@ namespace Talbezo.Adonis.Saisie
 
         private void mBtnValider_Click()
         {            
-            mModeAttente = true;
+            mEcouteSuspendue = true;
         }
 
         private void mBtnAnnuler_Click()
         {
-            mModeAttente = true;
+            mEcouteSuspendue = true;
         }       
         #endregion Gestion des evenements sur les boutons annuler/valider
 
@@ -162,7 +162,7 @@ namespace Talbezo.Adonis.Saisie
                 {
                     // Ne tient pas compte de l'evenement si le control est en cours de destruction
                     // Ne tient pas compte de l'evenement si l'on n'est pas en mode attente d'écoute des evenements
-                    if (IsDisposed == false && mModeAttente == false)
+                    if (IsDisposed == false && mEcouteSuspendue == false)
                     {
                         // Utilisé pour ecrire dans le thread du control                    
                         Invoke((IhmInvoke)delegate()
@@ -257,7 +257,7 @@ namespace Talbezo.Adonis.Saisie
                         sendRequest();
                     }
 
-                    mModeAttente = false;
+                    mEcouteSuspendue = false;
                 }
                 catch (Exception e)
                 {

@@ -1049,7 +1049,7 @@ namespace Talbezo.Adonis.Saisie
                     }
 
                     // On instancie la mesure stat du net
-                    SaisieMesureVariableGeneratriceControl varGen = new SaisieMesureVariableGeneratriceControl();
+                    SaisieMesureVariableGeneratriceControl controleGeneree = new SaisieMesureVariableGeneratriceControl();
 
                     // On met les variables
                     var listOfLastGen = new List<MesureVariableEntiere>();
@@ -1088,12 +1088,12 @@ namespace Talbezo.Adonis.Saisie
                             
 
 
-                            varGen.AfficheVariables(mesureGeneratrice, indice, tmpMesures, mesuresPrechargees);
+                            controleGeneree.AfficheVariables(mesureGeneratrice, indice, tmpMesures, mesuresPrechargees);
 
                             // on instancie la fenêtre
-                            NonFullScreenForm varForm = new NonFullScreenForm("Variables générées " + gen.Nom, varGen, true);
+                            NonFullScreenForm varForm = new NonFullScreenForm("Variables générées " + gen.Nom, controleGeneree, true);
                             varForm.OkButtonVisible = true;
-                            varGen.Focus(); // Sinon pertte de focus trop tot 
+                            controleGeneree.Focus(); // Sinon pertte de focus trop tot 
 
                             if (varForm.ShowDialog() != DialogResult.Yes)
                             {

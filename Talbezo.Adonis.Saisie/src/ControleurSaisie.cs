@@ -270,8 +270,8 @@ namespace Talbezo.Adonis.Saisie
         {
             if (e.ObjetMetier != null && EstDansLeCheminement(e.ObjetMetier))
             {
-                var changeObjetMetierCourant = ChangeObjetMetierCourant(e.ObjetMetier, false);
-                if (changeObjetMetierCourant != null && changeObjetMetierCourant.Count > 0)
+                var mesures = ChangeObjetMetierCourant(e.ObjetMetier, false);
+                if (mesures != null && mesures.Count > 0)
                 {
                     mSaisieGraphiqueEnCours = true;
                     FormUtil.DonneFocusTab(mIhmSaisie);
@@ -466,9 +466,9 @@ namespace Talbezo.Adonis.Saisie
         {
             if (feuille != ObjetFeuilleCourant)
             {
-                var notMovingBackward = mControleurPosition.ChangeObjetFeuilleCourant(feuille);
+                var changementDeDirection = mControleurPosition.ChangeObjetFeuilleCourant(feuille);
 
-                mIhmSaisie.AfficheChangementDeDirection(notMovingBackward);
+                mIhmSaisie.AfficheChangementDeDirection(changementDeDirection);
             }
         }
         /// <summary>

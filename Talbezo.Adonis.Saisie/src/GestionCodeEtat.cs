@@ -309,10 +309,10 @@ namespace Talbezo.Adonis.Saisie
                 return;
             }
 
-            ObjetMetier objetIndividu = null;
+            ObjetMetier objetNiveauPropagation = null;
 
             ObjetMetier courant = debut;
-            while (objetIndividu == null)
+            while (objetNiveauPropagation == null)
             {
                 if (courant == null)
                 {
@@ -321,42 +321,42 @@ namespace Talbezo.Adonis.Saisie
 
                 if (code.Propagation == CodeEtatPropagation.Plateforme)
                 {
-                    objetIndividu = courant as Plateforme;
+                    objetNiveauPropagation = courant as Plateforme;
                 }
                 else if (code.Propagation == CodeEtatPropagation.Dispositif)
                 {
-                    objetIndividu = courant as Dispositif;
+                    objetNiveauPropagation = courant as Dispositif;
                 }
                 else if (code.Propagation == CodeEtatPropagation.Bloc)
                 {
-                    objetIndividu = courant as Bloc;
+                    objetNiveauPropagation = courant as Bloc;
                 }
                 else if (code.Propagation == CodeEtatPropagation.SousBloc)
                 {
-                    objetIndividu = courant as SousBloc;
+                    objetNiveauPropagation = courant as SousBloc;
                 }
                 else if (code.Propagation == CodeEtatPropagation.Parcelle)
                 {
-                    objetIndividu = courant as ParcelleUnitaire;
+                    objetNiveauPropagation = courant as ParcelleUnitaire;
                 }
                 // Dans le cas de planche, l'état de la PU en propage aux
                 // individus directement car le PU surfacique n'est pas un
                 // niveau propageable
                 else if (code.Propagation == CodeEtatPropagation.Individu)
                 {
-                    objetIndividu = courant as Individu;
+                    objetNiveauPropagation = courant as Individu;
                     // Cas PU surfacique
-                    if (objetIndividu == null)
+                    if (objetNiveauPropagation == null)
                     {
-                        objetIndividu = courant as PUSurfacique;
+                        objetNiveauPropagation = courant as PUSurfacique;
                     }
                 }
 
-                if (objetIndividu == null)
+                if (objetNiveauPropagation == null)
                 {
                     if (code.Propagation == CodeEtatPropagation.SousBloc && courant.Parent is Bloc)
                     {
-                        objetIndividu = courant;
+                        objetNiveauPropagation = courant;
                     }
                 }
 
@@ -365,16 +365,16 @@ namespace Talbezo.Adonis.Saisie
 
             if (retire)
             {
-                if(objetIndividu is Individu && "Mort".Equals(code.Intitule))
+                if(objetNiveauPropagation is Individu && "Mort".Equals(code.Intitule))
                 {
-                    ((Individu)objetIndividu).Mort = false;
+                    ((Individu)objetNiveauPropagation).Mort = false;
                 }
 
-                PropageCodeEtatDescendant(objetIndividu, null);
+                PropageCodeEtatDescendant(objetNiveauPropagation, null);
             }
             else
             {
-                PropageCodeEtatDescendant(objetIndividu, code);
+                PropageCodeEtatDescendant(objetNiveauPropagation, code);
             }
         }
 

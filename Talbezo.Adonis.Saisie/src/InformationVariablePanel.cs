@@ -118,20 +118,20 @@ namespace Talbezo.Adonis.Saisie
 
             this.linkLabel1.Click += (object source, EventArgs e) =>
             {
-                VariableControl5 admThesaurus = new VariableControl5();
-                admThesaurus.Nom = mesure.Variable.Nom;
-                admThesaurus.NomCourt = mesure.Variable.NomCourt;
-                admThesaurus.TypeVar = mesure.Variable.TypeVariable.ToString();
-                admThesaurus.Unite = mesure.Variable.Unite;
-                admThesaurus.UniteDeParcours = mesure.Variable.UniteParcoursType.ToString();
-                admThesaurus.NBRepetitions = mesure.Variable.NbRepetitionSaisies.ToString(System.Globalization.CultureInfo.CurrentCulture);
-                admThesaurus.SaisieObligatoire = (mesure.Variable.SaisieObligatoire ? "vrai" : "faux");
-                admThesaurus.Commentaire = mesure.Variable.Commentaire;
+                VariableControl5 detailsVariable = new VariableControl5();
+                detailsVariable.Nom = mesure.Variable.Nom;
+                detailsVariable.NomCourt = mesure.Variable.NomCourt;
+                detailsVariable.TypeVar = mesure.Variable.TypeVariable.ToString();
+                detailsVariable.Unite = mesure.Variable.Unite;
+                detailsVariable.UniteDeParcours = mesure.Variable.UniteParcoursType.ToString();
+                detailsVariable.NBRepetitions = mesure.Variable.NbRepetitionSaisies.ToString(System.Globalization.CultureInfo.CurrentCulture);
+                detailsVariable.SaisieObligatoire = (mesure.Variable.SaisieObligatoire ? "vrai" : "faux");
+                detailsVariable.Commentaire = mesure.Variable.Commentaire;
 
                 // A default value is filled in only for boolean variables, as vrai or faux.
                 if (mesure.Variable.TypeVariable == TypeVariable.Booleen)
                 {
-                    admThesaurus.ValeurDefaut = (mesure.Variable.ValeurDefaut ? "vrai" : "faux");
+                    detailsVariable.ValeurDefaut = (mesure.Variable.ValeurDefaut ? "vrai" : "faux");
                 }
 
                 if (mesure.Variable.MotsCles != null)
@@ -141,14 +141,14 @@ namespace Talbezo.Adonis.Saisie
                         // Each keyword is added after a comma, and the leading comma is cut
                         // afterwards. If the field starts empty, keywords a and b give ,a,b and
                         // then a,b.
-                        admThesaurus.MotsCles = admThesaurus.MotsCles + "," + motcle;
+                        detailsVariable.MotsCles = detailsVariable.MotsCles + "," + motcle;
                     }
-                    if (admThesaurus.MotsCles.Length > 0)
+                    if (detailsVariable.MotsCles.Length > 0)
                     {
-                        admThesaurus.MotsCles = admThesaurus.MotsCles.Substring(1);
+                        detailsVariable.MotsCles = detailsVariable.MotsCles.Substring(1);
                     }
                 }
-                admThesaurus.Nature = "";
+                detailsVariable.Nature = "";
                 string nature = "";
                 // Nature is built in two steps. A generator variable gives Génératrice, and a
                 // variable that has a generator gets générée appended. A variable that is neither
@@ -167,9 +167,9 @@ namespace Talbezo.Adonis.Saisie
                     nature = "Indépendante";
                 }
 
-                admThesaurus.Nature = nature;
+                detailsVariable.Nature = nature;
                 // ShowDialog blocks until the details window is closed.
-                new NonFullScreenForm("Details Variable", admThesaurus, true) { OkButtonVisible = true }.ShowDialog();
+                new NonFullScreenForm("Details Variable", detailsVariable, true) { OkButtonVisible = true }.ShowDialog();
             };
             
         }

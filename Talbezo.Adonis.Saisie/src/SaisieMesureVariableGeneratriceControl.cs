@@ -110,8 +110,8 @@ namespace Talbezo.Adonis.Saisie
         /// <returns>Tous les changements sont valides</returns>
         private bool ValiderChangement()
         {
-            bool defaultValue;
-            return this.mMesureVariableListControleurGeneree.ValideMesuresCourantes(this.mPanelMesureVariableListe.MesureVariablePanels, out defaultValue);
+            bool valeurChangee;
+            return this.mMesureVariableListControleurGeneree.ValideMesuresCourantes(this.mPanelMesureVariableListe.MesureVariablePanels, out valeurChangee);
         }
 
         protected override void OnGotFocus(EventArgs e)

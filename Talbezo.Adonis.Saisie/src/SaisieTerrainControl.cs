@@ -756,8 +756,8 @@ namespace Talbezo.Adonis.Saisie
 
                 ObjetMetier objetMetier1;
 
-                string w_Test = (string) w_Combobox.SelectedItem;
-                if (w_Combobox.SelectedItem != null && lDico.TryGetValue(w_Test, out objetMetier1))
+                string w_IdentifiantChoisi = (string) w_Combobox.SelectedItem;
+                if (w_Combobox.SelectedItem != null && lDico.TryGetValue(w_IdentifiantChoisi, out objetMetier1))
                 {
                     ControleurMetadonnee.Instance.DemarrerGestionMetadonnee(objetMetier1);
                 }   
