@@ -33,19 +33,19 @@ namespace Talbezo.Adonis.Services
 				eventPhaseChanged(this, EventArgs.Empty);
 
 			//Create a temporary repository to unpack the document
-			string solutionsDirectory = Path.Combine(@"\My Documents\Adonis", "tmp");
-			if (Directory.Exists(solutionsDirectory))
+			string repertoireTmp = Path.Combine(@"\My Documents\Adonis", "tmp");
+			if (Directory.Exists(repertoireTmp))
 			{
-				Directory.Delete(solutionsDirectory, true);
+				Directory.Delete(repertoireTmp, true);
 			}
-			Directory.CreateDirectory(solutionsDirectory);
+			Directory.CreateDirectory(repertoireTmp);
 
 			//Unpacking the zip
-			Unzip(bureauCommunication.CreerFluxDEntree(), solutionsDirectory);
+			Unzip(bureauCommunication.CreerFluxDEntree(), repertoireTmp);
 
 			//Search the adonis saisie file
 			string fileTransfertImport = null;
-			string[] filesTmp = Directory.GetFiles(solutionsDirectory);
+			string[] filesTmp = Directory.GetFiles(repertoireTmp);
 			foreach (string file in filesTmp)
 			{
 				if (file.EndsWith(".xml", StringComparison.CurrentCultureIgnoreCase))
@@ -130,7 +130,7 @@ namespace Talbezo.Adonis.Services
 					Directory.CreateDirectory(projetPath);
 
 					File.Copy(fileTransfertImport, Path.Combine(projetPath, "projet.xml"));
-					string[] directories = Directory.GetDirectories(solutionsDirectory);
+					string[] directories = Directory.GetDirectories(repertoireTmp);
 					foreach (string directory in directories)
 					{
 						BureauCommunicationManager.CopyDir(directory, projetPath);
@@ -145,9 +145,9 @@ namespace Talbezo.Adonis.Services
 				return null;
 			}
 
-			if (Directory.Exists(solutionsDirectory))
+			if (Directory.Exists(repertoireTmp))
 			{
-				Directory.Delete(solutionsDirectory, true);
+				Directory.Delete(repertoireTmp, true);
 			}
 
 			return projet;

@@ -159,9 +159,9 @@ namespace Talbezo.Adonis.Services
             IndexIndividuCourant--;
             if (CheminementCourant.Objets.Count > IndexIndividuCourant && IndexIndividuCourant >= 0)
             {
-                var parcelleSuivante = CheminementCourant.Objets[IndexIndividuCourant];
-                NotifierChangements(IndividuCourant, parcelleSuivante, false);
-                IndividuCourant = parcelleSuivante;
+                var parcellePrecedente = CheminementCourant.Objets[IndexIndividuCourant];
+                NotifierChangements(IndividuCourant, parcellePrecedente, false);
+                IndividuCourant = parcellePrecedente;
             }
             
             return IndividuCourant;

@@ -62,7 +62,7 @@ namespace Talbezo.Adonis.Services
                 var traitementsDispo = dispoParent.Protocoles.Traitements;
                 trouver = traitementsDispo.FirstOrDefault(t => t.Nom.Equals(traitementRecherche, StringComparison.CurrentCultureIgnoreCase));
 
-                //Problème 833 Traitement inconnu
+                //Traitement inconnu: le nom réservé du traitement faux
                 if (trouver == null && IsTraitementFaux(traitementRecherche))
                 {
                     trouver = CreateTraitementFaux();

@@ -128,8 +128,7 @@ namespace Talbezo.Adonis.Transfert
                     xEltofModel = this.mXDocument.Root;
                 }
 
-                var objetMetier = this.TraiteCreationObjetMetier(xEltofModel, modelType);
-                return objetMetier;
+                return this.TraiteCreationObjetMetier(xEltofModel, modelType);
             }
 
             return null;
@@ -207,7 +206,7 @@ namespace Talbezo.Adonis.Transfert
                 {
                     if (!string.IsNullOrEmpty(refElt))
                     {
-                        string atributsearch;
+                        string nomElement;
                         string index;
 
                         if (refElt.StartsWith("@"))
@@ -215,32 +214,32 @@ namespace Talbezo.Adonis.Transfert
                             int indexPoint = refElt.IndexOf('.');
                             if (indexPoint == -1)
                             {
-                                atributsearch = refElt.Substring(1, refElt.Length - 1);
+                                nomElement = refElt.Substring(1, refElt.Length - 1);
                                 index = "0";
                             }
                             else
                             {
-                                atributsearch = refElt.Substring(1, indexPoint - 1);
+                                nomElement = refElt.Substring(1, indexPoint - 1);
                                 index = refElt.Substring(indexPoint + 1);
                             }                            
                         }
                         else
                         {
-                            atributsearch = null;
+                            nomElement = null;
                             index = refElt;
                         }
 
                         int p = int.Parse(index, System.Globalization.CultureInfo.InvariantCulture);
-                        System.Collections.Generic.IEnumerable<XElement> calls;
-                        if (atributsearch != null)
+                        System.Collections.Generic.IEnumerable<XElement> elementsFils;
+                        if (nomElement != null)
                         {
-                            calls = result.Elements(atributsearch);    
+                            elementsFils = result.Elements(nomElement);    
                         }
                         else
                         {
-                            calls = result.Elements();
+                            elementsFils = result.Elements();
                         }
-                        result = calls.ElementAt(p);
+                        result = elementsFils.ElementAt(p);
                     }
                 }
             }
@@ -584,8 +583,8 @@ namespace Talbezo.Adonis.Transfert
                     catch (Exception)
                     {
                         // Traite le cas des accents dans les enum avec champ textefield
-                        FieldInfo[] tabType = typeChamp.GetFields(BindingFlags.Static | BindingFlags.Public);
-                        var enumerationField = from p in tabType where p.Name.Replace("_", string.Empty).Equals(valeurChamp, StringComparison.CurrentCultureIgnoreCase) select p;
+                        FieldInfo[] champsEnum = typeChamp.GetFields(BindingFlags.Static | BindingFlags.Public);
+                        var enumerationField = from p in champsEnum where p.Name.Replace("_", string.Empty).Equals(valeurChamp, StringComparison.CurrentCultureIgnoreCase) select p;
                         var fld = enumerationField.Single();
                         return fld.GetValue(null);
                     } 
@@ -618,33 +617,33 @@ namespace Talbezo.Adonis.Transfert
             try
             {
                 // ICollection<Departement>
-                Type favType = fieldListe.FieldType;
+                Type typeListe = fieldListe.FieldType;
                 object valeurListe = fieldListe.GetValue(objetMetier);
-                System.Collections.IList idefaultReference = valeurListe as System.Collections.IList;
+                System.Collections.IList listeReference = valeurListe as System.Collections.IList;
                 Array tabReference = null;
-                Type favGenericType = null;
+                Type typeElement = null;
 
-                Type[] types = favType.GetGenericArguments();
+                Type[] types = typeListe.GetGenericArguments();
                 if (types.Length > 0)
                 {
-                    favGenericType = types[0];
+                    typeElement = types[0];
                 }
                 else
                 {
-                    favGenericType = favType.GetElementType();
+                    typeElement = typeListe.GetElementType();
                 }
 
                 // si le type est ignoré on le zappe                
-                if (this.mSerializerAssociationManager.Ignore(favGenericType))
+                if (this.mSerializerAssociationManager.Ignore(typeElement))
                 {
                     return;
                 }                
 
                 if (valeurListe == null)
                 {
-                    if (favType.IsArray)
+                    if (typeListe.IsArray)
                     {
-                        valeurListe = Array.CreateInstance(favGenericType, elementDeLaListe.Length);
+                        valeurListe = Array.CreateInstance(typeElement, elementDeLaListe.Length);
                         tabReference = valeurListe as Array;
                     }
                     else
@@ -652,12 +651,12 @@ namespace Talbezo.Adonis.Transfert
                         valeurListe = fieldListe.GetValue(objetMetier);
                         if (valeurListe == null)
                         {
-                            valeurListe = Activator.CreateInstance(favType);
+                            valeurListe = Activator.CreateInstance(typeListe);
                         }
                     }
 
                     fieldListe.SetValue(objetMetier, valeurListe);
-                    idefaultReference = valeurListe as System.Collections.IList;
+                    listeReference = valeurListe as System.Collections.IList;
                 }
 
                 if (elementDeLaListe != null)
@@ -665,7 +664,7 @@ namespace Talbezo.Adonis.Transfert
                     int index = 0;
                     foreach (var fils in elementDeLaListe)
                     {
-                        var item = this.TraiteCreationObjetMetier(fils, favGenericType);
+                        var item = this.TraiteCreationObjetMetier(fils, typeElement);
                         GereRelationInverse(objetMetier, fieldListe, item);
 
                         // Alimentation de la liste
@@ -673,9 +672,9 @@ namespace Talbezo.Adonis.Transfert
                         {
                             tabReference.SetValue(item, index);
                         }
-                        else if (idefaultReference != null && !idefaultReference.Contains(item))
+                        else if (listeReference != null && !listeReference.Contains(item))
                         {
-                            idefaultReference.Add(item);
+                            listeReference.Add(item);
                         }
 
                         index++;

@@ -65,8 +65,7 @@ namespace Talbezo.Adonis.Transfert {
             mXParent = mXRoot;
             mReference = true;
             foreach (T o in objets) {
-                object obj = o;
-                SerializeObjectMetier(obj, false, "", true);
+                SerializeObjectMetier(o, false, "", true);
             }
             AttacheReference();
             return mXDocument;

@@ -134,8 +134,7 @@ namespace Talbezo.Adonis.Transfert {
         }
         internal IList<PropertyInfo> Properties(Type type)
         {
-            IList<PropertyInfo> listeProperty = CalculePropertiesRecursif(type);
-            return listeProperty;
+            return CalculePropertiesRecursif(type);
         }
 
         /// <summary>

@@ -66,8 +66,8 @@ namespace Talbezo.Adonis.Variables
         /// </summary>
         private void TerminerActiverSuspendreMetadonnee()
         {
-            bool termine = this.EcranValide(this.mMetadonneeControlActivation);
-            if (termine)
+            bool valide = this.EcranValide(this.mMetadonneeControlActivation);
+            if (valide)
             {
                 IEnumerable<MetadonneeASaisir> metadonneeChecked = this.mMetadonneeControlActivation.MetadonneesSelected;
                 IEnumerable<MetadonneeASaisir> metadonneeDeCheked = this.mMetadonneeControlActivation.Metadonnees.Except<MetadonneeASaisir>(
@@ -101,9 +101,7 @@ namespace Talbezo.Adonis.Variables
         internal bool EcranValide(Control EcranCourant)
         {
 
-            bool valide = true;
-
-            return valide;
+            return true;
         }
        
         /// <summary>

@@ -202,12 +202,12 @@ namespace Talbezo.Adonis.Variables
         }
         private string convertValeurMesureToString(DateTime dateToConvert, Variable variable)
         {
-            Boolean dujourQueHeure = false;
+            Boolean estQuantieme = false;
             if (variable != null && variable.Format != null)
             {
-                dujourQueHeure = variable.Format.Equals("quantieme");
+                estQuantieme = variable.Format.Equals("quantieme");
             }
-            if (dujourQueHeure)
+            if (estQuantieme)
             {
                 return dateToConvert.DayOfYear.ToString();
             } else

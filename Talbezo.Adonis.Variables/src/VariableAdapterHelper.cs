@@ -13,15 +13,15 @@ namespace Talbezo.Adonis.Variables
         {            
             object typedValue = adpater.ValeurSaisie(controlSaisie);
             object existingValue = adpater.ValeurMesure(mesure);           
-            bool result = typedValue == existingValue;
-            if (!result && existingValue != null && typedValue != null)
+            bool sameValue = typedValue == existingValue;
+            if (!sameValue && existingValue != null && typedValue != null)
             {
                 bool valeurBool;
-                result = typedValue is bool
+                sameValue = typedValue is bool
                     ? bool.TryParse(existingValue.ToString(), out valeurBool) && (bool)typedValue == valeurBool
                     : typedValue.Equals(existingValue.ToString());
             }
-            return !result;
+            return !sameValue;
         }
     }    
 }

@@ -134,8 +134,7 @@ namespace Talbezo.Adonis.Variables
 
         public object ValeurSaisie(Control controlSaisie)
         {
-            bool valeur = (controlSaisie as CheckBox).Checked;
-            return valeur;
+            return (controlSaisie as CheckBox).Checked;
         }
 
         /// <summary>

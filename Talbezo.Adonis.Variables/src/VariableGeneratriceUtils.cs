@@ -16,8 +16,7 @@ namespace Talbezo.Adonis.Variables
         {
             if (mesure == null || mesure.MesureGeneratrice == null) return "";
             MesureVariable mesureGeneratrice = mesure.MesureGeneratrice;
-            String id = CalculeIdGeneratrice(mesureGeneratrice) + ":" + mesureGeneratrice.Variable.Nom + mesure.IndiceGeneratrice;
-            return id;
+            return CalculeIdGeneratrice(mesureGeneratrice) + ":" + mesureGeneratrice.Variable.Nom + mesure.IndiceGeneratrice;
         }
         public static bool EstGenereePar(MesureVariable mesureGeneratrice, MesureVariable mesureGeneree)
         {

@@ -23,10 +23,10 @@ namespace Talbezo.Adonis.Variables
         /// <param name="mesure">Mesure a vider</param>
         public override void ViderMesure(MesureVariable mesure)
         {
-            MesureVariableHeure mDate = mesure as MesureVariableHeure;
-            if (mDate != null)
+            MesureVariableHeure mHeure = mesure as MesureVariableHeure;
+            if (mHeure != null)
             {
-                mDate.Valeur = this.ConvertDate(DateTime.Now);
+                mHeure.Valeur = this.ConvertDate(DateTime.Now);
             }
         }
 

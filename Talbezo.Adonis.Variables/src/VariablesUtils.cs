@@ -97,8 +97,7 @@ namespace Talbezo.Adonis.Variables
             {
                 return false;
             }
-            bool b = EstComparable(mMesureVariableType[m1.GetType()], mMesureVariableType[m2.GetType()]);
-            return b;
+            return EstComparable(mMesureVariableType[m1.GetType()], mMesureVariableType[m2.GetType()]);
         }
 
         /// <summary>
@@ -250,9 +249,9 @@ namespace Talbezo.Adonis.Variables
                         mAdapteurs[typeVariable].MettreAjourMesureVariable(mesure, controleIhm);
                     }
                 }
-                catch (Exception eee)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Erreur lors de la mise à jour:\n" + eee.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Warning,
+                    MessageBox.Show("Erreur lors de la mise à jour:\n" + ex.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Warning,
                         MessageBoxDefaultButton.Button1);
                 }
                 mesure.Horodatage = DateTime.Now;
@@ -404,13 +403,13 @@ namespace Talbezo.Adonis.Variables
         /// <returns></returns>
         public static Control CreerIhmCodeEtat()
         {
-            ComboBox mesure = new ComboBox();
-            mesure.Name = "codesCombo";
-            mesure.DataSource = ModelMetierDao.Instance.CodeEtats;
-            mesure.DisplayMember = "Intitule";
-            mesure.ValueMember = "Code";
+            ComboBox comboCodesEtat = new ComboBox();
+            comboCodesEtat.Name = "codesCombo";
+            comboCodesEtat.DataSource = ModelMetierDao.Instance.CodeEtats;
+            comboCodesEtat.DisplayMember = "Intitule";
+            comboCodesEtat.ValueMember = "Code";
 
-            return mesure;
+            return comboCodesEtat;
         }
 
         /// <summary>
