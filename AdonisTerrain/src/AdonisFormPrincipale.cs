@@ -236,8 +236,8 @@ namespace AdonisTerrain
             // Environment.TickCount, before the panel is marked for recalculation and redrawn.
             if (tab == mTabPageGraph)
             {
-                int cpt = Environment.TickCount;
-                while ((Environment.TickCount - cpt) < 800)
+                int debut = Environment.TickCount;
+                while ((Environment.TickCount - debut) < 800)
                 {
                     Application.DoEvents();
                 }
@@ -317,9 +317,8 @@ namespace AdonisTerrain
                 }
                 mode = "la saisie";
             }
-            // The mode string is reused to hold the formatted question.
-            mode = string.Format(CultureInfo.CurrentCulture, msg, mode);
-            if (MessageBox.Show(mode, "Adonis", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+            string question = string.Format(CultureInfo.CurrentCulture, msg, mode);
+            if (MessageBox.Show(question, "Adonis", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
 
 

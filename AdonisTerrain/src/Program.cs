@@ -49,10 +49,10 @@ namespace AdonisTerrain
                 MessageBox.Show("Une erreur impromptue est survenue. \nMerci de redemarrer l'application." + "\n" + ex.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 // This StreamWriter constructor overwrites log.txt, so only the most recent error
                 // is kept.
-                StreamWriter sr = new StreamWriter(@"\My Documents\Adonis\log.txt");
-                sr.WriteLine(ex.Message);
-                sr.WriteLine(ex.StackTrace);
-                sr.Close();
+                StreamWriter sw = new StreamWriter(@"\My Documents\Adonis\log.txt");
+                sw.WriteLine(ex.Message);
+                sw.WriteLine(ex.StackTrace);
+                sw.Close();
             }
         }
 }

@@ -413,14 +413,14 @@ namespace Talbezo.Adonis.Accueil
                             Application.DoEvents();
                             // Each callback from the manager advances the progress page by one
                             // phase and repaints it.
-                            int iOperation = ProjetSaisieManager.Instance.ExporteVersBureau(bureau, projet,
+                            int nbSaisiesExportees = ProjetSaisieManager.Instance.ExporteVersBureau(bureau, projet,
                                 delegate(object source, EventArgs arg)
                                     {
                                         mResultatTransfert.PhaseSuivante();
                                         Application.DoEvents();
                                     });
                             Cursor.Current = Cursors.Default;
-                            mResultatTransfert.AfficheResultatExport(projet, iOperation);
+                            mResultatTransfert.AfficheResultatExport(projet, nbSaisiesExportees);
                             mMenuSuivant.Text = "Terminer";
                             mMenuRetour.Enabled = false;
                         }

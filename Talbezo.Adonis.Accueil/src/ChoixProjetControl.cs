@@ -50,17 +50,16 @@ namespace Talbezo.Adonis.Accueil
         /// <param name="projets">The projects to be selectable</param>
         internal void InitProjets(IList<DescripteurProjetSaisie> projets)
         {
-            IList<DescripteurProjetSaisie> descriptors = projets;
             // Binding the list replaces its contents; an empty list leaves SelectedItem null, and
             // the getter below then returns null.
-            this.mListBoxProjet.DataSource = descriptors;
-            if (descriptors.Count > 0)
+            this.mListBoxProjet.DataSource = projets;
+            if (projets.Count > 0)
             {
                 // This default text is shown only until the handler call below replaces it with
                 // the selected project's details.
                 this.mLblCommentaire.Text = COMMENTAIRE_DEFAUT;
 
-                // Bug #3739: L'infobulle ne donne pas tout les détails necessaires
+                // Affiche d'emblée le détail du projet sélectionné
                 this.mListBoxProjet_SelectedIndexChanged(this.mListBoxProjet, EventArgs.Empty);
             }
             else

@@ -93,7 +93,7 @@ namespace Talbezo.Adonis.Communication.Rfid
             Byte[][] aTagData = new Byte[1][];
             for (int i = 0; i <= aTagData.Length - 1; i++)
             {
-                aTagData[i] = new Byte[64];
+                aTagData[i] = new Byte[S00xReader.S00X_ARRAY];
             }
             try
             {

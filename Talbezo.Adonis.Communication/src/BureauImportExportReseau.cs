@@ -110,12 +110,12 @@ namespace Talbezo.Adonis.Communication
 		{
 			mEntry = Dns.GetHostEntry ( mHostIP );
 			var attenteReseau = new AttenteReseauControl ();
-			string isHostName = mHostIP;
+			string libelleServeur = mHostIP;
 			// With the default constructor the message shows a readable label instead of the host
 			// name, giving "'station d'accueil':9050".
-			if ( HostActiveSync.Equals ( mHostIP )) isHostName = "'station d'accueil'";
-			isHostName += ":" + mPort;
-			attenteReseau.SetMessageServeur ( isHostName );
+			if ( HostActiveSync.Equals ( mHostIP )) libelleServeur = "'station d'accueil'";
+			libelleServeur += ":" + mPort;
+			attenteReseau.SetMessageServeur ( libelleServeur );
 			mEcranAttente = new NonFullScreenForm ( "Connexion bureau", attenteReseau, true );
 			var attenteThread = new Thread ( () => ecouteSocket () );
 			// The thread starts once the screen exists, so that it cannot close it before it is shown.

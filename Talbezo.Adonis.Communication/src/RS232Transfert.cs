@@ -164,8 +164,8 @@ namespace Talbezo.Adonis.Communication
                 // On se sert pas de la variable serialPort mais de mSerialPort car celle ci peut etre remplacée par une autre si une saisie par pocket RFID est effectuée.
                 // C'est l evenement qui garde son port de communication.
                 var donneeLue = new StringBuilder();
-                bool tempsAtteint = true;
-                long tempsEcoule = Environment.TickCount;
+                bool continuerLecture = true;
+                long tickDebut = Environment.TickCount;
                 // The burst is read until no bytes are pending and 2000 ms have passed since the
                 // handler started: bytes arriving at 0 and 1500 ms form one frame, and bytes still
                 // pending after 2000 ms extend it.
@@ -173,9 +173,9 @@ namespace Talbezo.Adonis.Communication
                 {
 					// Sous Mono, ReadExisting sans octet en attente lève TimeoutException au lieu de rendre "".
 					if ( mSerialPort.BytesToRead > 0 ) donneeLue.Append ( mSerialPort.ReadExisting () );
-                    tempsAtteint = mSerialPort.BytesToRead > 0;
-                    if ( !tempsAtteint && Environment.TickCount - tempsEcoule < 2000 ) tempsAtteint = true;
-                } while ( tempsAtteint );
+                    continuerLecture = mSerialPort.BytesToRead > 0;
+                    if ( !continuerLecture && Environment.TickCount - tickDebut < 2000 ) continuerLecture = true;
+                } while ( continuerLecture );
 
                 lock ( this )
                 {

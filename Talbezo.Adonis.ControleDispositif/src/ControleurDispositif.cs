@@ -362,8 +362,8 @@ namespace Talbezo.Adonis.ControleDispositif
         /// <param name="objetSelectionne"></param>
         internal void ChangeObjetMetierCourant(ObjetMetier objetSelectionne)
         {
-            bool changementFeuille = mControleurPosition.ChangeObjetFeuilleCourant(objetSelectionne);
-            mControleIhm.ControleObjetMetier(objetSelectionne, changementFeuille);
+            bool changementDirection = mControleurPosition.ChangeObjetFeuilleCourant(objetSelectionne);
+            mControleIhm.ControleObjetMetier(objetSelectionne, changementDirection);
             //selectionne individu
             GraphControleur.Instance.ChangeIndividuPUCourant(objetSelectionne);
         }

@@ -63,7 +63,7 @@ namespace Talbezo.Adonis.Statistiques
                         (var.UniteParcoursType == MM_P.TypeUniteParcours.Individu ||
                         var.UniteParcoursType == MM_P.TypeUniteParcours.Parcelle)
                         ||
-                    (int)NiveauCourant == (int)TypeNiveau.Dispositif)
+                    NiveauCourant == TypeNiveau.Dispositif)
                 {
                     variablesARemplir.Add(var);
                     MM_V.VariableGeneratrice varG = var as MM_V.VariableGeneratrice;
@@ -84,7 +84,7 @@ namespace Talbezo.Adonis.Statistiques
             mFiltrageControle.Init(DispositifCourant, mCheminCourant);
             NonFullScreenForm nfs = new NonFullScreenForm("Filtrage",mFiltrageControle,true);
             nfs.ResizeForm(new System.Drawing.Size(480, 580));
-            DialogResult dr = nfs.ShowDialog();
+            nfs.ShowDialog();
             nfs.DetachContent();
             nfs.Dispose();
         }
@@ -243,7 +243,6 @@ namespace Talbezo.Adonis.Statistiques
 
                 if (parcel != null && mFiltrageControle != null && mFiltrageControle.SelectedTraitements != null)
                 {
-                    Traitement trait = parcel.Traitement;
                     pendreEnCompte = mFiltrageControle.SelectedTraitements.Contains(parcel.Traitement);
                 }
             }

@@ -123,11 +123,9 @@ namespace Talbezo.Adonis.Statistiques
                     return double.NaN;
                 }
 
-                double v;
                 foreach (double x in mValeurs)
                 {
-                    v = x;
-                    ret += Math.Pow(v - mMoyenne, 2);
+                    ret += Math.Pow(x - mMoyenne, 2);
                 }
                 ret = ret / (cnt - 1);
                 mEcartType = Math.Sqrt(ret);
@@ -257,16 +255,16 @@ namespace Talbezo.Adonis.Statistiques
                 object valeur;
                 double val;
                 DateTime heure;
-                foreach (MesureVariable var in mMesures)
+                foreach (MesureVariable mesure in mMesures)
                 {
-                    if (var.CodeEtat == null)
+                    if (mesure.CodeEtat == null)
                     {
-                        valeur = VariablesUtils.ValeurReelle(var);
-                        if (var.Variable.TypeVariable == TypeVariable.Booleen)
+                        valeur = VariablesUtils.ValeurReelle(mesure);
+                        if (mesure.Variable.TypeVariable == TypeVariable.Booleen)
                         {
                             valeur = (bool)valeur ? 1 : 0;
                         }
-                        else if (var.Variable.Echelle != null && valeur is string)
+                        else if (mesure.Variable.Echelle != null && valeur is string)
                         {
                             valeur = this.getIndiceEchelle(valeur);
                         }
@@ -296,7 +294,7 @@ namespace Talbezo.Adonis.Statistiques
                     }
                     else
                     {
-                        mCodeEtats.Add(var.CodeEtat.Code);
+                        mCodeEtats.Add(mesure.CodeEtat.Code);
                     }
                 }
             }
@@ -311,15 +309,13 @@ namespace Talbezo.Adonis.Statistiques
 
         private int getIndiceEchelle(object valeur)
         {
-            int ret;
             if (this.Echelle != null && valeur is string)
             {
                 foreach (Notation n in Echelle.Notations)
                 {
                     if (string.Compare(valeur.ToString(), n.Texte, System.StringComparison.CurrentCultureIgnoreCase) == 0 || string.Compare(valeur.ToString(), n.Valeur.ToString(), System.StringComparison.CurrentCultureIgnoreCase) == 0)
                     {
-                        ret = n.Valeur;
-                        return ret;
+                        return n.Valeur;
                     }
                 }
             }

@@ -141,15 +141,15 @@ namespace Talbezo.Adonis.Statistiques
       {
         foreach (ParcelleUnitaire vParcelle in aBloc.ParcellesUnitaire)
         {
-          bool mParcelleChekedBool = mCheminCalcule == null;
-          if (!mParcelleChekedBool)
+          bool parcelleRetenue = mCheminCalcule == null;
+          if (!parcelleRetenue)
           {
             // Area plots are matched on their whole block being on the route, not on the plot
             // itself.
             if (vParcelle is PUSurfacique)
             {
               // Traitement calqué sur le cheminement
-              mParcelleChekedBool = mCheminCalcule.Objets.Contains(aBloc);
+              parcelleRetenue = mCheminCalcule.Objets.Contains(aBloc);
             }
             else
             {
@@ -157,13 +157,13 @@ namespace Talbezo.Adonis.Statistiques
               {
                 if (mCheminCalcule.Objets.Contains(individu))
                 {
-                  mParcelleChekedBool = true;
+                  parcelleRetenue = true;
                   break;
                 }
               }
             }
           }
-          if (mParcelleChekedBool)
+          if (parcelleRetenue)
           {
             // Ajout du bloc avec addblock
             addBloc = true;

@@ -139,7 +139,6 @@ namespace Talbezo.Adonis.Statistiques
                 }
             }
             mCodeEtatBar = new Dictionary<int, int>();
-            var codeEtat = mDonnees.CodeEtat;
             int largeurInvalide = (mCodeEtatBar.Count + mDonneesBar.Length + 1) * LargeurBar;
             lblScroll.Left = largeurInvalide + marginAxe;
             Invalidate();
@@ -190,7 +189,7 @@ namespace Talbezo.Adonis.Statistiques
             int lgeurTotal = lgeurCodeEtat + largeurData;
 
             int hauteurMax = mMaxY;
-            int pixelParPersonne = mMaxY / hauteurMax;
+            int personnesParGraduation = mMaxY / hauteurMax;
 
             using (Font font = new Font(FontFamily.GenericSansSerif, 8))
             using (Pen penBar = new Pen(Color.LightCoral))
@@ -240,10 +239,10 @@ namespace Talbezo.Adonis.Statistiques
                         penBar.Width = 1;
                         penBar.DashStyle = DashStyle.Solid;
 
-                        e.Graphics.DrawString((pixelParPersonne * num).ToString(), font, blancBrush, 10 + margeXHorsPanel, dernierTiretY);
+                        e.Graphics.DrawString((personnesParGraduation * num).ToString(), font, blancBrush, 10 + margeXHorsPanel, dernierTiretY);
                         DernierTiretY_Label = dernierTiretY;
                     }
-                    dernierTiretY = axeY - (int)((num + 1) * pixelParPersonne * pixelPourUnePersonne);
+                    dernierTiretY = axeY - (int)((num + 1) * personnesParGraduation * pixelPourUnePersonne);
                 }
             }
         }
@@ -262,7 +261,7 @@ namespace Talbezo.Adonis.Statistiques
                     lastPositionLabel = (int)(positionX + e.Graphics.MeasureString(legende, font).Width) + 2;
                 }
             }
-            positionX += 40 + 1;
+            positionX += LargeurBar + 1;
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)

@@ -360,10 +360,10 @@ namespace Talbezo.Adonis.Statistiques
 			try
 			{
 				// A missing property leaves the cell empty, which shows the NullText "".
-				var valeur = donnee.GetType().GetProperty(nomColonne);
-				if ( valeur != null )
+				var propriete = donnee.GetType().GetProperty(nomColonne);
+				if ( propriete != null )
 				{
-					row[nomColonne] = valeur.GetValue(donnee, null);
+					row[nomColonne] = propriete.GetValue(donnee, null);
 				}
 			}
 			catch (Exception ex)

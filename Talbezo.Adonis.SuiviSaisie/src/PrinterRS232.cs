@@ -42,13 +42,7 @@ namespace Talbezo.Adonis.SuiviSaisie
 		{
 			if (IsConnected)
 			{
-				uint nbWritten = 0;
 				mSerialPort.Write(data, 0, data.Length);
-				nbWritten = (uint)data.Length;
-				if (data.Length != nbWritten)
-				{
-					Trace.WriteLine("Error!!!!nbWritten=" + nbWritten);
-				}
 			}
 			else
 			{

@@ -46,16 +46,16 @@ namespace Talbezo.Adonis.SuiviSaisie
 				{
 					string directoryName = ModelMetierDao.Instance.RepertoireCourant;
 
-					var mWriterPrinter = new SuiviWriterPrinter();
-					var mWriterFile = new SuiviSaisieWriterFile(directoryName);
-					var mWriter =
+					var writerImprimante = new SuiviWriterPrinter();
+					var writerFichier = new SuiviSaisieWriterFile(directoryName);
+					var writer =
 						new SuiviSaisieWriterComposite(
 							new ISuiviSaisieWriter[]
 							{
-								mWriterPrinter,
-								mWriterFile
+								writerImprimante,
+								writerFichier
 							});
-					mCurrentSuiviSaisie = new SuiviSaisie(mWriter, SaisieDao.Instance.SaisieEnCours);
+					mCurrentSuiviSaisie = new SuiviSaisie(writer, SaisieDao.Instance.SaisieEnCours);
 					StartSaisie();
 				}
 			}

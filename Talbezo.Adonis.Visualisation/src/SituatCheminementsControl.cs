@@ -44,12 +44,10 @@ namespace Talbezo.Adonis.Visualisation
                             this.mCheminements.Add(Description(objet), cheminement);
                     }
                     StringBuilder t_Description = new StringBuilder();
-                    Int32 i = 0;
                     foreach (ObjetMetier om in cheminement.Objets)
                         if ((om is Individu) || (om is PUSurfacique))
                         {
                             t_Description.AppendLine(Description(om));
-                            i += 1;
                         }
                     this.textBox1.Text = this.textBox1.Text + t_Description.ToString();
                 }
@@ -78,28 +76,28 @@ namespace Talbezo.Adonis.Visualisation
         /// plot, whose own coordinates replace the parcel number; the sub-block part is dropped
         /// when none is found.
         /// </summary>
-        private String Description(ObjetMetier ind)
+        private String Description(ObjetMetier objet)
         {
             String retour = "";
 
 
-            Bloc bloc = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.Bloc , ind) as Bloc;
-            SousBloc sousbloc = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.SousBloc, ind) as SousBloc;
-            ParcelleUnitaire pu = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.Parcelle, ind) as ParcelleUnitaire;
+            Bloc bloc = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.Bloc , objet) as Bloc;
+            SousBloc sousbloc = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.SousBloc, objet) as SousBloc;
+            ParcelleUnitaire pu = ModelMetierServices.ChercheUniteParcours(TypeUniteParcours.Parcelle, objet) as ParcelleUnitaire;
 
 
             retour = "B " + bloc.Numero;
             if (sousbloc != null)
                 retour += " / sB " + sousbloc.Numero;
 
-            if (ind is Individu)
+            if (objet is Individu)
             {
                 retour += " / PU " + pu.Numero;
-                retour += " / Ind (" + ind.X + "," + ind.Y + ")";
+                retour += " / Ind (" + objet.X + "," + objet.Y + ")";
             }
-            else if (ind is PUSurfacique)
+            else if (objet is PUSurfacique)
             {
-                retour += " / PU (" + ind.X + "," + ind.Y + ")";
+                retour += " / PU (" + objet.X + "," + objet.Y + ")";
             }
             return retour;
         }

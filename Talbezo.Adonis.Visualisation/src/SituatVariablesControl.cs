@@ -50,7 +50,7 @@ namespace Talbezo.Adonis.Visualisation
                     if (variable == null)
                         return;
 
-                    VariableGeneratrice genere = variable as VariableGeneratrice;
+                    VariableGeneratrice generatrice = variable as VariableGeneratrice;
 
                     Variables.VariableControl5 variablecontrol = new Variables.VariableControl5()
                     {
@@ -81,7 +81,7 @@ namespace Talbezo.Adonis.Visualisation
                     // Nature starts with the Génératrice label for a generating variable, gets the
                     // Générée labels appended when the variable has a generating variable, and
                     // falls back to Indépendante only when neither applies.
-                    if (genere != null)
+                    if (generatrice != null)
                         variablecontrol.Nature = NatureGeneratrice + " ";
                     if (variable.VariableGeneratrice != null)
                     {
