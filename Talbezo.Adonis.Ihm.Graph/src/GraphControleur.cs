@@ -366,7 +366,6 @@ namespace Talbezo.Adonis.Ihm.Graph
         public void MettreAJour(bool enableSaisieFromNodePosition)
         {
             mEnableSaisieFromNodePosition = enableSaisieFromNodePosition;
-            bool modeSpatial = this.ModeSpatialisation;  
             
             IEnumerable<Dispositif> dispositifs = ModelMetierDao.Instance.Dispositifs;
             if(this.ModeSpatialisation )
@@ -386,7 +385,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                 GraphConfiguration.TailleCaseY = 40;
             mGraphPanel.Grille.TailleCaseX = GraphConfiguration.TailleCaseX;
             mGraphPanel.Grille.TailleCaseY = GraphConfiguration.TailleCaseY;
-            if (modeSpatial || mGraphMetierDico.Count == 0 || mMetierGraphDico.Count == 0)
+            if (this.ModeSpatialisation || mGraphMetierDico.Count == 0 || mMetierGraphDico.Count == 0)
             {
                 CreerGraphDispositif(dispositifs, origine);
             }

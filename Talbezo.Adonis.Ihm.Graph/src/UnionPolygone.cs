@@ -115,13 +115,13 @@ namespace Talbezo.Adonis.Ihm.Graph
         /// <returns></returns>
         private static List<Point[]> unionRectangle(List<Point[]> intPolygones)
         {
-            List<Point[]> polyBoth = new List<Point[]>(intPolygones);
-            foreach (Point[] P in polyBoth)
+            List<Point[]> autresPolygones = new List<Point[]>(intPolygones);
+            foreach (Point[] P in autresPolygones)
             {
                 if (P.Length > 4)
                     intPolygones.Remove(P);
             }
-            polyBoth.RemoveAll(p => intPolygones.Contains(p));
+            autresPolygones.RemoveAll(p => intPolygones.Contains(p));
 
             if (intPolygones.Count > 1)
             {
@@ -208,7 +208,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                 }
 
             }
-            intPolygones.AddRange(polyBoth);
+            intPolygones.AddRange(autresPolygones);
             return intPolygones;
 
         }

@@ -172,8 +172,7 @@ namespace Talbezo.Adonis.Saisie
                 {
                     return null;
                 }
-                VariableSemiAuto vSemiAuto = mMesures[0].Mesure.Variable as VariableSemiAuto;
-                return vSemiAuto;
+                return mMesures[0].Mesure.Variable as VariableSemiAuto;
             }
         }
         #region IDisposable Members

@@ -261,8 +261,7 @@ namespace Talbezo.Adonis.Saisie
                 }
                 catch (Exception e)
                 {
-                    String txt = "Erreur port" + mDriverCom.Port + ":" + e.Message;
-                    afficheMessage(txt, true);
+                    afficheMessage("Erreur port" + mDriverCom.Port + ":" + e.Message, true);
                 }
             }
         }
@@ -311,8 +310,7 @@ namespace Talbezo.Adonis.Saisie
             byte[] buffer = convertToByte(requete);
             if (buffer != null && buffer.Length > 0)
             {                
-                Encoding enc = Encoding.ASCII;
-                return enc.GetString(buffer, 0, buffer.Length);
+                return Encoding.ASCII.GetString(buffer, 0, buffer.Length);
             }
 
             return "";

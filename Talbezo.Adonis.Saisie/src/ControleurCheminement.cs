@@ -145,8 +145,7 @@ namespace Talbezo.Adonis.Saisie
 
                 if (mQueueCheminement.Count != 0)
                 {
-                    ObjetMetier lObjetMetier = mQueueCheminement.Dequeue();
-                    return lObjetMetier;
+                    return mQueueCheminement.Dequeue();
                 }
                 else
                 {
@@ -271,8 +270,7 @@ namespace Talbezo.Adonis.Saisie
 
         private void ChangeCheminement()
         {
-            bool res = DroitManager.Instance.PeuxChangerCheminement();
-            if(res)
+            if(DroitManager.Instance.PeuxChangerCheminement())
             { 
                 if (!CheminementLibre)
                 {

@@ -428,8 +428,7 @@ namespace Talbezo.Adonis.Saisie
         {
             int nbVar = CalculerNombreVariableASaisir(mesureGeneratrice.Variable as VariableGeneratrice);
 
-            int result = nbVar * mesureGeneratrice.Valeur;
-            return result;
+            return nbVar * mesureGeneratrice.Valeur;
         }
 
         private static int CalculerNombreVariableASaisir(VariableGeneratrice varGen)

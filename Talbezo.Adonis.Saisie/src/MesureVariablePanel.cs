@@ -262,8 +262,7 @@ namespace Talbezo.Adonis.Saisie
 
             Width = width;
 
-            int wth = Width - mCtrlVariable.Left - minLeft;
-            mCtrlVariable.Width = wth;
+            mCtrlVariable.Width = Width - mCtrlVariable.Left - minLeft;
 
             if (mTxtCodeEtat != null && !mTxtCodeEtat.IsDisposed)
             {

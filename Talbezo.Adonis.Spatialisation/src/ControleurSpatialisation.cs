@@ -250,23 +250,23 @@ namespace Talbezo.Adonis.Spatialisation
                 MessageBox.Show("Toutes les parcelles ont été affectées vous ne pouvez pas en créer une nouvelle", "Création impossible");
                 return;
             }
-            ParcelleUnitaire toReturn = null;
+            ParcelleUnitaire pu = null;
             if (allPu.Count > 0)
             {
-                toReturn = allPu[0];
+                pu = allPu[0];
             }
 
             SaisieDao.Instance.MettreAjourLastXLastY(x, y);
 
             Anomalie ano = null;
-            if (toReturn == null)
+            if (pu == null)
             {
-                toReturn = SpatialisationCreationObjet.CreatePu(parent, "");
+                pu = SpatialisationCreationObjet.CreatePu(parent, "");
             }
 
             if (typeAnomalie != null)
             {
-                if (toReturn == null || toReturn.Traitement == null)
+                if (pu == null || pu.Traitement == null)
                 {
                     if (typeAnomalie == TypeAnomalie.IndividuMauvaisTraitement && typeAnomalie != null)
                     {
@@ -285,36 +285,36 @@ namespace Talbezo.Adonis.Spatialisation
                         return;
                     }
 
-                    toReturn.Commentaire = ano.Description;
+                    pu.Commentaire = ano.Description;
                     if (trtRefFault != null && !ProtocoleService.IsTraitementFaux(trtRefFault))
                     {
                         ano.TraitementConstate = trtRefFault;
                     }
                 }
-                else if (toReturn != null)
+                else if (pu != null)
                 {
-                    MessageBox.Show("La parcelle attachée au traitement '" + toReturn.Traitement.Nom + "' est déjà en cours de spatialisation, l'anomalie traitement est ignorée", "Avertissement");
+                    MessageBox.Show("La parcelle attachée au traitement '" + pu.Traitement.Nom + "' est déjà en cours de spatialisation, l'anomalie traitement est ignorée", "Avertissement");
                 }
             }
 
             if (x > 0 && y > 0)
             {
-                toReturn.X = x;
-                toReturn.Y = y;
+                pu.X = x;
+                pu.Y = y;
             }
 
-            toReturn.Traitement = traitement;
+            pu.Traitement = traitement;
 
             if (typeAnomalie == TypeAnomalie.IndividuManquant)
             {
-                ModelMetierServices.AffecteCodeEtatMort(toReturn);
+                ModelMetierServices.AffecteCodeEtatMort(pu);
             }
             else if (typeAnomalie == TypeAnomalie.IndividuMauvaisTraitement && ProtocoleService.IsTraitementFaux(trtRefFault))
             {
-                if (toReturn is PUSurfacique)
+                if (pu is PUSurfacique)
                 {
                     // supprime la parcelle 
-                    this.Delete(toReturn, false);
+                    this.Delete(pu, false);
                     ZoneHorsExperimentation zheAno = SpatialisationCreationObjet.CreateZheTraitementFaux(parent, ano.Description, x, y);
                     ano = null;
                     this.ajouteElementSpatialise(zheAno);
@@ -323,19 +323,19 @@ namespace Talbezo.Adonis.Spatialisation
                 }
             }
 
-            this.ajouteElementSpatialise(toReturn);
+            this.ajouteElementSpatialise(pu);
 
             // on attache l'ano au pu si nécessaire
             if (ano != null)
             {
-                attacheAnomalie(toReturn, ano);
+                attacheAnomalie(pu, ano);
             }
 
-            ObjetMetier objSelection = toReturn;
+            ObjetMetier objSelection = pu;
             string msgEnd = string.Empty;
             if (SpatialisationUtil.IsSansTirage(parent) || !SpatialisationUtil.IsSpatialisationComplete(parent))
             {
-                if (toReturn is PUSurfacique)
+                if (pu is PUSurfacique)
                 {
                     objSelection = parent;
                 }
@@ -347,8 +347,8 @@ namespace Talbezo.Adonis.Spatialisation
                 objSelection = parent.Parent;
             }
 
-            ModelMetierDao.Instance.EnregistreObjetModifie(toReturn);
-            this.gereSaisieMesureAndGoToView(toReturn, objSelection, msgEnd);
+            ModelMetierDao.Instance.EnregistreObjetModifie(pu);
+            this.gereSaisieMesureAndGoToView(pu, objSelection, msgEnd);
         }
 
         /// <summary>

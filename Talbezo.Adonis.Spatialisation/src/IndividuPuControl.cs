@@ -213,10 +213,10 @@ namespace Talbezo.Adonis.Spatialisation
             mParent = parent; 
             mListeChoixControl.Enabled = false;
             mListeChoixControl.Visible = false;
-            int nbpuattendu = SpatialisationUtil.NbPuZheInconnuSaisie(parent) + 1;
+            int numeroIndividuAttendu = SpatialisationUtil.NbPuZheInconnuSaisie(parent) + 1;
             if (parent.NbIndividus > 0)
             {
-                if (nbpuattendu > parent.NbIndividus)
+                if (numeroIndividuAttendu > parent.NbIndividus)
                 {
                     mXyControl.MessageInfo("Tous les individus sont spatialisés.");
                     completed = true;
@@ -227,7 +227,7 @@ namespace Talbezo.Adonis.Spatialisation
                     {
                         mXyControl.IncrementeToggleValue();
                     }
-                    mXyControl.MessageInfo("Individu " + nbpuattendu + "/" + parent.NbIndividus);
+                    mXyControl.MessageInfo("Individu " + numeroIndividuAttendu + "/" + parent.NbIndividus);
                 }
             }
             else
@@ -236,7 +236,7 @@ namespace Talbezo.Adonis.Spatialisation
                 {
                     mXyControl.IncrementeToggleValue();
                 }
-                mXyControl.MessageInfo("Individu " + nbpuattendu);
+                mXyControl.MessageInfo("Individu " + numeroIndividuAttendu);
             }
 
             mXyControl.ChangeEnable(true);

@@ -389,18 +389,18 @@ namespace Talbezo.Adonis.Spatialisation
         private bool changeVisilite(string nomColonne, bool visible)
         {
 
-            DataGridColumnStyle nouvelleCouleur = this.mColonnesStyle.First(colone => colone.MappingName == nomColonne);
+            DataGridColumnStyle colonneStyle = this.mColonnesStyle.First(colone => colone.MappingName == nomColonne);
 
-            if (nouvelleCouleur != null)
+            if (colonneStyle != null)
             {
                 if (visible)
                 {
-                    nouvelleCouleur.Width = RecapitulatifControl.TailleColonneVariable;
+                    colonneStyle.Width = RecapitulatifControl.TailleColonneVariable;
                     return true;
                 }
                 else
                 {
-                    nouvelleCouleur.Width = 0;
+                    colonneStyle.Width = 0;
                 }
             }
             return false;

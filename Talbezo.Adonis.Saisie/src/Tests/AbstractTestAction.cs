@@ -127,8 +127,7 @@ namespace Talbezo.Adonis.Saisie.Tests
             {
                 if (typeVariable == TypeVariable.Heure)
                 {
-                    var v = (DateTime)valeur;
-                    return v.ToShortTimeString();
+                    return ((DateTime)valeur).ToShortTimeString();
                 }
                 return ((DateTime)valeur).ToShortDateString();
             }

@@ -145,7 +145,7 @@ namespace Talbezo.Adonis.Spatialisation.Recapitulatif
                     };
             visiteur.ParcoursZhe += delegate(object source, ParcoursUniteParcoursEventArgs<ZHEAvecEpaisseur> args)
                     {
-                        ZHEAvecEpaisseur zhe = (ZHEAvecEpaisseur)args.ObjetParcouru;
+                        ZHEAvecEpaisseur zhe = args.ObjetParcouru;
                         children.Add(zhe);
                         // le test sur le type de l'unité est inutile en pratique, mais valide l'hypothèse que seul les bloc peuvent avoir des ZHE
                         if (!(zhe.UniteDeParcours is PUIndividuel) && zhe.NatureZHE.IsTraitementInconnu())

@@ -62,11 +62,9 @@ namespace Talbezo.Adonis.Spatialisation.Visiteur
             }
 
             Complete = true;
-            ObjetMetier om;
             foreach (T o in objets)
             {
-                om = (ObjetMetier)o;
-                om.Accept(this);
+                o.Accept(this);
                 if (!Complete)
                     break;
             }
