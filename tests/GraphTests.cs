@@ -171,6 +171,18 @@ namespace Talbezo.Adonis.Tests
                 Invoque(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X + 40, centre.Position.Y + 40, 0));
                 Assert.Equal(Math.Min(panel.Width, panel.Height) / 40f, zoom(), 2);
                 Assert.Equal(Point.Empty, panel.getGlobalPosition(centre));
+
+                // la même zone tirée vers le haut à gauche; un clic sans déplacement ne change rien
+                Invoque(Bouton(graph, 0), "OnClick", EventArgs.Empty);
+                foreach (int fin in new[] { 0, 40 })
+                {
+                    panel.Interacteur.DefinitionZoneZoomMode = true;
+                    Invoque(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X + fin, centre.Position.Y + fin, 0));
+                    Invoque(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X, centre.Position.Y, 0));
+                    Invoque(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, centre.Position.X, centre.Position.Y, 0));
+                }
+                Assert.Equal(Math.Min(panel.Width, panel.Height) / 40f, zoom(), 2);
+                Assert.Equal(Point.Empty, panel.getGlobalPosition(centre));
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Talbezo.Adonis.Communication.Rfid;
 using Xunit;
 
@@ -29,6 +30,8 @@ namespace Talbezo.Adonis.Tests
             File.WriteAllText(mFichierTag, "E0040100A1B2C3D4");
             using (RfidReader lecteur = new RfidReader())
             {
+                // un lecteur abandonné, que le ramasse-miettes finalise, ne retire pas le pilote partagé à celui-ci
+                typeof(RfidReader).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new RfidReader(), null);
                 Assert.True(lecteur.Connect());
                 Assert.Equal("E0040100A1B2C3D4", lecteur.LitTag());
                 Assert.Null(lecteur.MessageErreur);

@@ -563,6 +563,22 @@ namespace Talbezo.Adonis.Tests
             Repond(() => Entree(grille));
             Assert.Equal(3, Assert.IsType<Individu>(Courant).Y);
 
+            // la ligne vide de fin n'a pas d'unité; la grille triée par X puis Y décroissants commence par l'individu (4, 3)
+            Valide();
+            BindingSource lignes = (BindingSource)grille.DataSource;
+            grille.CurrentRowIndex = lignes.Count;
+            Repond(() => Entree(grille));
+            Assert.Null(Courant);
+            lignes.Sort = "X DESC, Y DESC";
+            grille.CurrentRowIndex = 0;
+            Repond(() => Entree(grille));
+            Assert.Equal(new[] { 4, 3 }, new[] { Courant.X, Courant.Y });
+            Assert.Equal(0, grille.CurrentRowIndex);
+            Ligne("HT").ControleSaisie.Text = "64";
+            Valide();
+            Assert.Equal("64", ((DataRowView)lignes[0]).Row["HT"]);
+            Repond(() => Entree(grille));
+
             // le raccourci du mode d'affichage, tapé dans un champ de la ligne, atteint le formulaire
             RaccourcisManager.Instance.AttacheFormulaire(mForm);
             Entree(Liste.ActiveSelection.ControleSaisie, RaccourcisManager.Touche(RaccourcisManager.Instance.Raccourcis.Single(r => r.Fonctionnalite == Fonctionnalite.SWITCH_SAISIE)));

@@ -167,6 +167,16 @@ namespace Talbezo.Adonis.Tests
                     $"2|2|{new DateTime(2026, 5, 14):d}|{new DateTime(2026, 5, 20):d}|{new DateTime(2026, 5, 17):d}|{4.24}"
                 }, Voir(onglet, "Floraison", Bloc));
                 Assert.Empty(Voir(onglet, "Largeur", Bloc));
+
+                // une variable liste notée sur l'échelle de la vigueur: la valeur hors échelle n'est pas une valeur
+                Var("Observation").Echelle = Var("Vigueur").Echelle;
+                var objets = SaisieDao.Instance.CheminementCourant.Objets;
+                string[] observations = { "Faible", "verse", "Bonne" };
+                for (int i = 0; i < observations.Length; i++)
+                {
+                    SaisieDao.Instance.AttacheMesureVariable(new MesureVariableAlphanumerique { Valeur = observations[i], ObjetMetier = objets[3 * i].Parent, Variable = Var("Observation"), Horodatage = DateTime.Now });
+                }
+                Assert.Equal(new[] { "1|2|2|2|2|NaN", "2|1|4|4|4|NaN" }, Voir(onglet, "Observation", Bloc));
             }
         }
     }

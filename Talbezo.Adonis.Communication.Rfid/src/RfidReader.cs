@@ -206,8 +206,8 @@ namespace Talbezo.Adonis.Communication.Rfid
             // Are we in a Dispose method call, rather than a finalizer?  If so, clean  
             // up all of our managed resources. 
             IsConnected = false;
-            // When called from the finalizer, the reader and driver are left alone, but the shared
-            // driver field is still cleared.
+            // When called from the finalizer, the reader and driver are left alone, and so is the
+            // shared driver field.
             if (disposing)
             {
                 if (mReader != null)
@@ -229,11 +229,11 @@ namespace Talbezo.Adonis.Communication.Rfid
                 {
                     mTimer.Dispose();
                 }
+
+                mRfidDriver = null;
             }
 
             mTimer = null;
-
-            mRfidDriver = null;
         }
 
         #endregion

@@ -191,7 +191,7 @@ namespace Talbezo.Adonis.Ihm.Graph
                   {
                      AfficherGrille = true;
                   }
-                  Rectangle ClipInterne = mTransformation.AppliqueInverse(Bounds);
+                  Rectangle ClipInterne = mTransformation.AppliqueInverse(ClientRectangle);
                   GraphicsWrapper resource = new GraphicsWrapper(gContenu, mTransformation);
                   using (Brush backGround = new SolidBrush(Color.Black))
                   {
@@ -293,7 +293,7 @@ namespace Talbezo.Adonis.Ihm.Graph
       public void ShowNoeud(Noeud noeud)
       {
          bool contenuChange = false;
-         Rectangle ClientRect = Bounds;
+         Rectangle ClientRect = ClientRectangle;
          ClientRect.Inflate(-Grille.TailleBordure, -Grille.TailleBordure);
          Rectangle ZoneVisible = mTransformation.AppliqueInverse(ClientRect);
          //Calculer le centre et initialiser le déplacement

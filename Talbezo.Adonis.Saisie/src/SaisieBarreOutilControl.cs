@@ -238,7 +238,7 @@ namespace Talbezo.Adonis.Saisie
 
         private void mCbNiveauCheminement_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.mControleurSaisie.TypeUnitesParcoursAvecVariables != null && Niveau != this.mControleurSaisie.TypeUnitesParcoursAvecVariables[this.mCbNiveauCheminement.SelectedIndex])
+            if (this.mControleurSaisie.TypeUnitesParcoursAvecVariables != null && this.mCbNiveauCheminement.SelectedIndex >= 0 && Niveau != this.mControleurSaisie.TypeUnitesParcoursAvecVariables[this.mCbNiveauCheminement.SelectedIndex])
             {
                 Niveau = this.mControleurSaisie.TypeUnitesParcoursAvecVariables[this.mCbNiveauCheminement.SelectedIndex];
                 if (NiveauChange != null)

@@ -226,19 +226,20 @@ namespace Talbezo.Adonis.Saisie
                 return;
             }
             mEditionEnCours = true;
+            mLigne = -1;
             List<DataRow> listeDataRow = null;
             if (objetMetier.TypeUnite.Value != mTypeUnite)
             {
                 AfficheObjetMetiers(objetMetier.TypeUnite.Value);
             }
 
-            if (mDicoObjetMetierRow.TryGetValue(objetMetier, out listeDataRow))
+            if (mDicoObjetMetierRow != null && mDicoObjetMetierRow.TryGetValue(objetMetier, out listeDataRow))
             {
                 try
                 {
                     if (listeDataRow.Count == 1)
                     {
-                        EditRow(mDonneesCourantes.Rows.IndexOf(listeDataRow[0]));
+                        EditRow(mBindingSourceDonnes.List.Cast<DataRowView>().ToList().FindIndex(vue => vue.Row == listeDataRow[0]));
                     }
                 }
                 catch (Exception e)
@@ -260,9 +261,9 @@ namespace Talbezo.Adonis.Saisie
                     {
                         listeMesures.Add(mesureVariablePanel.Mesure);
                     }
-                    if (mEditionEnCours)
+                    if (mEditionEnCours && mLigne >= 0)
                     {
-                        mettreAjourLigne(mDonneesCourantes.Rows[mLigne], listeMesures, null);
+                        mettreAjourLigne(((DataRowView)mBindingSourceDonnes[mLigne]).Row, listeMesures, null);
                     }
                     else
                     {
@@ -454,9 +455,10 @@ namespace Talbezo.Adonis.Saisie
                 }
                 nomVariableRepetee += ")";
             }
-            // ajout colonne + construction de la liste variable / colonne (celle de la première répétition)
-            if (i == 0)
-                mDicoVariableMappingName.Add(variable, nomVariableRepetee);
+            // ajout colonne + construction de la liste variable / colonne (celle de la première répétition;
+            // une variable aussi préchargée pour une autre garde sa propre colonne)
+            if (i == 0 && !(precharge && mDicoVariableMappingName.ContainsKey(variable)))
+                mDicoVariableMappingName[variable] = nomVariableRepetee;
             return nomVariableRepetee;
         }
 
@@ -658,12 +660,12 @@ namespace Talbezo.Adonis.Saisie
 
         private void mDataGrid_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == '\r' && !mEditionEnCours && mControleurSaisie != null && mDataGrid.CurrentRowIndex >= 0)
+            if (e.KeyChar == '\r' && !mEditionEnCours && mControleurSaisie != null && mDataGrid.CurrentRowIndex >= 0 && mDataGrid.CurrentRowIndex < mDonneesCourantes.Rows.Count)
             {
                 mEditionEnCours = true;
                 // valeur entree
-                // chercher l'objet metier associé
-                DataRow dataRow = mDonneesCourantes.Rows[mDataGrid.CurrentRowIndex];
+                // chercher l'objet metier associé (la grille, qui peut être triée, montre la vue de la table)
+                DataRow dataRow = ((DataRowView)mBindingSourceDonnes[mDataGrid.CurrentRowIndex]).Row;
                 mControleurSaisie.ChangeObjetMetierCourant(mDicoRowObjetMetier[dataRow], true);
             }
         }

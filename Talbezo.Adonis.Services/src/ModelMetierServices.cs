@@ -7,6 +7,8 @@ using Talbezo.Adonis.ModeleMetier.NConceptDeBase;
 using Talbezo.Adonis.ModeleMetier.NProjetDeSaisie;
 using System.Media;
 using System.IO;
+using System.Text;
+using NLayer;
 
 namespace Talbezo.Adonis.Services
 {
@@ -677,9 +679,38 @@ namespace Talbezo.Adonis.Services
                         }
                         else
                         {
-                            using (SoundPlayer sonAvertissement = new SoundPlayer(cheminFichierMp3))
+                            // le lecteur ne lit que le WAV: le MP3 décodé y est écrit en PCM 16 bits
+                            using (MpegFile mp3 = new MpegFile(cheminFichierMp3))
+                            using (MemoryStream wav = new MemoryStream())
+                            using (BinaryWriter ecriture = new BinaryWriter(wav))
                             {
-                                sonAvertissement.PlaySync();
+                                ecriture.Write(Encoding.ASCII.GetBytes("RIFF\0\0\0\0WAVEfmt "));
+                                ecriture.Write(16);
+                                ecriture.Write((short)1);
+                                ecriture.Write((short)mp3.Channels);
+                                ecriture.Write(mp3.SampleRate);
+                                ecriture.Write(mp3.SampleRate * mp3.Channels * 2);
+                                ecriture.Write((short)(mp3.Channels * 2));
+                                ecriture.Write((short)16);
+                                ecriture.Write(Encoding.ASCII.GetBytes("data\0\0\0\0"));
+                                float[] echantillons = new float[4096];
+                                int lus;
+                                while ((lus = mp3.ReadSamples(echantillons, 0, echantillons.Length)) > 0)
+                                {
+                                    for (int i = 0; i < lus; i++)
+                                    {
+                                        ecriture.Write((short)(Math.Max(-1f, Math.Min(1f, echantillons[i])) * short.MaxValue));
+                                    }
+                                }
+                                ecriture.Seek(4, SeekOrigin.Begin);
+                                ecriture.Write((int)wav.Length - 8);
+                                ecriture.Seek(40, SeekOrigin.Begin);
+                                ecriture.Write((int)wav.Length - 44);
+                                wav.Position = 0;
+                                using (SoundPlayer sonAvertissement = new SoundPlayer(wav))
+                                {
+                                    sonAvertissement.PlaySync();
+                                }
                             }
                         }
                     }

@@ -307,7 +307,7 @@ namespace Talbezo.Adonis.Statistiques
         }
 
 
-        private int getIndiceEchelle(object valeur)
+        private int? getIndiceEchelle(object valeur)
         {
             if (this.Echelle != null && valeur is string)
             {
@@ -319,7 +319,7 @@ namespace Talbezo.Adonis.Statistiques
                     }
                 }
             }
-            return -1;
+            return null;
         }
 
         internal string FormatValue(double valToFormat)

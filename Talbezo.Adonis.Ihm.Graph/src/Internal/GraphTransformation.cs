@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 
 namespace Talbezo.Adonis.Ihm.Graph.Internal
@@ -64,11 +65,17 @@ namespace Talbezo.Adonis.Ihm.Graph.Internal
 
       internal void ChangeZoom(Rectangle rectangle, int width, int height)
       {
-         Rectangle rect = rectangle;
+         // la zone tirée dans un sens ou dans l'autre; un clic sans déplacement ne zoome pas
+         Rectangle rect = Rectangle.FromLTRB(Math.Min(rectangle.Left, rectangle.Right), Math.Min(rectangle.Top, rectangle.Bottom),
+            Math.Max(rectangle.Left, rectangle.Right), Math.Max(rectangle.Top, rectangle.Bottom));
+         if (rect.Width == 0 || rect.Height == 0)
+         {
+            return;
+         }
          Rectangle visible = Transform(rect);
          //Placer le rectangle au milieu
-         visible.X = rectangle.X + TranslationX;
-         visible.Y = rectangle.Y + TranslationY;
+         visible.X = rect.X + TranslationX;
+         visible.Y = rect.Y + TranslationY;
          float zoom = height;
          float xZoom = width;
          xZoom /= rect.Width;
